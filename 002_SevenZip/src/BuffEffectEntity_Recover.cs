@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Heals the master using the caster's magical attack and cure stats.
+/// </summary>
+public class BuffEffectEntity_Recover : BuffEffectEntity
+{
+    public BuffEffectEntity_Recover()
+        : base()
+    {
+    }
+
+    protected override void activeLogic()
+    {
+        base.activeLogic();
+
+        float tAttackerValue = master.property.getProperty(buffEffect.relativeAttributeID);
+        if (buffEffect.effectAttributeSource == BuffEffectSource.CASTER)
+        {
+            // Unlike the damage effects there is no null check; a missing caster throws here and
+            // again below.
+            tAttackerValue = attackerHero.property.getProperty(buffEffect.relativeAttributeID);
+        }
+
+        float tCure = Formulas.calculateCureValue(buffEffect.effectValue, buffEffect.relativeAttributeFactor, tAttackerValue, attackerHero.property.getProperty(HeroAttributeType.MagicalAttack), attackerHero.property.getProperty(HeroAttributeType.Cure));
+        master.changeHP(tCure);
+    }
+}

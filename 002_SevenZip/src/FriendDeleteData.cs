@@ -1,0 +1,25 @@
+using UnityEngine;
+using SimpleJSON;
+using MiniJSON;
+
+public class FriendDeleteData : BaseData
+{
+	public long targetId;
+	/// <summary>
+	/// Protocol 18007 removes a friend; the reply carries the removed id.
+	/// </summary>
+	public static void RequestData(long pFriendId)
+	{
+        JSONClass jsonObject = new JSONClass();
+        jsonObject["targetId"] = pFriendId;
+        NetworkManager.Instance.sendData(18007, jsonObject);
+	}
+
+	public static FriendDeleteData ParseData(JSONNode pJsonNode)
+	{
+		FriendDeleteData tData = new FriendDeleteData();
+		tData.targetId = pJsonNode["targetId"];
+		return tData;
+	}
+
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no effect on enter or exit.
+/// </summary>
+public class HeroControlledSign_Deformity : HeroControlledSign
+{
+    public HeroControlledSign_Deformity()
+        : base()
+    {
+    }
+
+    public override void enterSign(Hero pMaster, Skill pAttackSkill = null, SkillEffect pSkillEffect = null)
+    {
+
+    }
+
+    public override void exitSign(Hero pMaster)
+    {
+
+    }
+}

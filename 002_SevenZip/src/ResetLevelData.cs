@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene store for the level reset cost table.
+/// </summary>
+public class ResetLevelDataStore : CustomDataStore<ResetLevelMetadata>
+{
+    #region SINGLETON PATTERN
+    
+    private static ResetLevelDataStore _instance;
+    
+    public static ResetLevelDataStore Instance
+    {
+    	get
+        {
+    		// Returns null if no store of this type is in the scene.
+    		if(_instance == null)
+            {
+				_instance = FindObjectOfType(typeof(ResetLevelDataStore)) as ResetLevelDataStore;
+			}
+			return _instance;
+    	}
+    }
+    
+    /// <summary>
+    /// Clears the static cache on destroy.
+    /// </summary>
+    void OnDestroy()
+    {
+        _instance = null;
+    }
+    
+    #endregion
+}
+
+/// <summary>
+/// Each row pairs a reset count with its diamond cost.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data003030.json")]
+[DataBaseClass(typeof(ResetLevelDataStore))]
+public class ResetLevelMetadata : BaseMetadata
+{
+	[DataClassField("resetNumber")]
+	public int resetNumber;
+	[DataClassField("costDiamond")]
+	public int costDiamond;
+	public ResetLevelMetadata(){}
+}

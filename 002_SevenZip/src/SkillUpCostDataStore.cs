@@ -1,0 +1,26 @@
+/// <summary>
+/// 技能升级费用的静态数据
+/// </summary>
+public class SkillUpCostDataStore : BaseDataStore<SkillUpCostMetadata>
+{
+
+	protected override string getKey(SkillUpCostMetadata pMetadata)
+	{
+		// Keyed by skill level, and a level with no row gives null.
+		return pMetadata.skillLevel.ToString();
+	}
+	
+	public static SkillUpCostMetadata getSkillUpCostMetadata(int skillLevel)
+	{
+		SkillUpCostDataStore store = Singleton<DataManager>.Instance.getDataStore<SkillUpCostDataStore>();
+		if(store != null)
+		{
+			object data = store.getMetadataWithKey(skillLevel.ToString());
+			if(data != null)
+			{
+				return data as SkillUpCostMetadata;
+			}
+		}
+		return null;
+	}
+}

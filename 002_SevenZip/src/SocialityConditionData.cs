@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene store for the social feature level condition.
+/// </summary>
+public class SocialityConditionDataStore : CustomDataStore<SocialityConditionMetadata>
+{
+    #region SINGLETON PATTERN
+    
+    private static SocialityConditionDataStore _instance;
+    
+    public static SocialityConditionDataStore Instance
+    {
+    	get
+        {
+    		// Stays null while no store is in the scene.
+    		if(_instance == null)
+            {
+				_instance = FindObjectOfType(typeof(SocialityConditionDataStore)) as SocialityConditionDataStore;
+			}
+			return _instance;
+    	}
+    }
+    
+    /// <summary>
+    /// Drops the cached instance on destroy.
+    /// </summary>
+    void OnDestroy()
+    {
+        _instance = null;
+    }
+    
+    #endregion
+}
+
+/// <summary>
+/// Each row holds only a required level.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data006868.json")]
+[DataBaseClass(typeof(SocialityConditionDataStore))]
+public class SocialityConditionMetadata : BaseMetadata
+{
+	[DataClassField("requireLv")]
+	public int requireLv;
+	public SocialityConditionMetadata(){}
+}

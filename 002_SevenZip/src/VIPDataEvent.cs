@@ -1,0 +1,9 @@
+/// <summary>
+/// Implicit values from 0. Keep the order if these numbers are exchanged or stored.
+/// </summary>
+public enum VIPDataEvent
+{
+    VIPDataResponse,
+    VIPDataUpdate,
+    WeekGoodsResponse
+}
