@@ -1,9 +1,3 @@
-using com.game.data;
-using com.game.Data;
-using com.game.module.core;
-using com.game.module.Core;
-using com.game.module.manager;
-using com.game.utils;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JsonFx.Json;
 using SimpleJSON;
 using UnityEngine;
 

@@ -1,8 +1,3 @@
-using Cprotobuf;
-using fogs.proto.msg;
-using fogs.proto.config;
-using fogs.proto.user;
-using chronosGoblin;
 
 /// <summary>
 /// Each field's JSON key is the string in its attribute, not the member name, so a member can be

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.manager;
-using com.game.data;
-using com.game.vo;
-using com.game.module.testModel;
-using com.game.utils;
 
 /// <summary>
 /// 圣坛界面

@@ -1,7 +1,3 @@
-using com.game.data;
-using com.game.Data;
-using com.game.module.manager;
-using com.game.utils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Foundation.DataTable;
 using UnityEngine;
 
 /// <summary>

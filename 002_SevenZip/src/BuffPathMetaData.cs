@@ -1,5 +1,4 @@
 using UnityEngine;
-using Foundation.DataTable;
 
 /// <summary>
 /// Rows load from the JSON file in DataClass into BuffPathDataStore. Only three keys are mapped,

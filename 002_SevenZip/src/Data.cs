@@ -1,5 +1,4 @@
 using System;
-using DataTables;
 
 /// <summary>
 /// Binds this row type to its JSON table. Each DataClassField string must match the JSON key

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row of the hero advancement cost table, loaded from the JSON file named in
 				/// the attribute. Each field reads the JSON key given in its DataClassField

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row of the equipment advancement table. The key "ID" fills iD. The JSON keys
 				/// still say heroColour and heroStar, and renaming a field does not change the key

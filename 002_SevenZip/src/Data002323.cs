@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per player level. upReward and upRewardNumber are parallel arrays
 				/// matched by index, so a reward ID at position 2 uses the count at position 2. The

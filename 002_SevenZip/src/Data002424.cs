@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per hero level, holding the experience for that level. needQuality and
 				/// needStar are plain ints read from the keys of the same name, and this class does

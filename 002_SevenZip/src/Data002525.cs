@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per VIP level, keyed by vipLevel. Most fields are per-day counts or caps
 				/// for that level, and this class does not check their range. oneDayItem and

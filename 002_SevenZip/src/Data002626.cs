@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per equipment grade and enhancement level. The key "ID" fills iD and
 				/// sets the sort order. attributeUp is a float multiplier, so 0.1 gives 10% of the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One top-up tier, keyed by dealID. A purchase grants gainDiamond and giftDiamond;
 				/// firstDiamond is listed separately for the first top-up. isRecommend is 1 for a

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per gold exchange, where goldPointNumber is the purchase index.
 				/// costDiamond and gold apply to that purchase. multipleMax and multipleOdds are

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per energy purchase, where energyBuy is the index of the purchase. Each
 				/// purchase costs costDiamond and grants recoverEnergy.

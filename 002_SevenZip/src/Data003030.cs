@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per reset. resetNumber is the index of the reset, and costDiamond is the
 				/// diamond price of that reset.

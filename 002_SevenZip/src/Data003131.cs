@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One skill prototype. The name and description each exist as text and as a text
 				/// ID. ifSkillMovement is an int flag, not a bool. skillPathID is matched against

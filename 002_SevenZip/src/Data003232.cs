@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One card-draw altar. Each pool array pairs with its probability array by index,
 				/// for example normalDropOut[i] with normalProbability[i]. The two arrays in a pair

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per equipment grade. itemIDs and itemNumber pair by index, so the
 				/// fragment ID at index i gives itemNumber[i] pieces. heroDebris is the number of

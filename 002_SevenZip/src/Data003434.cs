@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				[DataClass("Assets/Package/Editor/JsonFiles/data003434.json")]
 				public class Data003434
 				{

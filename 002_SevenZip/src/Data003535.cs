@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One task definition. taskNameID and taskDescriptionID are the text IDs that go
 				/// with the plain text fields. conditionList and rewardList are string arrays whose

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// Maps a modelID to a model path. modelDescription is readable text only, so a
 				/// wrong modelPath breaks loading while the description can still look correct.

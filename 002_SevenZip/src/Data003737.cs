@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// Maps a skillPathID, the key the skill table refers to, to an animation path. The
 				/// JSON key "skilltDescription" is spelled as it stands, and the field must keep

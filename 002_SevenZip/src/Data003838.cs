@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// Maps a hit effect ID to its resource path. The JSON keys begin with a capital
 				/// letter, as in "EffectPath", and the field attributes must keep that casing to

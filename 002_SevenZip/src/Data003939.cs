@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// Maps a buff effect ID to its resource path. buffDescription is readable text
 				/// only; loading uses buffPath, so the description has no effect at runtime.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One chapter of stages. raidIconIDs, modeXIDs, modeYIDs and mapIDs are separate
 				/// arrays. Keep them the same length when they describe the same stages by index.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per month difference. rewardList holds string entries whose format is
 				/// read elsewhere. maxDays caps how many days the accumulated reward can be

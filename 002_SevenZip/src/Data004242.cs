@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One redeem code type. The JSON keys start with capital letters, so each
 				/// attribute must keep that casing. Per the existing notes, expireDate is a date

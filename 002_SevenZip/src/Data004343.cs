@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One row per challenge purchase. buyChallengeNumber is the index of the purchase,
 				/// and each purchase costs costDiamond and grants getChallengeAmount challenges.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One tutorial guide. guideSteps lists step IDs in order, and each must match a
 				/// guideStepID in the step table. keyStep is the step used to record progress, and

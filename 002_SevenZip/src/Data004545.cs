@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One tutorial step. guideStepDialogue lists dialogue IDs in the order they play.
 				/// guideStepLocation and guideStepLocation2 are int arrays of coordinates.

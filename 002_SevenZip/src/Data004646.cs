@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One title rank. nameOrder sets the rank order of the title. nameDescribe and
 				/// nameDescribeID are the plain text and text ID of the same description.

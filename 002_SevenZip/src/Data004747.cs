@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// Reward arrays for challenge activation. challengeBonusDebris and
 				/// challengeBonusItem are separate int arrays, and their indexes are matched

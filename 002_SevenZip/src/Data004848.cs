@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 				/// <summary>
 				/// One UI screen entry. The unlock needs openLevel, needTaskID and needLevelID,
 				/// each set on its own field. enterType and uiType are int codes. The existing note

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GVPacket;
 /// <summary>
 /// Detail popup shared by items and heroes; args[0] must be an ItemInfoUIData, and any Type other
 /// than Item or Player leaves the labels as the last open set them.

@@ -1,4 +1,3 @@
-using GVPacket;
 using System.Collections.Generic;
 using UnityEngine;
 

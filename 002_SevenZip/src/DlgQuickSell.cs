@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GVPacket;
 
 /// <summary>
 /// Sell offer built from whatever mined crystals are in the bag.

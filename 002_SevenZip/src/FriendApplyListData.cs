@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
-using MiniJSON;
 
 public class FriendApplyListData : BaseData
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SimpleJSON;
-using MiniJSON;
 
 //  单次赠送体力返回数据
 public class FriendGiveEnergyData : BaseData

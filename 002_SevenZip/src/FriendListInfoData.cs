@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
-using MiniJSON;
 
 /// <summary>
 /// Friend list snapshot, together with the friendship points and the energy give/receive counters.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SimpleJSON;
-using MiniJSON;
 
 public class FriendRefuseData : BaseData
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Database;
 
 /// <summary>
 /// 英雄分解配置表

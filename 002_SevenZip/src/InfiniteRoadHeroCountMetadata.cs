@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Database;
 
 /// <summary>
 /// 无穷之境玩家人数限制配置

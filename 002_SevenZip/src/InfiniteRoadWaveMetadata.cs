@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Database;
 
 /// <summary>
 /// 无穷之境怪物配置

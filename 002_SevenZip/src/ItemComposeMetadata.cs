@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Database;
 
 /// <summary>
 /// 任务材料合成表

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ccmsg;
 
 /// <summary>
 /// Row data for the sign-up list; fields filled depend on whether the member has signed up.

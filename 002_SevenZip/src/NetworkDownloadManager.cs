@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Logic;
 using UnityEngine;
 using SimpleJSON;
 

@@ -1,5 +1,4 @@
 using System;
-using Debugger;
 using UnityEngine;
 
 public class NounMapper

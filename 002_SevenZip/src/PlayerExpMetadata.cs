@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Database;
 
 /// <summary>
 /// 领主等级经验表

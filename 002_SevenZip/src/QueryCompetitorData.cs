@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
-using MiniJSON;
 
 // 查询对手数据
 public class QueryCompetitorData : BaseData

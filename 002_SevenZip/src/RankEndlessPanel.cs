@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ObjectUtils;
-using JetHero_Net;
 
 
 

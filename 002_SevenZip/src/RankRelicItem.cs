@@ -1,5 +1,4 @@
 using UnityEngine;
-using ObjectUtils;
 
 /// <summary>
 /// Row for the relic leaderboard, showing total honor.

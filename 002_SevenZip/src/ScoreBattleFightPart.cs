@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ccmsg;
 
 /// <summary>
 /// Fight screen of the star battle: shows the garrison map for one side, the countdown, star totals

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 
 /// <summary>
 /// Guild battle mode picker. Each button first checks the player's level against the function table

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 
 /// <summary>
 /// Guild creation popup. It scales in on show and only hides after the reverse tween finishes.

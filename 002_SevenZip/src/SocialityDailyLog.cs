@@ -1,7 +1,5 @@
 using System.Text;
-using Obsanex.JsonContracts;
 using UnityEngine;
-using WingsProtocol;
 
 /// <summary>
 /// Shows the guild daily log, one line per entry, as a single label.

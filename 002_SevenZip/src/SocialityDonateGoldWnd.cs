@@ -1,5 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
 
 /// <summary>
 /// Gold donation dialog. Amounts move in whole steps of mMultipleCount, the gold per unit from the

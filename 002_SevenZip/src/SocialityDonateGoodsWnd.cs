@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 /// <summary>
 /// Item donation dialog. The count ranges from minCount to the number of the item in the bag.
 /// </summary>

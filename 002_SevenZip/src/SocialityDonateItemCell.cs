@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 
 /// <summary>
 /// List cell for one donatable item. The click delegate lets the list react to a selection.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 
 public class SocialityDonateItemInfo : MonoBehaviour {
 

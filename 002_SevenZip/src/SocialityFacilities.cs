@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 
 /// <summary>
 /// Guild facilities: shop, lottery and tech. Shop and lottery depend on functions opened by guild

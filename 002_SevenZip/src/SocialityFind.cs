@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obsanex.JsonContracts;
-using WingsProtocol;
 
 /// <summary>
 /// Find-guild popup that searches by numeric guild id.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientEventDefine;
 
 public class SocialityUpgradeWnd : MonoNotifier {
 	public UILabel mName;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Runtime.InteropServices;
-using sw;
-using pbdotnet;
 
 public static class Tools
 {

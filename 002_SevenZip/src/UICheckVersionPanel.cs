@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Debugger;
 
 /*
  * 检查版本

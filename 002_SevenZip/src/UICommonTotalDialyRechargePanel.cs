@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EventExt;
 
 /// <summary>
 /// Panel for a cumulative daily top-up event: a row of tier icons, a detail view of the selected

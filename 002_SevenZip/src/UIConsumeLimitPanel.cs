@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EventExt;
 
 /// <summary>
 /// Panel for a spending-milestone event: tier icons, the selected tier's detail, a countdown and

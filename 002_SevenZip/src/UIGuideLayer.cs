@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Debugger;
 
 /// <summary>
 /// Tutorial overlay: for each step it places a mask and a hint, then moves on by tap, swipe, timer

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EventExt;
 
 /// <summary>
 /// Panel for level-reward tiers, with the player's level, tier icons and a countdown.

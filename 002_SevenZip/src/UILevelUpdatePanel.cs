@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EventExt;
 
 /// <summary>
 /// Panel for level-up rewards: tier icons and the detail of the selected tier, with no countdown.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Debugger;
 
 /// <summary>
 /// 登录界面的选择服务器的面板

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SimpleJSON;
-using Logic;
 
 /// <summary>
 /// Premium-membership state: purchasable deals, membership data and the two activity entries.

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Google2u;
 using UnityEngine;
 using SimpleJSON;
-using SG;
-using GameStateEnum;
 
 /// <summary>
 /// Cached recharge-center state: the deal list, the player's VIP counters and the two VIP activity

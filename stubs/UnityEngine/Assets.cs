@@ -1,0 +1,317 @@
+// Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
+// Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
+// Assets/Resources/prefabs.txt ("path Component Component ... field=N"); anything else is a blank placeholder.
+// An AssetBundle is a zip file of assets (a ScriptableObject asset is JSON: its fields plus "m_Script").
+// WWW does real HTTP and file:// reads.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        static Dictionary<string, string[]> prefabLines;
+        static readonly string[] textExtensions = { ".txt", ".json", ".bytes", ".xml", ".csv", ".html" };
+
+        internal static void ClearCache() { cache.Clear(); prefabLines = null; }
+
+        static string Root { get { return Path.Combine(Engine.AssetsPath, "Resources"); } }
+
+        static Dictionary<string, string[]> PrefabLines
+        {
+            get
+            {
+                if (prefabLines != null) return prefabLines;
+                prefabLines = new Dictionary<string, string[]>();
+                string file = Path.Combine(Root, "prefabs.txt");
+                if (File.Exists(file))
+                    foreach (string line in File.ReadAllLines(file))
+                    {
+                        string l = line.Trim();
+                        if (l.Length == 0 || l.StartsWith("#")) continue;
+                        string[] parts = l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                        prefabLines[parts[0]] = parts;
+                    }
+                return prefabLines;
+            }
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string key = path + "|" + systemTypeInstance.Name;
+            if (cache.TryGetValue(key, out Object hit) && hit) return hit;
+            Object o = Make(path, systemTypeInstance);
+            cache[key] = o;
+            return o;
+        }
+
+        static Object Make(string path, Type type)
+        {
+            foreach (string ext in textExtensions)
+            {
+                string file = Path.Combine(Root, path + ext);
+                if (File.Exists(file) && (type == typeof(Object) || type == typeof(TextAsset)))
+                    return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            }
+            if (PrefabLines.TryGetValue(path, out string[] parts))
+            {
+                GameObject prefab = BuildPrefab(path, parts);
+                if (typeof(Component).IsAssignableFrom(type)) return prefab.GetComponent(type);
+                return prefab;
+            }
+            return Placeholder(Path.GetFileName(path), type);
+        }
+
+        /// <summary>A blank asset of the type asked for: a GameObject unless another type is named.</summary>
+        internal static Object Placeholder(string name, Type type)
+        {
+            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = new GameObject(name, true) { isPlaceholder = true };
+                return typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;
+            }
+            if (type.IsAbstract || type == typeof(TextAsset)) return null;
+            Object o = Engine.NewObject(type);
+            o.name = name;
+            return o;
+        }
+
+        static GameObject BuildPrefab(string path, string[] parts)
+        {
+            bool was = Engine.BuildingAsset;
+            Engine.BuildingAsset = true;
+            try
+            {
+                GameObject go = new GameObject(Path.GetFileName(path), true);
+                Dictionary<string, int> lengths = new Dictionary<string, int>();
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    int eq = parts[i].IndexOf('=');
+                    if (eq > 0) { lengths[parts[i].Substring(0, eq)] = int.Parse(parts[i].Substring(eq + 1)); continue; }
+                    Type t = Engine.FindType(parts[i]);
+                    if (t == null) { Debug.LogError("prefabs.txt: no component " + parts[i] + " for " + path); continue; }
+                    go.AddComponent(t);
+                }
+                Serialization.FillFields(go, lengths);
+                return go;
+            }
+            finally { Engine.BuildingAsset = was; }
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static Object[] LoadAll(string path, Type type)
+        {
+            List<Object> list = new List<Object>();
+            string dir = Path.Combine(Root, path);
+            if (Directory.Exists(dir))
+                foreach (string f in Directory.GetFiles(dir))
+                {
+                    Object o = Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'), type);
+                    if (o != null) list.Add(o);
+                }
+            return list.ToArray();
+        }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
+        public static void UnloadAsset(Object assetToUnload) { }
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        public AssetBundle assetBundle { get; internal set; }
+    }
+    public class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    public class AssetBundle : Object
+    {
+        readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+        AssetBundle(byte[] zip)
+        {
+            using (ZipArchive archive = new ZipArchive(new MemoryStream(zip), ZipArchiveMode.Read))
+                foreach (ZipArchiveEntry e in archive.Entries)
+                {
+                    if (e.FullName.EndsWith("/")) continue;
+                    using (Stream s = e.Open())
+                    using (MemoryStream m = new MemoryStream())
+                    {
+                        s.CopyTo(m);
+                        entries[e.FullName] = m.ToArray();
+                    }
+                }
+        }
+
+        public static AssetBundle CreateFromFile(string path)
+        {
+            if (!File.Exists(path)) return null;
+            return CreateFromMemoryImmediate(File.ReadAllBytes(path));
+        }
+        public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
+        {
+            try { return new AssetBundle(binary); }
+            catch (InvalidDataException) { Debug.LogError("The asset bundle can't be loaded: not a bundle"); return null; }
+        }
+        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
+        {
+            return new AssetBundleCreateRequest { assetBundle = CreateFromMemoryImmediate(binary), isDone = true, progress = 1f };
+        }
+
+        string EntryFor(string name)
+        {
+            foreach (string key in entries.Keys)
+            {
+                string file = key.Contains("/") ? key.Substring(key.LastIndexOf('/') + 1) : key;
+                string bare = file.Contains(".") ? file.Substring(0, file.LastIndexOf('.')) : file;
+                if (string.Equals(bare, name, StringComparison.OrdinalIgnoreCase) || string.Equals(key, name, StringComparison.OrdinalIgnoreCase)) return key;
+            }
+            return null;
+        }
+
+        public bool Contains(string name) { return EntryFor(name) != null; }
+
+        public Object Load(string name) { return Load(name, typeof(Object)); }
+        public T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
+        public Object Load(string name, Type type)
+        {
+            string key = EntryFor(name);
+            if (key == null) return null;
+            if (loaded.TryGetValue(key, out Object o) && o) return o;
+            byte[] data = entries[key];
+            string bare = Path.GetFileNameWithoutExtension(key);
+            if (key.EndsWith(".json", StringComparison.OrdinalIgnoreCase) && type != typeof(TextAsset))
+            {
+                string text = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
+                o = text.Contains("\"m_Script\"") ? Serialization.FromJson(text, bare) : null;
+            }
+            if (o == null && (type == typeof(Object) || type == typeof(TextAsset))) o = new TextAsset(data) { name = bare };
+            if (o == null) o = Resources.Placeholder(bare, type);
+            loaded[key] = o;
+            return o;
+        }
+        public AssetBundleRequest LoadAsync(string name, Type type)
+        {
+            return new AssetBundleRequest { asset = Load(name, type), isDone = true, progress = 1f };
+        }
+        public Object[] LoadAll()
+        {
+            List<Object> list = new List<Object>();
+            foreach (string key in new List<string>(entries.Keys)) list.Add(Load(Path.GetFileNameWithoutExtension(key)));
+            return list.ToArray();
+        }
+        public Object mainAsset { get { foreach (string key in entries.Keys) return Load(Path.GetFileNameWithoutExtension(key)); return null; } }
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects) foreach (Object o in loaded.Values) Engine.DestroyNow(o);
+            loaded.Clear();
+            destroyed = true;
+        }
+    }
+
+    public sealed class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        public readonly Dictionary<string, string> headers = new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
+
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+        public byte[] data
+        {
+            get
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (KeyValuePair<string, string> f in fields)
+                {
+                    if (sb.Length > 0) sb.Append('&');
+                    sb.Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value));
+                }
+                return Encoding.UTF8.GetBytes(sb.ToString());
+            }
+        }
+    }
+
+    public sealed class WWW : IDisposable
+    {
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly Task task;
+        byte[] result = new byte[0];
+        string err;
+        AssetBundle bundle;
+
+        public string url { get; private set; }
+        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
+
+        public WWW(string url) : this(url, null, null) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            this.url = url;
+            task = Task.Run(() => Fetch(url, postData, headers));
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
+
+        async Task Fetch(string address, byte[] postData, Dictionary<string, string> headers)
+        {
+            try
+            {
+                if (address.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !address.Contains("://"))
+                {
+                    string path = address.Contains("://") ? new Uri(address).LocalPath : address;
+                    if (!File.Exists(path)) { err = "Couldn't open file " + path; return; }
+                    result = File.ReadAllBytes(path);
+                    return;
+                }
+                HttpResponseMessage response;
+                if (postData != null)
+                {
+                    ByteArrayContent content = new ByteArrayContent(postData);
+                    if (headers != null)
+                        foreach (KeyValuePair<string, string> h in headers)
+                            if (!content.Headers.TryAddWithoutValidation(h.Key, h.Value)) { }
+                    response = await http.PostAsync(address, content);
+                }
+                else response = await http.GetAsync(address);
+                result = await response.Content.ReadAsByteArrayAsync();
+                foreach (var h in response.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+                if (!response.IsSuccessStatusCode) err = (int)response.StatusCode + " " + response.ReasonPhrase;
+            }
+            catch (Exception e)
+            {
+                err = e.InnerException != null ? e.InnerException.Message : e.Message;
+            }
+        }
+
+        public bool isDone { get { return task.IsCompleted; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public float uploadProgress { get { return isDone ? 1f : 0f; } }
+        public int bytesDownloaded { get { return isDone ? result.Length : 0; } }
+        public string error { get { task.Wait(); return err; } }
+        public byte[] bytes { get { task.Wait(); return result; } }
+        public string text { get { task.Wait(); return Encoding.UTF8.GetString(result).TrimStart('\uFEFF'); } }
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                task.Wait();
+                if (bundle == null && err == null) bundle = AssetBundle.CreateFromMemoryImmediate(result);
+                return bundle;
+            }
+        }
+        public Texture2D texture { get { task.Wait(); Texture2D t = new Texture2D(2, 2); t.LoadImage(result); return t; } }
+        public void Dispose() { }
+    }
+}
