@@ -55,7 +55,7 @@ public class DataManager : Singleton<DataManager>
         dataDic[Type.GetType(pKey)] = tBaseData;
     }
 
-    public void setData<T>(BaseData tBaseData) where T : BaseData
+    public void setData<T>(T tBaseData) where T : BaseData
     {
         dataDic[typeof(T)] = tBaseData;
     }

@@ -48,3 +48,41 @@ public class RechargeActivitiesDataStore : BaseDataStore<RechargeActivitiesMetad
 		return -1;
 	}
 }
+
+/// <summary>
+/// The path in DataClass names the JSON file this row type is read from. DataBaseClass ties the row
+/// type to its store.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data007676.json")]
+[DataBaseClass(typeof(RechargeActivitiesDataStore))]
+public class RechargeActivitiesMetadata : BaseMetadata
+{
+	/// <summary>
+	/// Each key string must match the JSON column exactly. Renaming the C# field alone leaves
+	/// loading unchanged.
+	/// </summary>
+	[DataClassField("activitiesId")]
+	public int activitiesId;
+	[DataClassField("activitiesName")]
+	public string activitiesName;
+	[DataClassField("giftType")]
+	public int giftType;
+	[DataClassField("activitiesState")]
+	public int activitiesState;
+	[DataClassField("heroId")]
+	public int heroId;
+	[DataClassField("activitiesContent")]
+	public int[] activitiesContent;
+	[DataClassField("activitiesDuration")]
+	public int activitiesDuration;
+	[DataClassField("cycleTime")]
+	public int cycleTime;
+	[DataClassField("avatarIndex")]
+	public int avatarIndex;
+	[DataClassField("sortIndex")]
+	public int sortIndex;
+	[DataClassField("activitiesNameID")]
+	public int activitiesNameID;
+	public RechargeActivitiesMetadata(){}
+}

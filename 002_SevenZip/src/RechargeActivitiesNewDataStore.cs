@@ -24,3 +24,44 @@ public class RechargeActivitiesNewDataStore : BaseDataStore<RechargeActivitiesNe
 		return null;
 	}
 }
+
+/// <summary>
+/// Unlike RechargeActivitiesMetadata, this row has theActivityType, activitiesStartTime and
+/// imagesId, and it has no cycleTime.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data009696.json")]
+[DataBaseClass(typeof(RechargeActivitiesNewDataStore))]
+public class RechargeActivitiesNewMetadata : BaseMetadata
+{
+	[DataClassField("activitiesId")]
+	public int activitiesId;
+	[DataClassField("activitiesName")]
+	public string activitiesName;
+	[DataClassField("giftType")]
+	public int giftType;
+	[DataClassField("activitiesState")]
+	public int activitiesState;
+	[DataClassField("heroId")]
+	public int heroId;
+	[DataClassField("activitiesContent")]
+	public int[] activitiesContent;
+	[DataClassField("theActivityType")]
+	public int theActivityType;
+	/// <summary>
+	/// The start time is kept as raw text, and no parsing happens in this class.
+	/// </summary>
+	[DataClassField("activitiesStartTime")]
+	public string activitiesStartTime;
+	[DataClassField("activitiesDuration")]
+	public int activitiesDuration;
+	[DataClassField("avatarIndex")]
+	public int avatarIndex;
+	[DataClassField("sortIndex")]
+	public int sortIndex;
+	[DataClassField("activitiesNameID")]
+	public int activitiesNameID;
+	[DataClassField("imagesId")]
+	public string imagesId;
+	public RechargeActivitiesNewMetadata(){}
+}

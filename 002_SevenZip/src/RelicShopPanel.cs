@@ -2,19 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Values start at 1 and RelicShopPanel casts the server's shop id straight to this enum, so the
-/// numbering must match the ids the server sends.
-/// </summary>
-public enum ShopType
-{
-    UpgradeShop = 1,//升级
-    HonourShop,//荣誉
-    PillarShop,//柱石
-    ArenaShop,//竞技
-    None
-}
-
-/// <summary>
 /// Honour shop window that pages goods via PageTableView, counts down to the next restock locally
 /// and re-requests shop data when it passes.
 /// </summary>

@@ -26,3 +26,18 @@ public class ResetLevelDataStore : BaseDataStore<ResetLevelMetadata>
 		return null;
 	}
 }
+
+/// <summary>
+/// Each row pairs a reset count with its diamond cost.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data003030.json")]
+[DataBaseClass(typeof(ResetLevelDataStore))]
+public class ResetLevelMetadata : BaseMetadata
+{
+	[DataClassField("resetNumber")]
+	public int resetNumber;
+	[DataClassField("costDiamond")]
+	public int costDiamond;
+	public ResetLevelMetadata(){}
+}

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-enum RuleType
-{
-    Instructions,//游戏说明
-    GameRule,//游戏规则
-    StrategyRule,//攻略规则
-}
-
 public class RulePanel : UIWindow
 {
     public UILabel mContent;

@@ -24,3 +24,20 @@ public class SkillEffectPathDataStore : BaseDataStore<SkillEffectPathMetadata>
 		return null;
 	}
 }
+
+/// <summary>
+/// The capitalised JSON keys must stay as written. Each row maps an id to a path string.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data003838.json")]
+[DataBaseClass(typeof(SkillEffectPathDataStore))]
+public class SkillEffectPathMetadata : BaseMetadata
+{
+	[DataClassField("EffectPathID")]
+	public int effectPathID;
+	[DataClassField("EffectDescription")]
+	public string effectDescription;
+	[DataClassField("EffectPath")]
+	public string effectPath;
+	public SkillEffectPathMetadata(){}
+}

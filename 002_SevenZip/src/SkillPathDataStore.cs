@@ -24,3 +24,20 @@ public class SkillPathDataStore : BaseDataStore<SkillPathMetadata>
 		return null;
 	}
 }
+
+/// <summary>
+/// The key spelling "skilltDescription" must match the JSON exactly.
+/// </summary>
+[System.Serializable]
+[DataClass("Assets/Database/JsonFiles/data003737.json")]
+[DataBaseClass(typeof(SkillPathDataStore))]
+public class SkillPathMetadata : BaseMetadata
+{
+	[DataClassField("skillPathID")]
+	public int skillPathID;
+	[DataClassField("skilltDescription")]
+	public string skilltDescription;
+	[DataClassField("skillPath")]
+	public string skillPath;
+	public SkillPathMetadata(){}
+}

@@ -1,0 +1,22 @@
+// Replaces the 7-Zip SDK's CoderPropID: the IDs of the coder properties that ISetCoderProperties takes.
+namespace SevenZip
+{
+    public enum CoderPropID
+    {
+        DefaultProp = 0,
+        DictionarySize,
+        UsedMemorySize,
+        Order,
+        BlockSize,
+        PosStateBits,
+        LitContextBits,
+        LitPosBits,
+        NumFastBytes,
+        MatchFinder,
+        MatchFinderCycles,
+        NumPasses,
+        Algorithm,
+        NumThreads,
+        EndMarker
+    }
+}
