@@ -70,7 +70,7 @@ public class ActiveEntity : MonoBehaviour
                 }
             }
         }
-        if (skillMaster.attribute.targetType == TargetType.self)
+        if (skillMaster.attribute.targetType == TargetType.Self)
         {
             sufferTargets.Add(skillMaster.master);
         }

@@ -263,16 +263,16 @@ public class ActivitiesInfoData : BaseData
 				}
 				break;
 			// Does not use the stored object for this case. The dot shows when either of the two
-			// listed VIP gifts has state 1. Any other gift ID, or VIP data that is absent, gives
-			// false.
+			// VIP gifts that UIArthasPanel shows (17, and 19 with the avatar) has state 1. Any other
+			// gift ID, or VIP data that is absent, gives false.
 			case RechargeActivitiesType.Arthas:
 				VipRewardData vipData = VIPDetail.GetVIPRewardData();
 				if (vipData != null)
 				{
 					foreach (ActivityGiftData gift in vipData.mGiftList)
 					{
-						if (gift.nGiftId == (int)VIPDetail.VipGiftID.VIP5_ET ||
-							gift.nGiftId == (int)VIPDetail.VipGiftID.VIP10_ET)
+						if (gift.nGiftId == 17 ||
+							gift.nGiftId == 19)
 						{
 							if (gift.nGiftState == 1)
 							{

@@ -185,7 +185,7 @@ public class AltarResultPanel : MonoNotifier
                 mAltarEffMgr.PlayGetHeroEff();
                 // A hero stops the chain: no next InstanceNew is scheduled until the player closes
                 // the hero card.
-                int tModelId = HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(tResourceData.Value1));
+                int tModelId = HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(tResourceData.Value1), 0);
                 mAltarEffMgr.CreateHeroModel(tModelId);
                 Invoke("ShowOKButton", mModelShowTime);
             }
@@ -249,7 +249,7 @@ public class AltarResultPanel : MonoNotifier
     public void PlayAnim()
     {
         mAltarEffMgr.PlayGetHeroEff();
-        int tModelId = HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(mCurrentInstanceAltarData.heroId));
+        int tModelId = HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(mCurrentInstanceAltarData.heroId), 0);
         mAltarEffMgr.CreateHeroModel(tModelId);
         Invoke("ShowOKButton", mModelShowTime);
 
@@ -279,7 +279,7 @@ public class AltarResultPanel : MonoNotifier
 
         if (tHeroMetadata != null)
         {
-            HeroNameLabel.text = HeroDataStore.getNameOfAvatarIndex(tHeroMetadata);
+            HeroNameLabel.text = HeroDataStore.getNameOfAvatarIndex(tHeroMetadata, 0);
             RatryLabel.text = NounMapper.GetAllRarityText(tHeroMetadata.heroRarity);
             RatryLabel.color = NounMapper.GetRarityTextColor(tHeroMetadata.heroRarity);
             RatrySprite.spriteName = NounMapper.GetRarity1SpriteName(tHeroMetadata.heroRarity);
@@ -313,7 +313,7 @@ public class AltarResultPanel : MonoNotifier
         {
             tInstanceHeroId = mCurrentInstanceAltarData.earnResoursList[0].Value1;
         }
-        int tModelId = HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(tInstanceHeroId));
+        int tModelId = HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(tInstanceHeroId), 0);
         mAltarEffMgr.DestroyHeroModel(tModelId);
 
         mAltarHeroCard.CloseCard();

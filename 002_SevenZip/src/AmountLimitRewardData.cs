@@ -28,14 +28,14 @@ public class AmountLimitRewardData : ActivityDataBase
     }
 
     /// <summary>
-    /// A gift needs both an Openable state and stock left. For example, nNum 5 of nTotalNum 5 gives
+    /// A gift needs both a Competed (claimable) state and stock left. For example, nNum 5 of nTotalNum 5 gives
     /// no badge.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityLimitGiftData gift in mDataList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable && gift.nNum < gift.nTotalNum)
+            if (gift.nGiftState == (int)GiftState.Competed && gift.nNum < gift.nTotalNum)
             {
                 return true;
             }

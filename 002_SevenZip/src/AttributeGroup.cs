@@ -49,9 +49,9 @@ public class AttributeGroup : UIWindow
         HeroProperty _HeroProperty = HeroObj.GetComponent<HeroProperty>();
         _HeroProperty.initProperty(HeroPropertyConfig.configFromHeroCard(HeroCardData.getHeroCardUnitData(m_heroId)));
         string pAttributName = string.Empty;
-        // Index 0 is skipped and MAX is excluded. Only attributes with a positive value produce a
-        // line.
-        for (int i = 1; i < (int)((byte)HeroAttributeType.MAX); i++)
+        // Ids 1 to 27 are the hero's stats; CurHp (28) and the ids after it are battle values and
+        // are left out. Only attributes with a positive value produce a line.
+        for (int i = 1; i < (int)HeroAttributeType.CurHp; i++)
         {
             float pValue = _HeroProperty.getProperty((HeroAttributeType)i);
             float pAdd = _HeroProperty.getEquipmentAddtionOfProperty((HeroAttributeType)i);
@@ -59,14 +59,14 @@ public class AttributeGroup : UIWindow
             {
                 string aName = NounMapper.GetAttributeName((HeroAttributeType)i);
                 string space = "          ";
-                // The fight and skillCost rows get a shorter gap, presumably because their names
-                // are longer.
-                if (i == (int)((byte)HeroAttributeType.fight) || i == (int)((byte)HeroAttributeType.skillCost))
+                // The two armor pierce rows get a shorter gap, presumably because their names are
+                // longer.
+                if (i == (int)HeroAttributeType.PhysicalArmorPierce || i == (int)HeroAttributeType.MagicalArmorPierce)
                 {
                     space = "   ";
                 }
-                // Attributes ordered before strength are colored red, and the rest brown.
-                if (i < (int)((byte)HeroAttributeType.strength))
+                // The three growth rows (ids before Power) are colored red, and the rest brown.
+                if (i < (int)HeroAttributeType.Power)
                 {
                     aName = Tools.ChangeColor(aName, TextColor.Red);
                 }

@@ -118,7 +118,7 @@ public class BattleLogic : MonoNotifier
 		int skillID = HeroDataStore.getUniqueSkillIdOfAvatarIndex(heroMeta, 0);
 		if (pMonsterMeta.skill1Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pMonsterMeta.skill1Level, skillID));
@@ -127,7 +127,7 @@ public class BattleLogic : MonoNotifier
 		skillID = HeroDataStore.getSecondSkillIdOfAvatarIndex(heroMeta, 0);
 		if (pMonsterMeta.skill2Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pMonsterMeta.skill2Level, skillID));
@@ -136,7 +136,7 @@ public class BattleLogic : MonoNotifier
 		skillID = HeroDataStore.getThirdSkillIdOfAvatarIndex(heroMeta, 0);
 		if (pMonsterMeta.skill3Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pMonsterMeta.skill3Level, skillID));
@@ -145,7 +145,7 @@ public class BattleLogic : MonoNotifier
 		skillID = HeroDataStore.getForthSkillIdOfAvatarIndex(heroMeta, 0);
 		if (pMonsterMeta.skill4Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pMonsterMeta.skill4Level, skillID));
@@ -161,7 +161,7 @@ public class BattleLogic : MonoNotifier
 		int skillID = HeroDataStore.getUniqueSkillIdOfAvatarIndex(heroMeta, avatarIndex);
 		if (pHeroCard.skillLevelData.skill1Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pHeroCard.skillLevelData.skill1Level, skillID));
@@ -170,7 +170,7 @@ public class BattleLogic : MonoNotifier
 		skillID = HeroDataStore.getSecondSkillIdOfAvatarIndex(heroMeta, avatarIndex);
 		if (pHeroCard.skillLevelData.skill2Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pHeroCard.skillLevelData.skill2Level, skillID));
@@ -179,7 +179,7 @@ public class BattleLogic : MonoNotifier
 		skillID = HeroDataStore.getThirdSkillIdOfAvatarIndex(heroMeta, avatarIndex);
 		if (pHeroCard.skillLevelData.skill3Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pHeroCard.skillLevelData.skill3Level, skillID));
@@ -188,7 +188,7 @@ public class BattleLogic : MonoNotifier
 		skillID = HeroDataStore.getForthSkillIdOfAvatarIndex(heroMeta, avatarIndex);
 		if (pHeroCard.skillLevelData.skill4Level > 0 && skillID > 0)
 		{
-			string path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
+			int path = SkillPrototypeDataStore.getDataByID(skillID).skillPathID;
 			ResourceLoader.loadSkill(path, modelID, true);
 			
 			preloadBuffOfSkill(SkillDataStore.getDataByLevelAndPrototypeID(pHeroCard.skillLevelData.skill4Level, skillID));

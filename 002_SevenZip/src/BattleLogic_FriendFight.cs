@@ -61,7 +61,7 @@ public class BattleLogic_FriendFight : BattleLogic
 
     protected override void initFriends()
     {
-        friendsPos = chooseForHero(friendIDList);
+        friendsPos = chooseForHero(friendIDList, true);
 
         for (int i = 0; i < friendIDList.Count; i++)
         {

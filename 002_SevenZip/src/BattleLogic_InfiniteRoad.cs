@@ -867,7 +867,7 @@ public class BattleLogic_InfiniteRoad : BattleLogic
                 roadPoints[i-1].transform.position,
                 roadPoints[i].transform.position - roadPoints[i-1].transform.position);
             }
-            if (roadPoints[i].pointType == RoadPointType.Location)
+            if (roadPoints[i].pointType == RoadPointType.Normal)
             {
                 for (int j = 0; j < tAliveIDs.Count; j++)
                 {
@@ -971,8 +971,9 @@ public class BattleLogic_InfiniteRoad : BattleLogic
             return;
         }
 
-        // A tap before the fight starts begins it and resumes the timer.
-        if (status == BattleLogicState.Start)
+        // A tap while the fight stands stopped (battleLose with substitutes left) starts it again
+        // and resumes the timer.
+        if (status == BattleLogicState.Stop)
         {
             status = BattleLogicState.Fighting;
 
@@ -1124,7 +1125,7 @@ public class BattleLogic_InfiniteRoad : BattleLogic
 
     private void sendStartData()
     {
-        currentProtocol = (int)InfiniteRoadProtocolType.Start;
+        currentProtocol = CMDs.INFINITEROAD_START;
         // The wait dialog blocks input until the reply or the error handler runs.
         Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait, new object[] { });
         InfiniteRoadStartData.requestInfiniteRoadStartData();
@@ -1182,7 +1183,7 @@ public class BattleLogic_InfiniteRoad : BattleLogic
 
     private void sendEndData()
     {
-        currentProtocol = (int)InfiniteRoadProtocolType.End;
+        currentProtocol = CMDs.INFINITEROAD_END;
         Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait, new object[] { });
 
         InfiniteRoadEndData.requestInfiniteRoadEndData(
@@ -1245,11 +1246,11 @@ public class BattleLogic_InfiniteRoad : BattleLogic
         }
         else
         {
-            if (currentProtocol == (int)InfiniteRoadProtocolType.Start)
+            if (currentProtocol == CMDs.INFINITEROAD_START)
             {
                 sendStartData();
             }
-            else if (currentProtocol == (int)InfiniteRoadProtocolType.End)
+            else if (currentProtocol == CMDs.INFINITEROAD_END)
             {
                 sendEndData();
             }

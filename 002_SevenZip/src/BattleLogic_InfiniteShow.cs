@@ -280,7 +280,7 @@ public class BattleLogic_InfiniteShow : BattleLogic
 				friendsPos = chooseForHero(tAliveIDs, true, true, roadPoints[m-1].transform.position, roadPoints[m].transform.position-roadPoints[m-1].transform.position);
 			}
 			
-			if(roadPoints[m].pointType == RoadPointType.Runnning){
+			if(roadPoints[m].pointType == RoadPointType.Normal){
 				for(int i=0; i<tAliveIDs.Count; i++){
 					runningPosDic[i].Add(friendsPos[i % 5]);
 				}
@@ -562,7 +562,7 @@ public class BattleLogic_InfiniteShow : BattleLogic
 			Singleton<DataManager>.Instance.setData<HeroCardData>(Singleton<DataManager>.Instance.backUpHeroCardData);
 			
 			//进入村子
-			if(GameCore.singleTon().gameMode == GameMode.Author)
+			if(GameCore.singleTon().gameMode == GameMode.Normal)
 			{
 				returnToWorld();
 			}

@@ -445,9 +445,9 @@ public class BattleLogic_Show : BattleLogic
         // team.
         Singleton<DataManager>.Instance.setData<HeroCardData>(Singleton<DataManager>.Instance.backUpHeroCardData);
 
-        // Novice mode finishes the guide step and returns to the world; otherwise the player is
-        // logged out.
-        if (GameCore.singleTon().gameMode == GameMode.Novice)
+        // In normal play this show is the new player's intro (LoadNetData starts it for guide 999):
+        // it finishes that guide step and returns to the world; the login test mode logs out.
+        if (GameCore.singleTon().gameMode == GameMode.Normal)
         {
             Singleton<GuideManager>.Instance.FinishGuideSimple(999);
             returnToWorld();

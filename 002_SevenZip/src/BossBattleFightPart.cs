@@ -216,7 +216,7 @@ public class BossBattleFightPart : MonoNotifier {
     }
     private void sureOpen(int pChoose) {
         // Only the right-hand choice of the yes/no dialog confirms.
-        if (pChoose == (int)TwoChooseType.Right) {
+        if (pChoose == (int)DlgButtonType.Yes) {
             sendOpen();
         }
     }
@@ -236,7 +236,7 @@ public class BossBattleFightPart : MonoNotifier {
     public void clearCD() {
         // Without enough diamonds the purchase page opens instead of the confirm dialog.
         if (config.isDiamondEnough == false) {
-            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)VipFunctionType.PurchaseDiamond);
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)eVipEnumType.RechargeVip);
             return;
         }
 
@@ -250,7 +250,7 @@ public class BossBattleFightPart : MonoNotifier {
                                true)); 
     }
     private void sureClear(int pChoose) {
-        if (pChoose == (int)TwoChooseType.Right) {
+        if (pChoose == (int)DlgButtonType.Yes) {
             sendClearCD();
         }
     }

@@ -22,7 +22,7 @@ public class BuffEffectEntity_AffectMP : BuffEffectEntity
 
         // The relative value comes from the buff holder unless the source is marked CASTER.
         float tAttackerValue = getRelativeValue(master, buffEffect.relativeAttributeID);
-        if (buffEffect.effectAttributeSource == BuffEffectSource.CASTER)
+        if (buffEffect.effectAttributeSource == BuffEffectSource.attacker)
         {
             tAttackerValue = getRelativeValue(attackerHero, buffEffect.relativeAttributeID);
         }

@@ -20,7 +20,7 @@ public class BuffEffectEntity_FixDamage : BuffEffectEntity
         }
 
         float tAttackerValue = getRelativeValue(master, buffEffect.relativeAttributeID);
-        if (buffEffect.effectAttributeSource == BuffEffectSource.CASTER)
+        if (buffEffect.effectAttributeSource == BuffEffectSource.attacker)
         {
             tAttackerValue = getRelativeValue(attackerHero, buffEffect.relativeAttributeID);
         }

@@ -15,7 +15,7 @@ public class BuffEffectEntity_Recover : BuffEffectEntity
         base.activeLogic();
 
         float tAttackerValue = master.property.getProperty(buffEffect.relativeAttributeID);
-        if (buffEffect.effectAttributeSource == BuffEffectSource.CASTER)
+        if (buffEffect.effectAttributeSource == BuffEffectSource.attacker)
         {
             // Unlike the damage effects there is no null check; a missing caster throws here and
             // again below.

@@ -169,9 +169,9 @@ public class BulletEntity : ActiveEntity
             if (skillMaster != null && attackTarget != null && skillMaster.attribute.targetChooseType == TargetChooseType.Target)
             {
                 // Picks a random hero of the target group within springGap of the current target,
-                // excluding the current target's position ID.
+                // excluding the current target's position ID and the positions the skill marked.
                 Hero nextHero = HeroManager.Instance.getHeroByAreaRandom(skillMaster.getTargetGroup(),
-                    attackTarget.property.heroPositionID, attackTarget.transform.position, springGap);
+                    attackTarget.property.heroPositionID, attackTarget.transform.position, springGap, skillMaster.getMarks());
 
                 if (nextHero == null)
                 {

@@ -11,7 +11,7 @@ public class BuyCoinData : BaseData
     
     public static void RequestBuyCoinData()
     {
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.BuyGoldRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.BUY_COIN, null);
         // A wait dialog opens as soon as the request goes out, and the response handler is the
         // place that has to close it.
         Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);

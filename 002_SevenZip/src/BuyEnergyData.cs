@@ -10,7 +10,7 @@ public class BuyEnergyData : BaseData
 	public static void RequestBuyEnergyData()
 	{
         // The wait dialog opens here too and stays open until the reply is handled.
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.BuyTiLiRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.BUY_ENERGY, null);
         Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
 	}
 	

@@ -9,7 +9,7 @@ public class BuyChallengeData : BaseData
 
     public static void RequestBuyChallengeData()
     {
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.BuyChallengeRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.BUY_CHALLENGE, null);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ public class ChallengeResultData : BaseData
 		// The third value is worked out from both teams' battle point lists, so it has to be given
 		// the same lists that were sent above.
 		tJsonNode["BpStrCIA"] = Singleton<HeroManager>.Instance.getCIA(pFriendBps, pEnemyBps);
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.ChallengeResultRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CHALLENGE_RESULT, tJsonNode);
     }
 
     public static ChallengeResultData ParseChallengeResulteData(SimpleJSON.JSONNode tJsonNode)
@@ -71,7 +71,7 @@ public class ChallengerListData : BaseData
 
     public static void RequestChallengePlayerListData()
     {
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.ChallengeDataRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CHALLENGE_PLATERLIST, null);
     }
 
     public static ChallengerListData ParseChallengePlayerList(SimpleJSON.JSONNode tJsonNode)

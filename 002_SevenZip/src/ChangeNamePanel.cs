@@ -52,7 +52,7 @@ public class ChangeNamePanel : UIWindow
 
     void OnDlgResult(int pResult)
     {
-        if (pResult == (int)Result.Yes)
+        if (pResult == (int)DlgButtonType.Yes)
         {
             // The name sent is the input value when the player confirms, not when OK was pressed.
             PlayerChangeNameData.requestChangeNameData(NameInput.value);
@@ -61,10 +61,10 @@ public class ChangeNamePanel : UIWindow
 
     void OnNotEnoughDiamondDlg(int result)
     {
-        if (result == (int)Result.Yes)
+        if (result == (int)DlgButtonType.Yes)
         {
             // Yes opens the VIP window on its recharge page.
-            UIWindowManager.Instance.OpenWindow(WindowID.VipSystem, (int)VipPanelState.Recharge);
+            UIWindowManager.Instance.OpenWindow(WindowID.VipSystem, (int)eVipEnumType.RechargeVip);
         }
     }
 

@@ -19,13 +19,13 @@ public class ChatData : BaseData
     
     public static void RequestChatData()
     {
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.GetChatDataRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CHAT_REFRESH, null);
     }
 
     //公会聊天和战场聊天没有targetID
     public static void SendChat(ChatChannel channel, string msg, long targetID = 0)
     {
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.ChatSendMsgRequest, ChatInfo.GetChatJson(channel, msg, targetID));
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CHAT_SEND, ChatInfo.GetChatJson(channel, msg, targetID));
     }
 
     public static void BuyHorn()
@@ -34,7 +34,7 @@ public class ChatData : BaseData
         // Asks to buy a fixed item, horns, in a batch of 10. The reply is handled by parseBuyHorn.
         data["itemId"] = (int)20000302;
         data["itemCount"] = (int)10;
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.BuyItemRequest, data);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.BUY_ITEM, data);
     }
     
     /// <summary>

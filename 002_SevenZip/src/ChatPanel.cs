@@ -121,7 +121,7 @@ public class ChatPanel : UIWindow {
             ChatData.SociliatyChatFlag = false;
             mSociatyChatGroup.OpenGroup();
         }
-        else if ((mTabView.GetCurrentIndex() + 2) == (int)ChatChannel.BATTLEMSG)
+        else if ((mTabView.GetCurrentIndex() + 2) == (int)ChatChannel.CAMPMSG)
         {
             ChatData.BattleChatFlag = false;
             mBattleChatGroup.OpenGroup();

@@ -38,13 +38,13 @@ public class CommonTotalConsumeData : ActivityDataBase
     }
 
     /// <summary>
-    /// True when any gift is Openable. The spend total is not checked here.
+    /// True when any gift is Competed (claimable). The spend total is not checked here.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -47,7 +47,7 @@ public class CommonTotalRechargeData : ActivityDataBase
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -13,7 +13,7 @@ public class CompeteRankData : BaseData
         SimpleJSON.JSONClass tJsonNode = new SimpleJSON.JSONClass();
         tJsonNode["pageCount"] = pageCount;
         tJsonNode["pageSize"] = pageSize;
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.RankListGetRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.COMPETE_RANK, tJsonNode);
     }
     
     public static CompeteRankData ParseCompeteRankData(SimpleJSON.JSONNode tJsonNode)

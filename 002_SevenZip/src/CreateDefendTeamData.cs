@@ -22,7 +22,7 @@ public class CreateDefendTeamData : BaseData
 
         tJsonNode["lineupHeroIds"] = tJsonArr;
 
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.DefDataCreateRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CREATE_DEFEND_TEAM, tJsonNode);
     }
 
     public static CreateDefendTeamData ParseCreateDefendTeamData(SimpleJSON.JSONNode tJsonNode)
@@ -58,7 +58,7 @@ public class DefendLogData : BaseData
     public static void RequestDefendLogData()
     {
 
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.DefLogRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.DEFEND_LOG, null);
     }
 
     public static DefendLogData ParseDefendLogData(SimpleJSON.JSONNode tJsonNode)
@@ -120,7 +120,7 @@ public class PlayerCompeteData : BaseData
 
     public static void RequestPlayerCompeteData()
     {
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.PlayerCompeteDataRequest, null);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.PLAYER_COMPETE_INFO, null);
     }
 
     public static PlayerCompeteData ParsePlayerCompeteData(SimpleJSON.JSONNode tJsonNode)

@@ -15,7 +15,7 @@ public class CrusadeEnemyData : BaseData
     {
         SimpleJSON.JSONClass tJsonNode = new SimpleJSON.JSONClass();
         tJsonNode["levelId"] = pCrusadeID;
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.EliteEnermyDataGetRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CRUSADE_ENEMY, tJsonNode);
     }
     
     /// <summary>

@@ -14,7 +14,7 @@ public class CrusadeResurgeData : BaseData
     {
         SimpleJSON.JSONClass tJsonNode = new SimpleJSON.JSONClass();
         tJsonNode["heroId"] = pHeroID;
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.EliteReliveRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CRUSADE_RESURGE, tJsonNode);
     }
     
     public static CrusadeResurgeData parseCrusadeResurgeData(SimpleJSON.JSONNode pJsonNode)

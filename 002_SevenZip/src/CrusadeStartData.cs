@@ -21,7 +21,7 @@ public class CrusadeStartData : BaseData
             tJsonArry.Add(tHeroData);
         }
         tJsonNode["heroIds"] = tJsonArry;
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.EliteFightStartRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CRUSADE_START, tJsonNode);
     }
     
     /// <summary>

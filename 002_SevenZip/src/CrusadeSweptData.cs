@@ -10,7 +10,7 @@ public class CrusadeSweptData : BaseData
     public static void requestCrusadeSweptData()
     {
         SimpleJSON.JSONClass tJsonNode = new SimpleJSON.JSONClass();
-        Singleton<NetworkManager>.Instance.sendData((int)Protocol.EliteSweptRequest, tJsonNode);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.CRUSADE_SWEPT, tJsonNode);
     }
     
     public static CrusadeSweptData parseCrusadeSweptData(SimpleJSON.JSONNode pJsonNode)

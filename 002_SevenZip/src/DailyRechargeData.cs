@@ -36,13 +36,13 @@ public class DailyRechargeData : ActivityDataBase
     }
 
     /// <summary>
-    /// True when any gift is Openable. An empty list gives false.
+    /// True when any gift is Competed (claimable). An empty list gives false.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -1,7 +1,8 @@
 using UnityEngine;
 /// <summary>
 /// Detail popup shared by items and heroes; args[0] must be an ItemInfoUIData, and any Type other
-/// than Item or Player leaves the labels as the last open set them.
+/// than 0 (item) or 1 (hero), as ItemIconNormal builds them, leaves the labels as the last open set
+/// them.
 /// </summary>
 public class DlgItemInfo : UIWindow
 {
@@ -18,11 +19,11 @@ public class DlgItemInfo : UIWindow
     {
         ItemInfoUIData tData = (ItemInfoUIData)args[0];
         
-        if ((ItemType)tData.Type == ItemType.Item)
+        if (tData.Type == 0)
         {
             InitItemData(tData.ItemMetadata);
         }
-        else if ((ItemType)tData.Type == ItemType.Player)
+        else if (tData.Type == 1)
         {
             InitHeroData(tData.HeroMetadata, tData.heroLevel);
         }

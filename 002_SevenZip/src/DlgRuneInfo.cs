@@ -44,9 +44,9 @@ public class DlgRuneInfo : UIWindow {
         ContentLabel.text = Localization.Get(runeMetadata.runeDescriptionID.ToString());
         LevelLabel.text = Tools.ToLevelString(runeMetadata.runelevel);
 
-        // Only LockUnlock mode offers a toggle: a locked rune shows unlock, an unlocked rune shows
-        // lock. Other states show neither.
-        if ((int)mUIData.mUIType == (int)ShowRuneUIType.LockUnlock)
+        // Only Lock mode (the seal view) offers a toggle: a locked rune shows unlock, an unlocked
+        // rune shows lock. Other modes show neither.
+        if ((int)mUIData.mUIType == (int)ShowRuneUIType.Lock)
         {
             UnLockButton.gameObject.SetActive(mUIData.State == (int)RuneState.Lock);
             LockButton.gameObject.SetActive(mUIData.State == (int)RuneState.NotLock);

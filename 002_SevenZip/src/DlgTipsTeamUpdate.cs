@@ -43,17 +43,17 @@ public class DlgTipsTeamUpdate : UITips
             // as long.
             for (int j = 0; j < tMetaData.upReward.Length; j++)
             {
-                if (tMetaData.upReward[j] == (int)GameResourceType.Gold)
+                if (tMetaData.upReward[j] == (int)ResourceType.Gold)
                 {
                     coinCount += tMetaData.upRewardNumber[j];
                 }
 
-                if (tMetaData.upReward[j] == (int)GameResourceType.Diamond)
+                if (tMetaData.upReward[j] == (int)ResourceType.Diamond)
                 {
                     diamondCount += tMetaData.upRewardNumber[j];
                 }
 
-                if (tMetaData.upReward[j] == (int)GameResourceType.Energy)
+                if (tMetaData.upReward[j] == (int)ResourceType.Energy)
                 {
                     energyCount += tMetaData.upRewardNumber[j];
                 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System;
 
 /// <summary>
-/// Detail panel for one equipment item. It opens in one of three modes (selectEquip,
+/// Detail panel for one equipment item. It opens in one of three modes (EquipmentGroup,
 /// UpdateStarGrop, ItemView), and the mode decides which stars, attributes and action button are
 /// shown.
 /// </summary>
@@ -68,7 +68,7 @@ public class EquipmentPanel : MonoNotifier {
         this.gameObject.SetActive(true);
 
         mOpenType = (EquipmentOpenType)((int)args[0]);
-        if (mOpenType == EquipmentOpenType.selectEquip)
+        if (mOpenType == EquipmentOpenType.EquipmentGroup)
         {
             m_heroId = (int)args[1];
             m_seatId = (int)args[2];
@@ -113,7 +113,7 @@ public class EquipmentPanel : MonoNotifier {
         this.gameObject.SetActive(true);
 
         mOpenType = (EquipmentOpenType)((int)args[0]);
-        if (mOpenType == EquipmentOpenType.selectEquip)
+        if (mOpenType == EquipmentOpenType.EquipmentGroup)
         {
             m_heroId = (int)args[1];
             m_seatId = (int)args[2];
@@ -155,7 +155,7 @@ public class EquipmentPanel : MonoNotifier {
 
         string upAttributeText = string.Empty;
         float plusValue = 0.0F;
-        if (mOpenType == EquipmentOpenType.selectEquip)
+        if (mOpenType == EquipmentOpenType.EquipmentGroup)
         {
             for (int i = 0; i < EnchantStars.Count; i++)
             {
@@ -245,7 +245,7 @@ public class EquipmentPanel : MonoNotifier {
         // All buttons are hidden first, so at most one action button stays visible after this
         // method runs.
         HideAllButton();
-        if (mOpenType == EquipmentOpenType.selectEquip)
+        if (mOpenType == EquipmentOpenType.EquipmentGroup)
         {
             // Once the seat is filled, enchanting is the only action offered, whatever the bag
             // holds.

@@ -182,9 +182,9 @@ public class FormationPanel : UIWindow, ListViewDelegate
 		// replaces it.
 		heroIDs = allHeroIDs;
 		
-		if(GameCore.singleTon().gameMode == GameMode.MainStoryGuide){
-			// During the main-story guide the saved formation is loaded only when no fight-screen
-			// guide step takes over.
+		if(GameCore.singleTon().gameMode == GameMode.Normal){
+			// In normal play the saved formation is loaded only when no fight-screen guide step
+			// takes over.
 			if(!Singleton<GuideManager>.Instance.CheckGuide(GuideTirggerType.FightScreen, true))
 			{
 			   loadFormation();

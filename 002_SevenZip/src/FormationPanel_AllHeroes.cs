@@ -61,9 +61,9 @@ public class FormationPanel_AllHeroes : FormationPanelBase, ListViewDelegate
 		// heroIDs shares this list when the "all" tab is active; chooseType swaps in a filtered
 		// copy for other tabs.
 		heroIDs = allHeroIDs;
-		// Training ground loads the saved formation only when the fight-screen guide is not
+		// Normal play loads the saved formation only when the fight-screen guide is not
 		// running.
-		if(GameCore.singleTon().gameMode == GameMode.TrainGround)
+		if(GameCore.singleTon().gameMode == GameMode.Normal)
 		{
             //在关卡中就不加载英雄了，因为可能某个英雄在引导面板中已经加载在战斗阵型中了
             if(!Singleton<GuideManager>.Instance.CheckGuide(GuideTirggerType.FightScreen))

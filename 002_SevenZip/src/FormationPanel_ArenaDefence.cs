@@ -72,9 +72,9 @@ public class FormationPanel_ArenaDefence : FormationPanelBase, ListViewDelegate
 		heroIDs = allHeroIDs;
 
 		//引导战斗检测
-		if(GameCore.singleTon().gameMode == GameMode.CampaignMap)
+		if(GameCore.singleTon().gameMode == GameMode.Normal)
 		{
-			// During the campaign-map fight guide the saved formation is not restored, so the
+			// While the fight-screen guide runs in normal play the saved formation is not restored, so the
 			// guide starts from an empty team.
 			if (!GuideManager.Instance.CheckGuide(GuideTirggerType.FightScreen))
 			{
@@ -209,7 +209,7 @@ public class FormationPanel_ArenaDefence : FormationPanelBase, ListViewDelegate
 			return ;
 		}
 
-		foreach(var cell in HeroList.getCells())
+		foreach(FormationCell cell in HeroList.getCells())
 		{
 			if(heroIDs[cell.index] == choosedIDs[pIndex])
 			{

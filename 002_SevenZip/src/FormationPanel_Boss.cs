@@ -82,9 +82,9 @@ public class FormationPanel_Boss : FormationPanelBase, ListViewDelegate {
         // instance.
         heroIDs = allHeroIDs;
 
-        // In story battles the saved line-up is not restored while the FightScreen guide is
+        // In normal play the saved line-up is not restored while the FightScreen guide is
         // pending, so the guide starts from an empty formation.
-        if (GameCore.singleTon().gameMode == GameMode.StoryBattle) { //从战报进入，则首次进入战报，开启一个场景会停留
+        if (GameCore.singleTon().gameMode == GameMode.Normal) { //从战报进入，则首次进入战报，开启一个场景会停留
             if (!Singleton<GuideManager>.Instance.CheckGuide(GuideTirggerType.FightScreen)) {
                 loadFormation();
             }

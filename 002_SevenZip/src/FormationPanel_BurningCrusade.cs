@@ -73,8 +73,8 @@ public class FormationPanel_BurningCrusade : FormationPanelBase, ListViewDelegat
         }
         heroIDs = allHeroIDs;
 
-        // The saved line-up is not restored while the FightScreen guide is pending in story mode.
-        if (GameCore.singleTon().gameMode == GameMode.StoryBattle) { //从战报进入，则首次进入战报，开启一个场景会停留
+        // The saved line-up is not restored while the FightScreen guide is pending in normal play.
+        if (GameCore.singleTon().gameMode == GameMode.Normal) { //从战报进入，则首次进入战报，开启一个场景会停留
             if (!Singleton<GuideManager>.Instance.CheckGuide(GuideTirggerType.FightScreen)) {
                 loadFormation();
             }

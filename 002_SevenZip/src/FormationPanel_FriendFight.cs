@@ -63,8 +63,8 @@ public class FormationPanel_FriendFight : FormationPanelBase, ListViewDelegate {
         // Aliases allHeroIDs rather than copying it.
         heroIDs = allHeroIDs;
 
-        // When the FightScreen guide is pending in story mode, no saved line-up is loaded.
-        if (GameCore.singleTon().gameMode == GameMode.StoryBattle) { //从战报进入，则首次进入战报，开启一个场景会停留
+        // When the FightScreen guide is pending in normal play, no saved line-up is loaded.
+        if (GameCore.singleTon().gameMode == GameMode.Normal) { //从战报进入，则首次进入战报，开启一个场景会停留
             if (!Singleton<GuideManager>.Instance.CheckGuide(GuideTirggerType.FightScreen)) {
                 loadFormation();
             }

@@ -105,7 +105,7 @@ public class FormationPanel_InfiniteRoad : FormationPanelBase , ListViewDelegate
         }
         // heroIDs and allHeroIDs are the same list object until a role tab other than 0 is chosen.
         heroIDs = allHeroIDs;
-        if (GameCore.singleTon().gameMode == BattleModeType.Mode_Guide)
+        if (GameCore.singleTon().gameMode == GameMode.Normal)
         {
             // While this guide step is active the saved picks are not restored, so the team starts
             // empty.

@@ -76,7 +76,7 @@ public class FormationPanel_MainLine : FormationPanelBase , ListViewDelegate
             }
         }
 		heroIDs = allHeroIDs;
-		if(GameCore.singleTon().gameMode == BattleModeType.Mode_Guide){
+		if(GameCore.singleTon().gameMode == GameMode.Normal){
 			// While this guide step is active the saved picks are not restored.
 			if(Singleton<GuideManager>.Instance.CheckGuide(GuideTirggerType.FightScreen,true)){
 			}else{

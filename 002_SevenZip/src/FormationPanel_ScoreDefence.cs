@@ -77,9 +77,9 @@ public class FormationPanel_ScoreDefence : FormationPanelBase, ListViewDelegate
 
 
         //引导战斗检测
-        if (GameCore.singleTon().gameMode == GameMode.CampaignMap)
+        if (GameCore.singleTon().gameMode == GameMode.Normal)
         {
-            // During the campaign-map fight guide the saved formation is not restored.
+            // While the fight-screen guide runs in normal play the saved formation is not restored.
             if (!GuideManager.Instance.CheckGuide(GuideTirggerType.FightScreen))
             {
                 loadFormation();
@@ -211,7 +211,7 @@ public class FormationPanel_ScoreDefence : FormationPanelBase, ListViewDelegate
             return;
         }
 
-        foreach (var cell in HeroList.getCells())
+        foreach (FormationCell cell in HeroList.getCells())
         {
             if (heroIDs[cell.index] == choosedIDs[pIndex])
             {

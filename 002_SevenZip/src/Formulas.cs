@@ -210,15 +210,15 @@ public static class Formulas
     //获取颜色成长系数
     public static float getColorGrowFactor(int pColor)
     {
-        if (pColor == (int)HeroColor.WHITE)
+        if (pColor == (int)HeroColorType.White)
         {
             return ConstDataStore.getDefault().conWhiteGrow;
         }
-        else if (pColor == (int)HeroColor.GREEN)
+        else if (pColor == (int)HeroColorType.Green)
         {
             return ConstDataStore.getDefault().conGreenGrow;
         }
-        else if (pColor == (int)HeroColor.BLUE)
+        else if (pColor == (int)HeroColorType.Blue)
         {
             return ConstDataStore.getDefault().conBlueGrow;
         }

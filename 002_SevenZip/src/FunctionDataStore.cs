@@ -26,7 +26,7 @@ public class FunctionDataStore : BaseDataStore<FunctionMetadata>
         FunctionDataStore vStore = Singleton<DataManager>.Instance.getDataStore<FunctionDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pFunctionID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pFunctionID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as FunctionMetadata;

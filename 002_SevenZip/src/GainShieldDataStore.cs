@@ -26,7 +26,7 @@ public class GainShieldDataStore : BaseDataStore<GainShieldMetadata>
         GainShieldDataStore vStore = Singleton<DataManager>.Instance.getDataStore<GainShieldDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pCount.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pCount.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GainShieldMetadata;

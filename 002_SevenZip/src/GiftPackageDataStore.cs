@@ -25,7 +25,7 @@ public class GiftPackageDataStore : BaseDataStore<GiftPackageMetadata>
         if (vStore != null)
         {
             //根据索引作为唯一请求鍵值
-            MetadataBase vMetadata = vStore.getMetadataWithKey(tPkgId.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(tPkgId.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GiftPackageMetadata;

@@ -27,7 +27,7 @@ public class GoldPointDataStore : BaseDataStore<GoldPointMetadata>
         GoldPointDataStore vStore = Singleton<DataManager>.Instance.getDataStore<GoldPointDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(times.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(times.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GoldPointMetadata;

@@ -24,7 +24,7 @@ public class GoodsDataStore : BaseDataStore<GoodsMetadata>
         GoodsDataStore vStore = Singleton<DataManager>.Instance.getDataStore<GoodsDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pGoodsID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pGoodsID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GoodsMetadata;

@@ -24,7 +24,7 @@ public class GuideDataStore : BaseDataStore<GuideMetadata>
         GuideDataStore vStore = Singleton<DataManager>.Instance.getDataStore<GuideDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(id.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(id.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GuideMetadata;

@@ -18,7 +18,7 @@ public class GuideStepDataStore : BaseDataStore<GuideStepMetadata>
         GuideStepDataStore vStore = Singleton<DataManager>.Instance.getDataStore<GuideStepDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(id.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(id.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GuideStepMetadata;

@@ -24,7 +24,7 @@ public class GuildBossConfigDataStore : BaseDataStore<GuildBossConfigMetadata>
         {
             // Linear scan returning the first row whose guildLevel matches; later duplicates are
             // ignored.
-            MetadataBase vMetadata = vStore.getAll().Find(delegate(GuildBossConfigMetadata obj)
+            BaseMetadata vMetadata = vStore.getAll().Find(delegate(GuildBossConfigMetadata obj)
             {
                 return obj.guildLevel == pLevel;
             }

@@ -24,7 +24,7 @@ public class GuildBossDetailDataStore : BaseDataStore<GuildBossDetailMetadata>
         GuildBossDetailDataStore vStore = Singleton<DataManager>.Instance.getDataStore<GuildBossDetailDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pBossID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pBossID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as GuildBossDetailMetadata;

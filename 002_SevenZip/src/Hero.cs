@@ -380,7 +380,7 @@ public class Hero : Unit {
     /// nearer group.
     /// </summary>
     public bool needLockTarget() {
-        return property.attackDistanceType == HeroAttackDistanceType.Close && Singleton<HeroManager>.Instance.isMoreNearGroup(trueGroup);
+        return property.attackDistanceType == HeroAttackDistanceType.Near && Singleton<HeroManager>.Instance.isMoreNearGroup(trueGroup);
     }
 
     public void lockTarget() {
@@ -609,7 +609,11 @@ public class Hero : Unit {
         }
     }
 
-    public void jumpWords(string pText, ColorType pColorType, int pSize) {
+    /// <summary>
+    /// pSize is the font size: word texts default to 30, the size BuffEffectEntity and
+    /// HeroSignManager pass for theirs; the HP and MP numbers use 25.
+    /// </summary>
+    public void jumpWords(string pText, ColorType pColorType, int pSize = 30) {
         jumpTextCom.addText(pText, pColorType, pSize);
     }
 

@@ -26,7 +26,7 @@ public class HeroAvatarDataStore : BaseDataStore<HeroAvatarMetadata>
         if (vStore != null)
         {
             //根据索引作为唯一请求鍵值
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pAvatarID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pAvatarID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroAvatarMetadata;

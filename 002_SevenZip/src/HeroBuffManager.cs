@@ -101,7 +101,8 @@ public class HeroBuffManager : MonoBehaviour
 			Buff preBuff = buffs[buffID][0];
 			switch(preBuff.attribute.nestificationType)
 			{
-				case BuffNestificationType.Reset:
+				case BuffNestificationType.None:
+					// A buff that does not stack replaces the instance it finds.
 					// finishBuff raises deleteBuff, which can remove this key, so the list is
 					// rebuilt here instead of being reused.
 					preBuff.finishBuff();
@@ -285,7 +286,7 @@ public class HeroBuffManager : MonoBehaviour
 	
 	public float consumeBuff(float pDamage, BuffConsumeType pConsumeType)
 	{
-		if(pConsumeType == BuffConsumeType.NoConsume)
+		if(pConsumeType == BuffConsumeType.None)
 		{
 			return pDamage;
 		}
@@ -369,7 +370,7 @@ public class HeroBuffManager : MonoBehaviour
 	/// </param>
 	private Buff getConsumeBuff(BuffConsumeType pConsumeType)
 	{
-		if(pConsumeType == BuffConsumeType.NoConsume)
+		if(pConsumeType == BuffConsumeType.None)
 		{
 			return null;
 		}

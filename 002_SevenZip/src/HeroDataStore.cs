@@ -25,7 +25,7 @@ public class HeroDataStore : BaseDataStore<HeroMetadata>
         HeroDataStore vStore = Singleton<DataManager>.Instance.getDataStore<HeroDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pHeroID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pHeroID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroMetadata;

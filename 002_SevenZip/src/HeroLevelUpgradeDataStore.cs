@@ -26,7 +26,7 @@ public class HeroLevelUpgradeDataStore : BaseDataStore<HeroLevelUpgradeMetadata>
         HeroLevelUpgradeDataStore vStore = Singleton<DataManager>.Instance.getDataStore<HeroLevelUpgradeDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(level.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(level.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroLevelUpgradeMetadata;

@@ -24,7 +24,7 @@ public class HeroPathDataStore : BaseDataStore<HeroPathMetadata>
         HeroPathDataStore vStore = Singleton<DataManager>.Instance.getDataStore<HeroPathDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pPathID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pPathID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroPathMetadata;

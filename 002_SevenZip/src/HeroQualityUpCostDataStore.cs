@@ -24,7 +24,7 @@ public class HeroQualityUpCostDataStore : BaseDataStore<HeroQualityUpCostMetadat
         HeroQualityUpCostDataStore vStore = Singleton<DataManager>.Instance.getDataStore<HeroQualityUpCostDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(quality.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(quality.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroQualityUpCostMetadata;

@@ -29,7 +29,7 @@ public class HeroResolveDataStore : BaseDataStore<HeroResolveMetadata>
         HeroResolveDataStore vStore = Singleton<DataManager>.Instance.getDataStore<HeroResolveDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(color.ToString()+star.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(color.ToString()+star.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroResolveMetadata;

@@ -409,7 +409,7 @@ public class HeroSkillManager : MonoBehaviour
 				if(SkillPrototypeDataStore.getDataByID(skill.skillPrototypeID).ifSkillMovement == 0)
 				{
 					// A trigger skill without movement is cast at once outside the attack cycle.
-					SkillAnimationType resultType = skill.liberate(pTriggerHero) ? SkillAnimationType.NoAnimation : SkillAnimationType.None;
+					SkillAnimationType resultType = skill.liberate(pTriggerHero) ? SkillAnimationType.HasNoAnimation : SkillAnimationType.None;
 					return resultType;
 				}
 				

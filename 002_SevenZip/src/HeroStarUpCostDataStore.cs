@@ -27,7 +27,7 @@ public class HeroStarUpCostDataStore : BaseDataStore<HeroStarUpCostMetadata>
         HeroStarUpCostDataStore vStore = Singleton<DataManager>.Instance.getDataStore<HeroStarUpCostDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(color.ToString()+star.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(color.ToString()+star.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as HeroStarUpCostMetadata;

@@ -54,7 +54,7 @@ public enum TargetChooseCondition
 
 public enum TargetChooseType
 {
-    Unit,
+    Target,
     Position
 }
 

@@ -114,8 +114,10 @@ public class ImmediateEntity : ActiveEntity
             {
                 // Unlike the bullet version there is no null check on attackTarget here; the
                 // Target branch assumes it is still set.
+                // The positions the skill marked (targets already hit) are skipped, as in the bullet
+                // version.
                 Hero nextHero = HeroManager.Instance.getHeroByAreaRandom(skillMaster.getTargetGroup(),
-                    attackTarget.property.heroPositionID, attackTarget.transform.position, springGap);
+                    attackTarget.property.heroPositionID, attackTarget.transform.position, springGap, skillMaster.getMarks());
 
                 if (nextHero == null)
                 {

@@ -23,7 +23,7 @@ public class InfiniteRoadBattleDataStore : BaseDataStore<InfiniteRoadBattleMetad
         InfiniteRoadBattleDataStore vStore = Singleton<DataManager>.Instance.getDataStore<InfiniteRoadBattleDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pBattleID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pBattleID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as InfiniteRoadBattleMetadata;

@@ -24,7 +24,7 @@ public class InfiniteRoadHeroCountDataStore : BaseDataStore<InfiniteRoadHeroCoun
         InfiniteRoadHeroCountDataStore vStore = Singleton<DataManager>.Instance.getDataStore<InfiniteRoadHeroCountDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pHeroCount.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pHeroCount.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as InfiniteRoadHeroCountMetadata;

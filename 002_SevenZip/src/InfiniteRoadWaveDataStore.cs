@@ -25,7 +25,7 @@ public class InfiniteRoadWaveDataStore : BaseDataStore<InfiniteRoadWaveMetadata>
         InfiniteRoadWaveDataStore vStore = Singleton<DataManager>.Instance.getDataStore<InfiniteRoadWaveDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pWaveNumber.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pWaveNumber.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as InfiniteRoadWaveMetadata;

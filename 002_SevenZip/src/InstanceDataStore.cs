@@ -25,7 +25,7 @@ public class InstanceDataStore : BaseDataStore<InstanceMetadata>
         InstanceDataStore vStore = Singleton<DataManager>.Instance.getDataStore<InstanceDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(((int)type).ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(((int)type).ToString());
             if (vMetadata != null)
             {
                 return vMetadata as InstanceMetadata;

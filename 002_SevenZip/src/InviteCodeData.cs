@@ -41,13 +41,13 @@ public class InviteCodeData : ActivityDataBase
     }
 
     /// <summary>
-    /// True when any invite gift is Openable. An empty list gives false.
+    /// True when any invite gift is Competed (claimable). An empty list gives false.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -23,7 +23,7 @@ public class InviteCodeRewardDataStore : BaseDataStore<InviteCodeRewardMetadata>
         InviteCodeRewardDataStore vStore = Singleton<DataManager>.Instance.getDataStore<InviteCodeRewardDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(pCodeId.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(pCodeId.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as InviteCodeRewardMetadata;

@@ -24,7 +24,7 @@ public class ItemComposeDataStore : BaseDataStore<ItemComposeMetadata>
         ItemComposeDataStore vStore = Singleton<DataManager>.Instance.getDataStore<ItemComposeDataStore>();
         if (vStore != null)
         {
-            MetadataBase vMetadata = vStore.getMetadataWithKey(composeID.ToString());
+            BaseMetadata vMetadata = vStore.getMetadataWithKey(composeID.ToString());
             if (vMetadata != null)
             {
                 return vMetadata as ItemComposeMetadata;

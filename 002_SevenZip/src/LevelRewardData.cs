@@ -49,7 +49,7 @@ public class LevelRewardData : ActivityDataBase
     {
         foreach(ActivityGiftData gift in mGiftList)
         {
-            if(gift.nGiftState == (int)GiftState.Openable)
+            if(gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -32,13 +32,13 @@ public class LevelUpdateData : ActivityDataBase
     }
 
     /// <summary>
-    /// True when any level-up gift is Openable. An empty list gives false.
+    /// True when any level-up gift is Competed (claimable). An empty list gives false.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -371,7 +371,7 @@ public class LoginScene : MonoNotifier
     void readyEnter(params object[] arg1)
     {
         // The game mode picks the next state; a mode not listed here leaves the scene unchanged.
-        if (GameCore.singleTon().gameMode == GameMode.Nomal)
+        if (GameCore.singleTon().gameMode == GameMode.Normal)
         {
             Singleton<GameStateManager>.Instance.changeState(GameStateType.LoadingState);
         }

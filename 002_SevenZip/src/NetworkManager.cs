@@ -56,9 +56,10 @@ public class NetworkManager : Singleton<NetworkManager>, SocketClassListener {
 	}
 
 	/// <summary>
-	/// Each request opens its own socket; the payload is sent once the connection succeeds.
+	/// Each request opens its own socket; the payload is sent once the connection succeeds. A
+	/// request without a body (null or left out) sends just the cmd and the session fields.
 	/// </summary>
-	public void sendData(int tCmd, JSONNode tJsonData) {
+	public void sendData(int tCmd, JSONNode tJsonData = null) {
 		if (tJsonData == null) {
 			tJsonData = new JSONClass();
 		}

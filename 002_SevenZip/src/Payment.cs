@@ -147,7 +147,8 @@ public class Payment : Singleton<Payment>
         }
         else
         {
-            VIPData.RequestCommitOrder(orderId); //告诉后台需要校验
+            // A paid result is committed with status 1 (2 is cancelled and 3 failed, as above).
+            VIPData.RequestCommitOrder(orderId, 1); //告诉后台需要校验
             Singleton<TimerManager>.Instance.startCheckOrderTimer();
         }
 

@@ -86,7 +86,7 @@ public class PlayerInformation : MonoNotifier
             Singleton<TimerManager>.Instance.startEneryRecoveryTimer();
         }
         
-        if (FunctionDataStore.isFunctionOpen((int)FunctionOpenType.Comment))
+        if (FunctionDataStore.isFunctionOpen(FunctionType.Comment))
         {
             commentButton.SetActive(!tDetail.hasCommented);
         }
@@ -94,7 +94,7 @@ public class PlayerInformation : MonoNotifier
         {
             commentButton.SetActive(false);
         }
-        welfareButton.SetActive(FunctionDataStore.isFunctionOpen((int)FunctionOpenType.Welfare));
+        welfareButton.SetActive(FunctionDataStore.isFunctionOpen(FunctionType.Welfare));
 
     }
 

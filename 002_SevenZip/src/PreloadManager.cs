@@ -35,7 +35,7 @@ public class PreloadManager : Singleton<PreloadManager> {
 	/// <returns><c>true</c>, if one was preloaded, <c>false</c> otherwise.</returns>
 	/// <param name="pPath">P path.</param>
 	/// <param name="pCount">P count.</param>
-	public bool preloadOneHero(string pPath, int pCount) {
+	public bool preloadOneHero(string pPath, int pCount = 1) {
 		if (!preloadDic.ContainsKey(pPath)) {
 			Transform tTrans = null;
 			Object loaded = Singleton<AssetsBundleManager>.Instance.loadHero(pPath);
@@ -63,7 +63,7 @@ public class PreloadManager : Singleton<PreloadManager> {
 	/// </summary>
 	/// <returns><c>true</c>, if one skill was preloaded, <c>false</c> otherwise.</returns>
 	/// <param name="pPath">P path.</param>
-	public bool preloadOneSkill(string pPath, int pCount) {
+	public bool preloadOneSkill(string pPath, int pCount = 1) {
 		if (!preloadDic.ContainsKey(pPath)) {
 			Transform tTrans = null;
 			Object loaded = Singleton<AssetsBundleManager>.Instance.loadSkill(pPath);
@@ -91,7 +91,7 @@ public class PreloadManager : Singleton<PreloadManager> {
 	/// </summary>
 	/// <returns><c>true</c>, if one buff was preloaded, <c>false</c> otherwise.</returns>
 	/// <param name="pPath">P path.</param>
-	public bool preloadOneBuff(string pPath, int pCount) {
+	public bool preloadOneBuff(string pPath, int pCount = 1) {
 		if (!preloadDic.ContainsKey(pPath)) {
 			Transform tTrans = null;
 			Object loaded = Singleton<AssetsBundleManager>.Instance.loadBuff(pPath);

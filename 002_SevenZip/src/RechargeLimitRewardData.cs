@@ -40,13 +40,13 @@ public class RechargeLimitRewardData : ActivityDataBase
     }
 
     /// <summary>
-    /// True when any tier is Openable. The total itself is not compared with the tiers here.
+    /// True when any tier is Competed (claimable). The total itself is not compared with the tiers here.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

@@ -15,7 +15,7 @@ public class RelicAttackResultData : BaseData
     public long Team2RebirthColdTime;
     public List<RelicHeroState> Team1HeroStateList;
     public List<RelicHeroState> Team2HeroStateList;
-    public List<Item> Rankings;
+    public List<KillRankData> Rankings;
     public int BattleResult;
 
     public RelicAttackResultData()
@@ -24,14 +24,14 @@ public class RelicAttackResultData : BaseData
     }
 
     /// <summary>
-    /// The hero states sent come from HeroManager's RelicBattle heroes, not from pFriendBps. Only
+    /// The hero states sent come from HeroManager's friend heroes, not from pFriendBps. Only
     /// the battle strings use the parameters.
     /// </summary>
     public static void RequestData(int pAttackType, int pCostType, int pTeam, int pResult, int pTeamRank, int pEmeryRank, List<HeroBattlePointData> pFriendBps, List<HeroBattlePointData> pEnemyBps, List<long> pCostRuneList)
     {
         JSONClass json = new JSONClass();
         JSONArray heroStats = new JSONArray();
-        List<HeroBattlePointData> mBattleHeroList = Singleton<HeroManager>.Instance.GetMyHeroBps(BattleType.RelicBattle);
+        List<HeroBattlePointData> mBattleHeroList = Singleton<HeroManager>.Instance.getHeroBattlePoints(HeroGroup.Friend, false, true);
         foreach (HeroBattlePointData bpData in mBattleHeroList)
         {
             heroStats.Add(bpData.toJsonClass());
@@ -53,7 +53,7 @@ public class RelicAttackResultData : BaseData
 
         json["runeCostIdList"] = JSONArray.FromLongArry(pCostRuneList);
 
-        Singleton<NetworkManager>.Instance.sendData(GameProtocol.RELIC_REPORT_OF_BATTLE, json);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.RELIC_ATTACK_TOWER_RESULT, json);
     }
 
     public static RelicAttackResultData ParseData(JSONNode pJsonNode)
@@ -82,7 +82,7 @@ public class RelicAttackResultData : BaseData
     /// </summary>
     public void Apply(JSONNode pJsonNode)
     {
-        Rankings = new List<Item>();
+        Rankings = new List<KillRankData>();
         Team1HeroStateList = new List<RelicHeroState>();
         Team2HeroStateList = new List<RelicHeroState>();
         Team1RebirthTime = (long)pJsonNode["team1Revive"];
@@ -94,7 +94,7 @@ public class RelicAttackResultData : BaseData
         JSONArray rankNodes = pJsonNode["rankingList"].AsArray;
         foreach (JSONNode rankNode in rankNodes)
         {
-            Rankings.Add(Item.ParseJson(rankNode));
+            Rankings.Add(KillRankData.ParseData(rankNode));
         }
 
         JSONArray team1HeroStateList = pJsonNode["team1HeroStateList"].AsArray;

@@ -13,8 +13,8 @@ public class RelicAttackShamanData : RelicAttackBaseData
         // Same flow as the monster attack, but the wait dialog here carries a message string.
         JSONClass json = new JSONClass();
         json["team"] = pTeam;
-        Singleton<NetworkManager>.Instance.sendData(GameProtocol.RELIC_ATTACK_SHAMAN, json);
-        Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait, Singleton<StringManager>.Instance.GetString("general1"));
+        Singleton<NetworkManager>.Instance.sendData(CMDs.RELIC_ATTACK_MONSTER, json);
+        Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait, Localization.Get("general1"));
     }
 
     public static RelicAttackShamanData ParseData(JSONNode pJsonNode)

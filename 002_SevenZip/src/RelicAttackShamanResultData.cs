@@ -19,7 +19,7 @@ public class RelicAttackShamanResultData : BaseData
     public int WinCountinuity;
 
     //连胜排行榜
-    public List<Item> Rankings;
+    public List<KillRankData> Rankings;
 
     public RelicAttackShamanResultData() { }
 
@@ -50,7 +50,7 @@ public class RelicAttackShamanResultData : BaseData
 
         json["runeCostIdList"] = JSONArray.FromLongArry(pCostRuneList);
 
-        Singleton<NetworkManager>.Instance.sendData(GameProtocol.RELIC_REPORT_OF_BATTLE_SHAMAN, json);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.RELIC_ATTACK_MONSTER_RESULT, json);
     }
 
     public static RelicAttackShamanResultData ParseData(JSONNode pJsonNode)
@@ -82,7 +82,7 @@ public class RelicAttackShamanResultData : BaseData
     /// </summary>
     public void Apply(JSONNode pJsonNode)
     {
-        Rankings = new List<Item>();
+        Rankings = new List<KillRankData>();
         Team1HeroStateList = new List<RelicHeroState>();
         Team2HeroStateList = new List<RelicHeroState>();
         Team1RebirthTime = (long)pJsonNode["team1Revive"];
@@ -94,7 +94,7 @@ public class RelicAttackShamanResultData : BaseData
         JSONArray rankNodes = pJsonNode["winStreakRankingList"].AsArray;
         foreach (JSONNode rankNode in rankNodes)
         {
-            Rankings.Add(Item.ParseJson(rankNode));
+            Rankings.Add(KillRankData.ParseData(rankNode));
         }
 
         JSONArray team1HeroStateList = pJsonNode["team1HeroStateList"].AsArray;

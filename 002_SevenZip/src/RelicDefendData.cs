@@ -63,6 +63,7 @@ public class RelicDefendData
 
     public RelicAttackMonsterData mRelicAttackMonsterData;
     public RelicAttackMonsterResultData mRelicAttackMonsterResultData;
+    public RelicAttackShamanData mRelicAttackShamanData;
     /// <summary>
     /// 攻打肉山
     /// </summary>

@@ -466,7 +466,8 @@ public class RelicDefendMainPanel : UIWindow
 	private void OnSaveTeamHandle(List<int> pTeam1, List<int> pTeam2)
 	{
 		Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.RelicSelectTeamPanel);
-		JoinRelicDefendData.RequestData(pTeam1, pTeam2);
+		// The player stays in the camp already joined (-1, not joined yet, lets the server choose).
+		JoinRelicDefendData.RequestData(pTeam1, pTeam2, Singleton<DataManager>.Instance.mRelicDefendData.GetMyCamp());
 	}
 
 	public void OnExitHandle()

@@ -22,7 +22,7 @@ public class RelicFightLogPanel : UIWindow
 		myPanel.depth = Singleton<UIWindowManager>.Instance.GetWindowDepth(WindowID.ReliceDefendMainPanle) + 1;
 		ScrollPanel.depth = myPanel.depth + 1;
 		// Asks only for logs past the highest id already held.
-		long maxLogID = RelicBattleLogData.GetMaxLogID();
+		int maxLogID = RelicBattleLogData.GetMaxLogID();
 		RelicBattleLogData.RequestData(maxLogID);
 	}
 

@@ -48,7 +48,7 @@ public class RelicFormationPreview : MonoBehaviour
 		transform.localPosition = Vector3.zero;
 		transform.localRotation = Quaternion.identity;
 		Hero component = transform.GetComponent<Hero>();
-		component.initHero(HeroGroup.None, num);
+		component.initHero(HeroGroup.None, num, 0);
 		HeroCardUnitData heroCardUnitData2 = HeroCardData.getHeroCardUnitData(pHeroID);
 		if (heroCardUnitData2 != null)
 		{

@@ -88,9 +88,9 @@ public class ResourceData
                 case ResourceType.Energy:
                     tPlayerChangeTypes.Add((int)PlayerAttributeType.CurrentEnergy);
                     break;
-                // Experience can change level, so level-up state and level are requested together.
+                // Experience can change level, so experience and level are requested together.
                 case ResourceType.PlayerExp:
-                    tPlayerChangeTypes.Add((int)PlayerAttributeType.AttributeLevelUP);
+                    tPlayerChangeTypes.Add((int)PlayerAttributeType.Experience);
                     tPlayerChangeTypes.Add((int)PlayerAttributeType.Level);
                     break;
                 case ResourceType.Honour:

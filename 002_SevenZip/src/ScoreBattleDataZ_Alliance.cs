@@ -87,15 +87,15 @@ public class ScoreBattleCheckData : BaseData
 		data.timeLeft = pNode["time"].AsLong;
 		data.participantCount = (int)pNode["group"];
 		
-		// NoSignUp, Match and Wait carry the lineup and member data; the other states carry battle
+		// SignUp, Match and Wait carry the lineup and member data; the other states carry battle
 		// progress.
-		bool isReady = (data.state == (int)ScoreBattleState.NoSignUp || data.state == (int)ScoreBattleState.Match || data.state == (int)ScoreBattleState.Wait);
+		bool isReady = (data.state == (int)ScoreBattleState.SignUp || data.state == (int)ScoreBattleState.Match || data.state == (int)ScoreBattleState.Wait);
 
 		if(isReady)
 		{			
-			if(data.state == (int)ScoreBattleState.NoSignUp)
+			if(data.state == (int)ScoreBattleState.SignUp)
 			{
-				// hasSignUp is read only in NoSignUp; in other states it stays false unless
+				// hasSignUp is read only in SignUp; in other states it stays false unless
 				// updateSignUpState sets it.
 				data.hasSignUp = (int)pNode["signup"]==1;
 			}

@@ -25,7 +25,7 @@ public class ScoreBattleSignUpConfig {
     public static ScoreBattleSignUpConfig configScoreBattleSignUpWithData(ScoreBattleCheckData pCheckData) {
         ScoreBattleSignUpConfig config = new ScoreBattleSignUpConfig();
         config.isWait = false;
-        config.isMaster = SocialityInfoData.getCurrent().career == MemberType.MASTER;
+        config.isMaster = SocialityInfoData.getCurrent().career == (int)SocialityMemberJob.SocialityMember_Chief;
         config.hasSignUp = pCheckData.hasSignUp;
         if (config.hasSignUp) {
             // The current player counts as chosen only if registration happened and their ID is in

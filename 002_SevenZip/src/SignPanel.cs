@@ -49,7 +49,7 @@ public class SignPanel : UIDialog
 	{
 		if (result == (int)DlgButtonType.Yes)
 		{
-			Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)VipSystemModelIndexType.recharge);
+			Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)eVipEnumType.RechargeVip);
 		}
 	}
 	
@@ -172,7 +172,7 @@ public class SignPanel : UIDialog
 	{
 		if (result == (int)DlgButtonType.Yes)
 		{
-			Singleton<UIWindowManager>.Instance.OpenWindow (WindowID.VipSystem, (int)VipSystemModelIndexType.recharge);
+			Singleton<UIWindowManager>.Instance.OpenWindow (WindowID.VipSystem, (int)eVipEnumType.RechargeVip);
 		}
 	}	
 	

@@ -173,7 +173,7 @@ public class Skill : Unit {
 		} else if ( ( this.attribute.targetType == TargetType.Friend && this.master.trueGroup == HeroGroup.Enemy ) ||
 			( this.attribute.targetType == TargetType.Enemy && this.master.trueGroup == HeroGroup.Friend ) ) {
 			result = HeroGroup.Enemy;
-		} else if ( this.attribute.targetType == TargetType.MySelf ) {
+		} else if ( this.attribute.targetType == TargetType.Self ) {
 			// Targeting yourself resolves to your own true group, the same as a Friend-type skill.
 			result = ( this.master.trueGroup == HeroGroup.Friend ) ? HeroGroup.Friend : HeroGroup.Enemy;
 		}
@@ -201,7 +201,7 @@ public class Skill : Unit {
 		if ( this.preTarget != null ) {
 			return this.preTarget;
 		}
-		if ( this.attribute.targetChooseCondition == TargetChooseCondition.Random ) {
+		if ( this.attribute.targetChooseCondition == TargetChooseCondition.RandomUnit ) {
 			result = HeroManager.Instance.getHeroByRandomNumber( this.getTargetGroup(), this.getMarks() );
 		}
 		else if ( this.attribute.targetChooseCondition == TargetChooseCondition.CertainUnit ) {
@@ -252,7 +252,7 @@ public class Skill : Unit {
 		Vector3 center = pTarget.transform.position;
 		// A single-target area passes -1 as the range so the area query adds no other heroes; the
 		// target itself is added explicitly below.
-		Single range = this.attribute.targetEffectType == SkillEffectAreaType.one ? -1f : this.attribute.targetEffectArea;
+		Single range = this.attribute.targetEffectType == TargetEffectType.Single ? -1f : this.attribute.targetEffectArea;
 		result.Add( pTarget );
 		foreach ( Hero hero in HeroManager.Instance.getHeroesInArea( this.getTargetGroup(), center, range ) ) {
 			// Skips the target found by the area query so it is not listed twice; heroes are
@@ -272,7 +272,7 @@ public class Skill : Unit {
 	public List<Hero> getSufferersInPositionArea( Vector3 pPosition ) {
 		List<Hero> result = new List<Hero>();
 		Vector3 center = pPosition;
-		Single range = this.attribute.targetEffectType == SkillEffectAreaType.one ? -1f : this.attribute.targetEffectArea;
+		Single range = this.attribute.targetEffectType == TargetEffectType.Single ? -1f : this.attribute.targetEffectArea;
 		foreach ( Hero hero in HeroManager.Instance.getHeroesInArea( this.getTargetGroup(), center, range ) ) {
 			result.Add( hero );
 		}
@@ -288,7 +288,7 @@ public class Skill : Unit {
 	/// <returns>The attack target.</returns>
 	public Hero chooseAttackTarget() {
 		Hero result = null;
-		if ( this.attribute.targetType == TargetType.MySelf ) {
+		if ( this.attribute.targetType == TargetType.Self ) {
 			result = this.master;
 		}
 		else if ( this.attribute.targetType == TargetType.Friend ||
@@ -367,7 +367,7 @@ public class Skill : Unit {
 			if ( this.attribute.targetChooseType == TargetChooseType.Target ) {
 				this.choosedTarget = this.chooseAttackTarget();
 				// face to target
-				if ( this.choosedTarget != null && this.attribute.targetType != TargetType.MySelf ) {
+				if ( this.choosedTarget != null && this.attribute.targetType != TargetType.Self ) {
 					iTween.LookTo( this.master.gameObject, this.choosedTarget.transform.position, 0.3f );
 				}
 			} else if ( this.attribute.targetChooseType == TargetChooseType.Position ) {
@@ -451,14 +451,15 @@ public class Skill : Unit {
 				this.moveLogic.loopLogic();
 			}
 		} else {
-			// Progress skills that are persistent finish here after the last loop instead of in
-			// skillAniOver, which finishes only non-persistent Progress skills.
-			if ( this.attribute.moveType == SkillType.Progress && this.attribute.isPersistent ) {
+			// Skills without movement (move type None; a moving skill's move logic finishes it) that
+			// are persistent finish here after the last loop instead of in skillAniOver, which
+			// finishes only the non-persistent ones.
+			if ( this.attribute.moveType == SkillMoveType.None && this.attribute.isPersistent ) {
 				this.finish();
 			}
-			// Progress skills trigger the Finish addition skill here; finish() triggers it only
-			// for non-Progress skills, so each skill type fires it once.
-			if ( this.attribute.moveType == SkillType.Progress && this.master.skillManager != null && this.attribute.additionType == SkillAdditionType.Finish ) {
+			// Skills without movement trigger the Finish addition skill here; finish() triggers it
+			// only for moving skills, so each skill type fires it once.
+			if ( this.attribute.moveType == SkillMoveType.None && this.master.skillManager != null && this.attribute.additionType == SkillAdditionType.Finish ) {
 				// trigger addition hit skill
 				this.master.skillManager.liberateAdditionSkill( this.attribute.additionSkillPrototypeID, this.attribute.additionSkillLevel, this.attribute.additionSkillChance );
 			}
@@ -529,7 +530,7 @@ public class Skill : Unit {
 		if ( this.finishEvent != null ) {
 			this.finishEvent();
 		}
-		if ( this.attribute.moveType != SkillType.Progress && this.master.skillManager != null && this.attribute.additionType == SkillAdditionType.Finish ) {
+		if ( this.attribute.moveType != SkillMoveType.None && this.master.skillManager != null && this.attribute.additionType == SkillAdditionType.Finish ) {
 			// trigger addition hit skill
 			this.master.skillManager.liberateAdditionSkill( this.attribute.additionSkillPrototypeID, this.attribute.additionSkillLevel, this.attribute.additionSkillChance );
 		}
@@ -784,7 +785,7 @@ public class Skill : Unit {
 	/// 当英雄动画结束时，结束技能特效，结束技能
 	/// </summary>
 	private void skillAniOver() {
-		if ( this.attribute.moveType == SkillType.Progress && ! this.attribute.isPersistent ) {
+		if ( this.attribute.moveType == SkillMoveType.None && ! this.attribute.isPersistent ) {
 			this.finish();
 		}
 	}

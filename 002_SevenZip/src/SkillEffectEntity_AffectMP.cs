@@ -8,7 +8,7 @@ public class SkillEffectEntity_AffectMP : SkillEffectEntity
 
         // The value comes from the target unless the effect's source is the attacker.
         float value = getRelativeValue(master, effect.relativeAttributeID);
-        if (effect.effectSource == EffectSource.Attacker)
+        if (effect.effectSource == SkillEffectSource.attacker)
         {
             value = getRelativeValue(attackerHero, effect.relativeAttributeID);
         }

@@ -10,7 +10,7 @@ public class SkillEffectEntity_FixDamage : SkillEffectEntity
         base.activeLogic();
 
         float value = getRelativeValue(master, effect.relativeAttributeID);
-        if (effect.effectSource == EffectSource.Attacker)
+        if (effect.effectSource == SkillEffectSource.attacker)
         {
             value = getRelativeValue(attackerHero, effect.relativeAttributeID);
         }

@@ -9,7 +9,7 @@ public class SkillEffectEntity_Recover : SkillEffectEntity
         // Uses the raw property here, so LoseHp and LoseMp are not scaled by maximum as in damage
         // effects.
         float value = master.property.getProperty(effect.relativeAttributeID);
-        if (effect.effectSource == EffectSource.Attacker)
+        if (effect.effectSource == SkillEffectSource.attacker)
         {
             value = attackerHero.property.getProperty(effect.relativeAttributeID);
         }

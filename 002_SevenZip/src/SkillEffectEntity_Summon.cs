@@ -36,7 +36,8 @@ public class SkillEffectEntity_Summon : SkillEffectEntity
                 break;
             case SkillSummonType.AreaRandom:
                 //得到法师周围的点
-                List<Vector3> points = attackerHero.getSurroundPoints(16);
+                // Summons stand on a ring of the near distance around the caster.
+                List<Vector3> points = attackerHero.getSurroundPoints(16, HeroManager.MAX_NEAR_DISTANCE);
                 for (int i = 0; i < effect.summonCount;i++ )
                 {
                     // The int overload of Range excludes the upper bound, so the last point in the
@@ -49,7 +50,7 @@ public class SkillEffectEntity_Summon : SkillEffectEntity
                 break;
             case SkillSummonType.AreaAverage:
                 //得到法师周围的点
-                List<Vector3> points1 = attackerHero.getSurroundPoints(effect.summonCount);
+                List<Vector3> points1 = attackerHero.getSurroundPoints(effect.summonCount, HeroManager.MAX_NEAR_DISTANCE);
                 foreach (Vector3 pos in points1)
                 {
                     addSummonedHero(pos);

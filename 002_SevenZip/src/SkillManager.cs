@@ -185,7 +185,7 @@ public class SkillManager : Singleton<SkillManager>
 
         // Only physical skills can be dodged; the rate is a percentage, so 25 becomes a 0.25
         // chance.
-        if (pSkill.attribute.skillType == SkillType.Physics)
+        if (pSkill.attribute.skillType == SkillType.PhysicalDamage)
         {
             float dodgeRate = Formulas.calculatePhysicalDodge(pTarget.property.getProperty(HeroAttributeType.Dodge), Formulas.calculateLevelDelta(pSkill.master.property.heroLevel, pTarget.property.heroLevel));
             if (UsefulMath.guessWithChance(dodgeRate / 100.0f))
@@ -212,7 +212,7 @@ public class SkillManager : Singleton<SkillManager>
                 continue;
             }
 
-            if (effect.effectTarget == SkillEffectTarget.Self)
+            if (effect.effectTarget == SkillEffectTarget.sufferer)
             {
                 attachEffect(pTarget, pSkill, effect);
             }
@@ -226,7 +226,7 @@ public class SkillManager : Singleton<SkillManager>
         {
             if (!UsefulMath.guessWithChance(pEffect.activeValue / 100.0f))
             {
-                if (pEffect.effectTarget == SkillEffectTarget.Self)
+                if (pEffect.effectTarget == SkillEffectTarget.sufferer)
                 {
                     pHero.jumpWords(Localization.Get("Skill_Miss"), ColorType.Blue);
                 }

@@ -53,7 +53,7 @@ public class SocialityMemberTipsWnd : UIWindow
             mKickBtn.SetActive(true);
             // The promote button switches direction: a member is appointed elder, and an elder is
             // moved back to member.
-            if (mJob == SocialityMemberJob.SocialityMember_Normal)
+            if (mJob == SocialityMemberJob.SocialityMember_Common)
             {
                 mPromoteLabel.text = Localization.Get("AppointForElder");
             }
@@ -132,13 +132,13 @@ public class SocialityMemberTipsWnd : UIWindow
 
     public void OnClickPromote()
     {
-        if (mJob == SocialityMemberJob.SocialityMember_Normal)
+        if (mJob == SocialityMemberJob.SocialityMember_Common)
         {
             SocialityAppointData.RequireAppoint(playerId, (int)SocialityMemberJob.SocialityMember_Elder);
         }
         else
         {
-            SocialityAppointData.RequireAppoint(playerId, (int)SocialityMemberJob.SocialityMember_Normal);
+            SocialityAppointData.RequireAppoint(playerId, (int)SocialityMemberJob.SocialityMember_Common);
         }
         UIWindowManager.Instance.OpenWindow(WindowID.DlgTipWait);
     }

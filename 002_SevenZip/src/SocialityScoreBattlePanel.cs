@@ -23,8 +23,8 @@ public class SocialityScoreBattlePanel : UIWindow {
     }
 
     protected override void OnOpen(params object[] args) {
-        WorldUIScript worldui = Singleton<UIWindowManager>.Instance.worldUIInstance;
-        worldui.ShowSingleResource(GlobalConst.ResourceType.None);
+        WorldUI worldui = Singleton<UIWindowManager>.Instance.worldUIInstance;
+        worldui.ShowSingleResource(ResourceType.None);
 
         signUpPart.forceRefreshEvent += forceRefresh;
         matchPart.forceRefreshEvent += forceRefresh;
@@ -36,7 +36,7 @@ public class SocialityScoreBattlePanel : UIWindow {
     }
 
     protected override void OnClose() {
-        WorldUIScript worldui = Singleton<UIWindowManager>.Instance.worldUIInstance;
+        WorldUI worldui = Singleton<UIWindowManager>.Instance.worldUIInstance;
         worldui.RecoveryResourceBar();
 
         signUpPart.forceRefreshEvent -= forceRefresh;
@@ -45,8 +45,8 @@ public class SocialityScoreBattlePanel : UIWindow {
     }
 
     protected override void OnFocusIn() {
-        WorldUIScript worldui = Singleton<UIWindowManager>.Instance.worldUIInstance;
-        worldui.ShowSingleResource(GlobalConst.ResourceType.None);
+        WorldUI worldui = Singleton<UIWindowManager>.Instance.worldUIInstance;
+        worldui.ShowSingleResource(ResourceType.None);
     }
 
     //打开规则界面

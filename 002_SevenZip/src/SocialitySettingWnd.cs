@@ -54,7 +54,7 @@ public class SocialitySettingWnd : MonoNotifier
 		this.mMinLevel = ((num >= 0) ? num : 0);
 		this.mLevCondition.value = this.mMinLevel.ToString();
 		this.mCheckImg.SetActive(flag);
-		SocialityUpgradeData dataById = SocialityUpgradeDataStore.getDataById(SocialityInfoData.getCurrent().level);
+		SocialityUpgradeMetadata dataById = SocialityUpgradeDataStore.getDataById(SocialityInfoData.getCurrent().level);
 		ResourceData resourceData = ResourceData.FromString(dataById.changeNameItemCost);
 		this.RenameTakeItem.InitItemIcon(resourceData.Value1, true);
 		int assetCount = SocialityAssetsData.GetAssetCount(resourceData.Value1);

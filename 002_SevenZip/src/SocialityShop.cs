@@ -167,7 +167,7 @@ public class SocialityShop : UIWindow, PageTableViewDelegate
         {
             int index = UnityEngine.Random.Range(0, data.dialogueID.Length);
             int dialogueId = data.dialogueID[index];
-            ConversationMetadata conversetionData = ConversionDataStore.getDataByID(dialogueId);
+            ConversionMetadata conversetionData = ConversionDataStore.getDataByID(dialogueId);
             this.TipLabel.text = Localization.Get(conversetionData.contentID.ToString());
         }
     }

@@ -275,7 +275,7 @@ public class StageData : BaseData
 
 	public static void RequestStageData()
 	{	
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_GET_STAGE_DATA , null);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.GET_STAGE_DATA, null);
 	}
 	/// <summary>
 	/// The field is named "levelId" but carries a fight id.
@@ -283,19 +283,19 @@ public class StageData : BaseData
 	public static void RequestRestLevel(int fightId){
 		JSONClass jsonObject = new JSONClass();
 		jsonObject["levelId"] = fightId;
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_RESET_STAGE_LEVEL , jsonObject);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.RESET_STAGE_LEVEL, jsonObject);
 		Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
 	}
 	public static void RequestUpdateLevel(int levelId){
 		JSONClass jsonObject = new JSONClass();
 		// The server calls a level a stronghold.
 		jsonObject["strongholdId"] = levelId;
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_UPDATE_STAGE_LEVEL , jsonObject);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.UPDATE_STAGE_LEVEL_DATA, jsonObject);
 	}
 	public static void RequestUpdateChapter(int chapterId){
 		JSONClass jsonObject = new JSONClass();
 		jsonObject["mapId"] = chapterId;
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_UPDATE_MAP , jsonObject);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.UPDATE_CHAPTER_DATA, jsonObject);
 	}
 
 }

@@ -28,14 +28,14 @@ public class SweptStageData : BaseData
     {
         JSONClass jsonObject = new JSONClass();
         jsonObject["levelId"] = fightId;
-        Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_SWEEP_LEVEL, jsonObject);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.SWEPT_STAGE_LEVEL, jsonObject);
         Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
     }
 
     public static void RequestSweptLevelAll(int fightId){
 		JSONClass jsonObject = new JSONClass();
         jsonObject["levelId"] = fightId;
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_SWEEP_ALL_LEVEL , jsonObject);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.SWEPT_ALLSTAGE_LEVEL, jsonObject);
 		Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
 	}
 

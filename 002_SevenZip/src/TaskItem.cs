@@ -114,7 +114,7 @@ public class TaskItem : MonoBehaviour {
 		// Checks the state cached at the last Init, which may be stale until the list is
 		// refreshed.
 		if (mTaskData.Complete == 1){
-			if (m_currentTaskType == TaskType.TaskDaily)
+			if (m_currentTaskType == TaskType.DailyTask)
 			{
 				DailyTaskRewardData.RequestDailyTaskRewardData(m_metadata.taskID);
 			}

@@ -24,7 +24,7 @@ public class TransitionScene : MonoBehaviour {
 	private void Start(){
 
         DontDestroyOnLoad(gameObject);
-        LoadDescriptionData tTransData = TipsDataStore.getRandomTip();
+        TipsMetadata tTransData = TipsDataStore.getRandomTip();
 
         labelTips.text = Localization.Get(tTransData.loadDescriptionID.ToString());
 		slider.slideTo(1.0f,1.5f,0.0f);

@@ -16,7 +16,7 @@ using System.Collections;
         public static TreasureConfig configWithResourceData(ResourceData pDropItem)
         {
             var tConfig = new TreasureConfig();            
-            tConfig.type = pDropItem.Type == ResourceType.Gold ? TreasureType.Gold : TreasureType.Item;            
+            tConfig.type = pDropItem.Type == ResourceType.Gold ? TreasureType.Coin : TreasureType.Chest;            
             tConfig.itemID = pDropItem.Type == ResourceType.Item ? pDropItem.Value1 : 1;            
             tConfig.itemCount = pDropItem.Type == ResourceType.Gold ? pDropItem.Value1 : 1;
 
@@ -84,7 +84,7 @@ using System.Collections;
                 animation.Play("chest_open_animation");                
             }            
 
-            int tGoldOrDiamond = config.type == TreasureType.Gold ? 240 : 100;
+            int tGoldOrDiamond = config.type == TreasureType.Coin ? 240 : 100;
             string tComponentName = string.Empty;
             ItemMetadata tItemMetaData = ItemDataStore.getItemData(config.itemID);
             if (tItemMetaData != null)

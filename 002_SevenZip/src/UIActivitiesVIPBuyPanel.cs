@@ -75,9 +75,9 @@ public class UIActivitiesVIPBuyPanel : UIActivitiesRefreshPanel
             {
                 if (this.mItemList.ContainsKey(tGift.nGiftId))
                 {
-                    // Server state 1 is shown as NoVIP; every other value is cast straight to
-                    // GiftState.
-                    GiftState tState = tGift.nGiftState == 1 ? GiftState.NoVIP : (GiftState)tGift.nGiftState;
+                    // Server state 1 is shown as VIP (the VIP level button); every other value is
+                    // cast straight to GiftState.
+                    GiftState tState = tGift.nGiftState == 1 ? GiftState.VIP : (GiftState)tGift.nGiftState;
                     this.mItemList[tGift.nGiftId].SetButtonState(tState, false);
                 }
             }

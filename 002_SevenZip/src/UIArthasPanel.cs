@@ -87,7 +87,7 @@ public class UIArthasPanel : UIActivitiesRefreshPanel
             }
         }
 
-        if (mCureentGiftStat == GiftState.Undone)
+        if (mCureentGiftStat == GiftState.UnComplete)
         {
 
             ChargeButton.gameObject.SetActive(true);

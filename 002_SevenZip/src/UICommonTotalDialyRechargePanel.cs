@@ -106,14 +106,14 @@ public class UICommonTotalDialyRechargePanel : UIActivitiesRefreshPanel
 		{
 			if (data.nGiftId == mGiftId)
 			{
-				// A state of 0 is mapped to NotReached explicitly; other values are cast as they
-				// are.
-				GiftState state = data.nGiftState == 0 ? GiftState.NotReached : (GiftState)data.nGiftState;
+				// A state of 0 is mapped to Charge (the recharge button) explicitly, as the other
+				// recharge panels do; other values are cast as they are.
+				GiftState state = data.nGiftState == 0 ? GiftState.Charge : (GiftState)data.nGiftState;
 				mActivitiesItem.SetButtonState(state, true);				
 			}
 			if (mTopItemList.ContainsKey(data.nGiftId))
 			{
-				mTopItemList[data.nGiftId].ShowPoint (data.nGiftState == (int)GiftState.CanGain);
+				mTopItemList[data.nGiftId].ShowPoint (data.nGiftState == (int)GiftState.Competed);
 			}
 		}
         // Exactly one icon is marked selected, the one whose key matches mGiftId.

@@ -94,14 +94,14 @@ public class UIConsumeLimitPanel : UIActivitiesRefreshPanel
 		{
 			if (data.nGiftId == mGiftId)
 			{
-				// A state of 0 is shown as NotReached.
-				GiftState state = data.nGiftState == 0 ? GiftState.NotReached : (GiftState)data.nGiftState;
+				// A state of 0 is shown as Charge (the recharge button).
+				GiftState state = data.nGiftState == 0 ? GiftState.Charge : (GiftState)data.nGiftState;
 				mActivitiesItem.SetButtonState(state, true);				
 			}
 			if (mTopItemList.ContainsKey(data.nGiftId))
 			{
 				// The red point marks only tiers that can be claimed now.
-				mTopItemList[data.nGiftId].ShowPoint (data.nGiftState == (int)GiftState.CanGain);
+				mTopItemList[data.nGiftId].ShowPoint (data.nGiftState == (int)GiftState.Competed);
 			}
 		}
 		foreach (int key in mTopItemList.Keys)

@@ -378,9 +378,9 @@ public class UIGuideLayer : UIGuide
 
             stepMetadata = GuideStepDataStore.getGuideMetadata(metadata.guideSteps[stepIndex]);
 
-            // Only InvokeFunction steps continue in this window; other types close it while the
+            // Only AutoNext-triggered steps continue in this window; other types close it while the
             // stored index already points at the next step.
-            if (stepMetadata.guideType == GuideType.InvokeFunction)
+            if (stepMetadata.guideType == (int)GuideTirggerType.AutoNext)
             {
                 UpdateGuide();
             }

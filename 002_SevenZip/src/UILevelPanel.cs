@@ -76,12 +76,12 @@ public class UILevelPanel : UIActivitiesRefreshPanel
 			if (data.nGiftId == mGiftId)
 			{
 				// Unlike the top-up panels, a state of 0 is cast straight through instead of being
-				// mapped to NotReached.
+				// mapped to Charge.
 				mActivitiesItem.SetButtonState((GiftState)data.nGiftState, true);				
 			}
 			if (mTopItemList.ContainsKey(data.nGiftId))
 			{
-				mTopItemList[data.nGiftId].ShowPoint (data.nGiftState == (int)GiftState.CanGain);
+				mTopItemList[data.nGiftId].ShowPoint (data.nGiftState == (int)GiftState.Competed);
 			}
 		}
 		foreach (int key in mTopItemList.Keys)

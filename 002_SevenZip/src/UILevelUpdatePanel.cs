@@ -77,7 +77,7 @@ public class UILevelUpdatePanel : UIActivitiesRefreshPanel
             if (mTopItemList.ContainsKey(data.nGiftId))
             {
                 // The red point marks only claimable tiers.
-                mTopItemList[data.nGiftId].ShowPoint(data.nGiftState == (int)GiftState.CanGain);
+                mTopItemList[data.nGiftId].ShowPoint(data.nGiftState == (int)GiftState.Competed);
             }
         }
         foreach (int key in mTopItemList.Keys)

@@ -64,7 +64,7 @@ public class UILimitAmountPanel : UIActivitiesRefreshPanel
 					}
 					// Claimable items are named "item_0" and the rest "item_1", so a grid that
 					// sorts by name lists claimable gifts first.
-					mItemList[data.nGiftId].gameObject.name = data.nGiftState == (int)GiftState.CanGain ? "item_0" : "item_1";
+					mItemList[data.nGiftId].gameObject.name = data.nGiftState == (int)GiftState.Competed ? "item_0" : "item_1";
 				}
 			}
 		}

@@ -59,7 +59,7 @@ public class UIRechargeLimitPanel : UIActivitiesRefreshPanel
         // Called here so the countdown text is drawn right away instead of waiting for the next
         // frame.
         Update();
-        if (GameCore.singleTon().mCurrencyType == CurrencyType.MoneyPart)
+        if (GameCore.singleTon().mCurrencyType == CurrencyType.RMB)
         {
             MonetaryType.text = Localization.Get("MoneyText");
         }

@@ -8,7 +8,7 @@ using SimpleJSON;
 public class VIP : BaseData
 {
 	public List<RechargeItem> items;
-	public VIPData vipInfo;
+	public VIPDetail vipInfo;
 	public VipRewardData vipRewardData;
 	public VIPBuyData vipBuyData;
 
@@ -26,7 +26,7 @@ public class VIP : BaseData
 			vip.items.Add(RechargeItem.Parse(item));
 		}
 
-		vip.vipInfo = VIPData.Parse(node["vipData"]);
+		vip.vipInfo = VIPDetail.Parse(node["vipData"]);
         // Both activities start as empty objects, so they are never null even when the server
         // omits them. When a type appears more than once, the last one wins.
         vip.vipRewardData = new VipRewardData();
@@ -52,7 +52,7 @@ public class VIP : BaseData
             }
         }
 
-		Singleton<DataManager>.Instance.setData<VIP>(DataType.VIPData, vip);
+		Singleton<DataManager>.Instance.setData<VIP>(vip);
 	}
 
 	public static void RequestData()

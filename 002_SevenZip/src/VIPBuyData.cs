@@ -32,13 +32,13 @@ public class VIPBuyData : ActivityDataBase
     }
 
     /// <summary>
-    /// True if any pack is Openable. An empty list gives false.
+    /// True if any pack is Competed (claimable). An empty list gives false.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

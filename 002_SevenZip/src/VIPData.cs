@@ -77,7 +77,7 @@ public class VIPData:BaseData
 
 	public static void RequestData()
 	{
-        NetworkManager.Instance.sendData((int)CSCommandEnum.OpenRechargeCenter, null);
+        NetworkManager.Instance.sendData(CMDs.GET_RECHARGE_ITEMS, null);
 	}
 
 	/// <summary>
@@ -101,7 +101,7 @@ public class VIPData:BaseData
 		request["channel"] = channel;
 
 		request["dealId"] = dealId;
-        NetworkManager.Instance.sendData((int)CSCommandEnum.CreateRechargeOrder, request);
+        NetworkManager.Instance.sendData(CMDs.GET_ORDER, request);
 	}
 
     /// <summary>
@@ -113,7 +113,7 @@ public class VIPData:BaseData
         request["orderId"] = orderId;
         request["clientState"] = pState;
         request["payType"] = pPayType;
-        NetworkManager.Instance.sendData((int)CSCommandEnum.CommitRechargeOrder, request);
+        NetworkManager.Instance.sendData(CMDs.COMMIT_ORDER, request);
     }
 
 	public static void RequestUpdateOrder(string orderId)
@@ -121,7 +121,7 @@ public class VIPData:BaseData
 		JSONNode request = new JSONClass();
 		request["orderId"] = orderId;
 
-        NetworkManager.Instance.sendData((int)CSCommandEnum.UpdateRechargeState, request);
+        NetworkManager.Instance.sendData(CMDs.UPDATE_ORDER, request);
 	}
 	
 	public static void directlyCommitOrder(string pChannel, string pOrder, float pPrice)
@@ -131,7 +131,7 @@ public class VIPData:BaseData
 		request["orderId"] = pOrder;
 		request["money"] = pPrice;
 		
-		NetworkManager.Instance.sendData((int)CSCommandEnum.CreditCardCommit, request);
+		NetworkManager.Instance.sendData(CMDs.DIRECTLY_RECHARGE, request);
 	}
 	
 	/// <summary>
@@ -149,7 +149,7 @@ public class VIPData:BaseData
         json["areaServer"] = DataManager.Instance.serverInfo.servername;
 		json["appid"] = GameConfig.Instance.appID;
 		
-		NetworkManager.Instance.sendData((int)CSCommandEnum.AppleStoreCommit, json);
+		NetworkManager.Instance.sendData(CMDs.APPSTORE_COMMIT, json);
 	}
 
 
@@ -333,7 +333,7 @@ public class WeekGoodsData : BaseData
 
 	public static void RequestWeekGoodsData()
 	{
-		NetworkManager.Instance.sendData((int)CSCommandEnum.GetWeekData, null);
+		NetworkManager.Instance.sendData(CMDs.WEEK_GOODS, null);
 	}
 
 	public static WeekGoodsData ParseWeekGoodsData(JSONNode pJsonNode)

@@ -34,13 +34,13 @@ public class VipRewardData : ActivityDataBase
     }
 
     /// <summary>
-    /// True when some VIP gift is Openable. An empty list gives false.
+    /// True when some VIP gift is Competed (claimable). An empty list gives false.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

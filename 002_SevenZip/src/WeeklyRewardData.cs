@@ -32,13 +32,13 @@ public class WeeklyRewardData : ActivityDataBase
     }
 
     /// <summary>
-    /// True as soon as any gift is Openable. An empty list gives false.
+    /// True as soon as any gift is Competed (claimable). An empty list gives false.
     /// </summary>
     public bool bShowRedPoint()
     {
         foreach (ActivityGiftData gift in mGiftList)
         {
-            if (gift.nGiftState == (int)GiftState.Openable)
+            if (gift.nGiftState == (int)GiftState.Competed)
             {
                 return true;
             }

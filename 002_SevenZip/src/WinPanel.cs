@@ -497,9 +497,9 @@ public class WinPanel : MonoNotifier
         tWindow.closeEvent += showHero;
 
         System.Collections.Generic.List<int> AttNames = new System.Collections.Generic.List<int>();
-        AttNames.Add((int)HeroAttributeType.ATTACK);
-        AttNames.Add((int)HeroAttributeType.MAGIC);
-        AttNames.Add((int)HeroAttributeType.HP);
+        AttNames.Add((int)PlayerAttributeType.CurrentEnergy);
+        AttNames.Add((int)PlayerAttributeType.MaxEnergy);
+        AttNames.Add((int)PlayerAttributeType.Experience);
         PlayerAttributeData.RequestPlayerAttributeData(AttNames);
 
         SDKInterface.Instance.upgradeRole(RoleDetailData.getByPlayer(config.newPlayerLevel));

@@ -241,7 +241,7 @@ public class WorldUI : MonoNotifier
                 pIsFunction = true;
                 break;
             case 24:
-                pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, VipSceneType.SCENE_PAGE_2);
+                pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)eVipEnumType.NormalVip);
                 pIsFunction = true;
                 break;
             case 25:
@@ -260,7 +260,7 @@ public class WorldUI : MonoNotifier
                 pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.StageMapPanel,true);
                 break;
             case 29:
-                pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, VipSceneType.SCENE_PAGE_1);
+                pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)eVipEnumType.GoldExchange);
                 pIsFunction = true;
                 break;
             case 30:
@@ -268,7 +268,7 @@ public class WorldUI : MonoNotifier
                 break;            
             
             case 52:
-                pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, VipSceneType.SCENE_PAGE_3);
+                pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, (int)eVipEnumType.RechargeVip);
                 pIsFunction = true;
                 break;
             case 54:

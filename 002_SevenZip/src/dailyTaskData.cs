@@ -17,7 +17,7 @@ public class DailyTaskData : BaseData
 	}
 	public static void RequestDailyTaskData()
 	{
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_GET_DAILY_TASK_LIST, null);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.DAILY_TASK, null);
 	}
 	
 	public static DailyTaskData parseDailyTaskData(JSONNode pJsonNode)
@@ -125,7 +125,7 @@ public class DailyTaskRewardData : BaseData
 	public static void RequestDailyTaskRewardData(int taskId){
         JSONClass jsonObject = new JSONClass();
         jsonObject["taskId"] = taskId;
-        Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_GET_DAILY_TASK_REWARD, jsonObject);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.DAILY_TASK_REWARD, jsonObject);
         Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
     }
 	

@@ -14,7 +14,7 @@ public class MainTaskData : BaseData
 	}
 	public static void RequestMainTaskData()
 	{
-		Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_GET_MAIN_TASK_LIST, null);
+		Singleton<NetworkManager>.Instance.sendData(CMDs.MAIN_TASK, null);
 	}
 	
 	public static MainTaskData parseMainTaskData(JSONNode pJsonNode)
@@ -131,7 +131,7 @@ public class MainTaskRewardData : BaseData
 	public static void RequestMainTaskRewardData(int taskId){
         JSONClass jsonObject = new JSONClass();
         jsonObject["taskId"] = taskId;
-        Singleton<NetworkManager>.Instance.sendData((int)NetworkManager.RequestEnum.REQUEST_ENUM_GET_MAIN_TASK_REWARD, jsonObject);
+        Singleton<NetworkManager>.Instance.sendData(CMDs.MAIN_TASK_REWARD, jsonObject);
     }
 	
 	public static MainTaskRewardData parseMainTaskData(JSONNode pJsonNode)

@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static Dictionary<string, string[]> prefabLines;
-        static readonly string[] textExtensions = { ".txt", ".json", ".bytes", ".xml", ".csv", ".html" };
 
         internal static void ClearCache() { cache.Clear(); prefabLines = null; }
 
@@ -55,19 +54,46 @@ namespace UnityEngine
 
         static Object Make(string path, Type type)
         {
-            foreach (string ext in textExtensions)
-            {
-                string file = Path.Combine(Root, path + ext);
-                if (File.Exists(file) && (type == typeof(Object) || type == typeof(TextAsset)))
-                    return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
-            }
+            string dir = Path.GetDirectoryName(Path.Combine(Root, path));
+            string bare = Path.GetFileName(path);
+            if (Directory.Exists(dir))
+                foreach (string file in Directory.GetFiles(dir, bare + ".*"))
+                {
+                    if (Path.GetFileNameWithoutExtension(file) != bare) continue;
+                    Object o = FromBytes(bare, Path.GetExtension(file), File.ReadAllBytes(file), type);
+                    if (o != null) return o;
+                }
             if (PrefabLines.TryGetValue(path, out string[] parts))
             {
                 GameObject prefab = BuildPrefab(path, parts);
                 if (typeof(Component).IsAssignableFrom(type)) return prefab.GetComponent(type);
                 return prefab;
             }
-            return Placeholder(Path.GetFileName(path), type);
+            return Placeholder(bare, type);
+        }
+
+        /// <summary>
+        /// The asset a file holds, by its extension: text files are TextAssets, images Texture2Ds, sounds
+        /// AudioClips, .mat files Materials; null when it is not of the type asked for.
+        /// </summary>
+        internal static Object FromBytes(string name, string extension, byte[] data, Type type)
+        {
+            Object o;
+            switch (extension.ToLowerInvariant())
+            {
+                case ".txt": case ".json": case ".bytes": case ".xml": case ".csv": case ".html":
+                    o = new TextAsset(data); break;
+                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd":
+                    Texture2D t = new Texture2D(); t.LoadImage(data); o = t; break;
+                case ".wav": case ".mp3": case ".ogg":
+                    o = new AudioClip(); break;
+                case ".mat":
+                    o = new Material((Shader)null); break;
+                default:
+                    return null;
+            }
+            o.name = name;
+            return type.IsInstanceOfType(o) ? o : null;
         }
 
         /// <summary>A blank asset of the type asked for: a GameObject unless another type is named.</summary>
@@ -194,7 +220,7 @@ namespace UnityEngine
                 string text = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
                 o = text.Contains("\"m_Script\"") ? Serialization.FromJson(text, bare) : null;
             }
-            if (o == null && (type == typeof(Object) || type == typeof(TextAsset))) o = new TextAsset(data) { name = bare };
+            if (o == null) o = Resources.FromBytes(bare, Path.GetExtension(key), data, type);
             if (o == null) o = Resources.Placeholder(bare, type);
             loaded[key] = o;
             return o;
