@@ -61,6 +61,7 @@ public class LoadLanguage : MonoBehaviour
     public void SetLanguageLocalization(LanguageType pLanguage)
     {
         Localization.language = NounMapper.getLanguage(pLanguage);
+        Localization.Load(ResourceLoader.loadLocalization((int)pLanguage));
         Debugger.print("SetLanguageLocalization:" + Localization.language);
     }
 

@@ -10,6 +10,8 @@ public class LoginLogic : MonoBehaviour {
         // Each logic gets its own HTTP handler on the same object; LoginScene sets its callbacks
         // through this field, so it must exist before registerEvents runs.
         serverHttpHandler = this.gameObject.AddComponent<ServerHttpHandler>() as ServerHttpHandler;
+        serverHttpHandler.initURLsFromFile();
+        serverHttpHandler.requestStart();
     }
 
     public virtual void startLogic() {

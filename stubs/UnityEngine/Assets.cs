@@ -17,8 +17,9 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static Dictionary<string, string[]> prefabLines;
+        static List<string[]> placeholderKinds;
 
-        internal static void ClearCache() { cache.Clear(); prefabLines = null; }
+        internal static void ClearCache() { cache.Clear(); prefabLines = null; placeholderKinds = null; }
 
         static string Root { get { return Path.Combine(Engine.AssetsPath, "Resources"); } }
 
@@ -69,7 +70,32 @@ namespace UnityEngine
                 if (typeof(Component).IsAssignableFrom(type)) return prefab.GetComponent(type);
                 return prefab;
             }
+            if (type == typeof(Object))
+                foreach (string[] kind in PlaceholderKinds)
+                    if (path.StartsWith(kind[0], StringComparison.Ordinal))
+                        return kind[1] == "none" ? null : Placeholder(bare, Engine.FindType(kind[1]) ?? typeof(GameObject));
             return Placeholder(bare, type);
+        }
+
+        /// <summary>
+        /// Lines of Assets/Resources/placeholders.txt ("pathPrefix TypeName"): what a missing asset under that
+        /// folder is when it is loaded without a type ("none": it is absent, and Load gives null).
+        /// </summary>
+        static List<string[]> PlaceholderKinds
+        {
+            get
+            {
+                if (placeholderKinds != null) return placeholderKinds;
+                placeholderKinds = new List<string[]>();
+                string file = Path.Combine(Root, "placeholders.txt");
+                if (File.Exists(file))
+                    foreach (string line in File.ReadAllLines(file))
+                    {
+                        string[] parts = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                        if (parts.Length == 2 && !parts[0].StartsWith("#")) placeholderKinds.Add(parts);
+                    }
+                return placeholderKinds;
+            }
         }
 
         /// <summary>

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Start
+{
+    /// <summary>
+    /// The start: does what the host (the Unity player) would do and no more. It points the engine stand-in
+    /// at the Assets folder beside it, registers the scene builders, loads loginScene and runs frames in real
+    /// time, reading one command a line from standard input:
+    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | wait SECONDS | quit
+    /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string home = AppContext.BaseDirectory;
+            Engine.AssetsPath = Path.Combine(home, "Assets");
+            Engine.PersistentPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(home, "Persistent");
+            GameServerStandIn.GameServer server = null;
+            if (Array.IndexOf(args, "--server") >= 0) server = StartServer(home);
+            try
+            {
+                Scenes.Register();
+                Engine.LoadScene("loginScene");
+                Run(Console.In, Console.Out);
+            }
+            finally
+            {
+                if (server != null) server.Dispose();
+            }
+            return 0;
+        }
+
+        static GameServerStandIn.GameServer StartServer(string home)
+        {
+            string hosts = File.ReadAllText(Path.Combine(home, "Assets", "StreamingAssets", "ServerHost.json"));
+            int at = hosts.IndexOf("127.0.0.1:", StringComparison.Ordinal) + "127.0.0.1:".Length;
+            int end = at;
+            while (end < hosts.Length && char.IsDigit(hosts[end])) end++;
+            return new GameServerStandIn.GameServer(Path.Combine(home, "replies"), int.Parse(hosts.Substring(at, end - at)), 0);
+        }
+
+        /// <summary>Runs frames and the commands read from input until quit or the end of the input.</summary>
+        public static void Run(TextReader input, TextWriter output)
+        {
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            Thread reader = new Thread(() =>
+            {
+                string line;
+                while ((line = input.ReadLine()) != null) lines.Add(line);
+                lines.CompleteAdding();
+            }) { IsBackground = true };
+            reader.Start();
+            Stopwatch clock = Stopwatch.StartNew();
+            double last = 0;
+            while (true)
+            {
+                if (lines.TryTake(out string line, 30))
+                {
+                    if (!Command(line.Trim(), output, ref last, clock)) return;
+                }
+                else if (lines.IsCompleted) return;
+                Step(ref last, clock);
+            }
+        }
+
+        static void Step(ref double last, Stopwatch clock)
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            Engine.Frame((float)Math.Min(Math.Max(now - last, 0.001), 0.1));
+            last = now;
+        }
+
+        static bool Command(string line, TextWriter output, ref double last, Stopwatch clock)
+        {
+            if (line.Length == 0 || line.StartsWith("#")) return true;
+            output.WriteLine("> " + line);
+            int errors = Engine.Errors.Count;
+            string[] parts = line.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            switch (parts[0])
+            {
+                case "quit":
+                    return false;
+                case "screen":
+                    output.Write(Screen());
+                    break;
+                case "wait":
+                    double until = clock.Elapsed.TotalSeconds + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                    while (clock.Elapsed.TotalSeconds < until) { Thread.Sleep(30); Step(ref last, clock); }
+                    break;
+                case "click":
+                case "send":
+                case "type":
+                    if (parts.Length < 2) { output.WriteLine("usage: " + parts[0] + " PATH ..."); break; }
+                    string rest = line.Substring(line.IndexOf(parts[1], parts[0].Length, StringComparison.Ordinal) + parts[1].Length).Trim();
+                    GameObject target = Find(parts[1], output);
+                    if (target == null) break;
+                    if (parts[0] == "click") UICamera.Click(target);
+                    else if (parts[0] == "type")
+                    {
+                        UIInput field = Get<UIInput>(target.transform);
+                        if (field == null) output.WriteLine("no UIInput at " + parts[1]);
+                        else field.value = rest;
+                    }
+                    else if (parts.Length < 3) output.WriteLine("usage: send PATH METHOD [ARG]");
+                    else target.SendMessage(parts[2], parts.Length > 3 ? parts[3] : null, SendMessageOptions.RequireReceiver);
+                    break;
+                default:
+                    output.WriteLine("unknown command: " + parts[0]);
+                    break;
+            }
+            for (int i = errors; i < Engine.Errors.Count; i++) output.WriteLine("! " + Engine.Errors[i].Split('\n')[0]);
+            return true;
+        }
+
+        static string PathOf(GameObject go)
+        {
+            string path = go.name;
+            for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            return path;
+        }
+
+        /// <summary>The active object at this '/'-separated path (the end of its full path), or with this name, if only one.</summary>
+        public static GameObject Find(string path, TextWriter output)
+        {
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject go in Engine.AllGameObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                string full = PathOf(go);
+                if (full == path || full.EndsWith("/" + path, StringComparison.Ordinal)) found.Add(go);
+            }
+            if (found.Count == 1) return found[0];
+            output.WriteLine(found.Count == 0 ? "nothing active at " + path : "more than one object at " + path + ": " + PathOf(found[0]) + ", " + PathOf(found[1]));
+            return null;
+        }
+
+        /// <summary>The active objects under the UI roots, with their label texts, sprite names, input values and toggle states.</summary>
+        public static string Screen()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (GameObject root in GameObject.FindGameObjectsWithTag("UIParent")) Describe(root.transform, 0, sb);
+            return sb.ToString();
+        }
+
+        // Looks without adding: a blank placeholder would hand out a new component to GetComponent.
+        static T Get<T>(Transform t) where T : Component
+        {
+            T[] all = t.GetComponents<T>();
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        static void Describe(Transform t, int depth, StringBuilder sb)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            sb.Append(' ', depth * 2).Append(t.name);
+            UILabel label = Get<UILabel>(t);
+            if (label != null) sb.Append(" \"").Append(label.text).Append('"');
+            UISprite sprite = Get<UISprite>(t);
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(" sprite=").Append(sprite.spriteName);
+            UIInput field = Get<UIInput>(t);
+            if (field != null) sb.Append(" input=\"").Append(field.value).Append('"');
+            UIToggle toggle = Get<UIToggle>(t);
+            if (toggle != null) sb.Append(toggle.value ? " [on]" : " [off]");
+            sb.Append('\n');
+            foreach (Transform child in t) Describe(child, depth + 1, sb);
+        }
+    }
+}
