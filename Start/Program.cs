@@ -23,7 +23,7 @@ namespace Start
             string home = AppContext.BaseDirectory;
             Engine.AssetsPath = Path.Combine(home, "Assets");
             Engine.PersistentPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(home, "Persistent");
-            GameServerStandIn.GameServer server = null;
+            GameServerStandIn.StandInServer server = null;
             if (Array.IndexOf(args, "--server") >= 0) server = StartServer(home);
             try
             {
@@ -38,13 +38,13 @@ namespace Start
             return 0;
         }
 
-        static GameServerStandIn.GameServer StartServer(string home)
+        static GameServerStandIn.StandInServer StartServer(string home)
         {
             string hosts = File.ReadAllText(Path.Combine(home, "Assets", "StreamingAssets", "ServerHost.json"));
             int at = hosts.IndexOf("127.0.0.1:", StringComparison.Ordinal) + "127.0.0.1:".Length;
             int end = at;
             while (end < hosts.Length && char.IsDigit(hosts[end])) end++;
-            return new GameServerStandIn.GameServer(Path.Combine(home, "replies"), int.Parse(hosts.Substring(at, end - at)), 0);
+            return new GameServerStandIn.StandInServer(Path.Combine(home, "replies"), int.Parse(hosts.Substring(at, end - at)), 0);
         }
 
         /// <summary>Runs frames and the commands read from input until quit or the end of the input.</summary>

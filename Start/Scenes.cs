@@ -31,7 +31,12 @@ namespace Start
                 BattleUI ui = UIRoot("BattleUI").AddComponent<BattleUI>();
                 new GameObject("BattleMap").AddComponent<BattleMap>().battleUI = ui;
             });
-            Engine.RegisterScene("TransitionScene", () => UIRoot("TransitionScene").AddComponent<TransitionScene>());
+            Engine.RegisterScene("TransitionScene", () =>
+            {
+                // the scene's root carries the script: it keeps itself across the load it starts
+                GameObject root = UIRoot("TransitionUI").transform.parent.gameObject;
+                root.AddComponent<TransitionScene>();
+            });
         }
 
         /// <summary>The scene's NGUI root, tagged UIParent, with its camera; returns a child of the given name.</summary>

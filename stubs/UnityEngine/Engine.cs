@@ -257,7 +257,11 @@ namespace UnityEngine
             if (m == null) return null;
             try
             {
-                return m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null);
+                ParameterInfo[] ps = m.GetParameters();
+                // a text argument (the host's send command) is read as the number or name the method takes
+                if (ps.Length == 1 && arg is string text && !ps[0].ParameterType.IsAssignableFrom(typeof(string)))
+                    arg = ps[0].ParameterType.IsEnum ? Enum.Parse(ps[0].ParameterType, text) : Convert.ChangeType(text, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                return m.Invoke(target, ps.Length == 1 ? new[] { arg } : null);
             }
             catch (TargetInvocationException e)
             {

@@ -19,7 +19,7 @@ using System.Threading.Tasks;
 
 namespace GameServerStandIn
 {
-    public sealed class GameServer : IDisposable
+    public sealed class StandInServer : IDisposable
     {
         const string DesKey = "REPLACE_WITH_DES_KEY";
         const int CmdLogin = 100, CmdCreatePlayer = 1000;
@@ -37,7 +37,7 @@ namespace GameServerStandIn
         /// <summary>Each request answered, "action" or cmd number, in order.</summary>
         public readonly ConcurrentQueue<string> Log = new ConcurrentQueue<string>();
 
-        public GameServer(string repliesDir, int httpPort = 0, int gamePort = 0)
+        public StandInServer(string repliesDir, int httpPort = 0, int gamePort = 0)
         {
             this.repliesDir = repliesDir;
             tcp = new TcpListener(IPAddress.Loopback, gamePort);
@@ -177,7 +177,8 @@ namespace GameServerStandIn
                 TcpClient client;
                 try { client = await tcp.AcceptTcpClientAsync(); }
                 catch (Exception) { return; }
-                _ = Task.Run(() => Serve(client));
+                // a thread each: the game keeps its sockets open, so a pooled thread would stay blocked
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
 

@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using GameServerStandIn;
+using UnityEngine;
+
+/// <summary>
+/// A fresh player for a test: the engine reset onto a copy of the built Assets (its ServerHost.json
+/// pointed at an in-process server stand-in on a free loopback port) and a persistent folder of its own,
+/// with the start's scenes registered.
+/// </summary>
+public sealed class GameHost : IDisposable
+{
+    public readonly StandInServer Server;
+    readonly string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    public GameHost(bool withServer = true)
+    {
+        Engine.Reset();
+        CopyDirectory(Path.Combine(AppContext.BaseDirectory, "Assets"), Path.Combine(dir, "Assets"));
+        if (withServer)
+        {
+            Server = new StandInServer(Path.Combine(AppContext.BaseDirectory, "replies"));
+            string hosts = Path.Combine(dir, "Assets", "StreamingAssets", "ServerHost.json");
+            File.WriteAllText(hosts, File.ReadAllText(hosts).Replace("127.0.0.1:18080", "127.0.0.1:" + Server.HttpPort));
+        }
+        Engine.AssetsPath = Path.Combine(dir, "Assets");
+        Engine.PersistentPath = Path.Combine(dir, "Persistent");
+        PlayerPrefs.Reload();
+        Start.Scenes.Register();
+    }
+
+    static void CopyDirectory(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+        foreach (string d in Directory.GetDirectories(from)) CopyDirectory(d, Path.Combine(to, Path.GetFileName(d)));
+    }
+
+    /// <summary>Runs frames until the condition holds or the (real) seconds run out.</summary>
+    public static bool RunUntil(Func<bool> condition, double seconds = 10)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            if (clock.Elapsed.TotalSeconds > seconds) return false;
+            Engine.Frame(0.05f);
+            Thread.Sleep(2);
+        }
+        return true;
+    }
+
+    public static GameObject Find(string path) { return Start.Program.Find(path, TextWriter.Null); }
+
+    /// <summary>The text of the active label at this path, or null.</summary>
+    public static string Text(string path)
+    {
+        GameObject go = Find(path);
+        UILabel[] labels = go == null ? new UILabel[0] : go.GetComponents<UILabel>();
+        return labels.Length > 0 ? labels[0].text : null;
+    }
+
+    public static void Type(string path, string text) { Find(path).GetComponents<UIInput>()[0].value = text; }
+
+    /// <summary>A UI root as a scene has it, for windows opened outside the start's scenes.</summary>
+    public static void UIRoot()
+    {
+        Engine.BuildScene(() => new GameObject("UI Root").tag = "UIParent");
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        if (Server != null) Server.Dispose();
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+}
