@@ -15,7 +15,9 @@ public class DebuggerTests
     [Fact]
     public void WritesTheDaysLogFileEvenWhenConsoleLoggingIsOff()
     {
-        string folder = Debugger.GetLogFolder();
+        // the folder is fixed when Debugger is first used (the cache path of that moment)
+        string folder = (string)typeof(Debugger).GetField("LogFilePath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.EndsWith("logs/", folder);
         Debugger.LogFiles = true;
         Debugger.isEnabled = false;
         try
