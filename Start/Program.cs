@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace Start
 {
-    /// <summary>
+        /// <summary>
     /// The start: does what the host (the Unity player) would do and no more. It points the engine stand-in
     /// at the Assets folder beside it, registers the scene builders, loads loginScene and runs frames in real
     /// time, reading one command a line from standard input:
@@ -120,25 +120,43 @@ namespace Start
             return true;
         }
 
-        static string PathOf(GameObject go)
+        static string PathOf(GameObject go, bool indexed)
         {
-            string path = go.name;
-            for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            string path = null;
+            for (Transform t = go.transform; t != null; t = t.parent)
+                path = Name(t, indexed) + (path == null ? "" : "/" + path);
             return path;
         }
 
-        /// <summary>The active object at this '/'-separated path (the end of its full path), or with this name, if only one.</summary>
+        /// <summary>The object's name; indexed, a name that siblings share gets [N], its place among them.</summary>
+        static string Name(Transform t, bool indexed)
+        {
+            if (!indexed || t.parent == null) return t.name;
+            int index = 0, count = 0;
+            foreach (Transform sibling in t.parent)
+            {
+                if (sibling.name != t.name) continue;
+                if (sibling == t) index = count;
+                count++;
+            }
+            return count > 1 ? t.name + "[" + index + "]" : t.name;
+        }
+
+        /// <summary>
+        /// The active object at this '/'-separated path (the end of its full path), or with this name, if only
+        /// one; name[N] picks the Nth of siblings that share a name, as screen shows them.
+        /// </summary>
         public static GameObject Find(string path, TextWriter output)
         {
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject go in Engine.AllGameObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                string full = PathOf(go);
-                if (full == path || full.EndsWith("/" + path, StringComparison.Ordinal)) found.Add(go);
+                foreach (string full in new[] { PathOf(go, false), PathOf(go, true) })
+                    if (full == path || full.EndsWith("/" + path, StringComparison.Ordinal)) { found.Add(go); break; }
             }
             if (found.Count == 1) return found[0];
-            output.WriteLine(found.Count == 0 ? "nothing active at " + path : "more than one object at " + path + ": " + PathOf(found[0]) + ", " + PathOf(found[1]));
+            output.WriteLine(found.Count == 0 ? "nothing active at " + path : "more than one object at " + path + ": " + PathOf(found[0], true) + ", " + PathOf(found[1], true));
             return null;
         }
 
@@ -160,7 +178,7 @@ namespace Start
         static void Describe(Transform t, int depth, StringBuilder sb)
         {
             if (!t.gameObject.activeInHierarchy) return;
-            sb.Append(' ', depth * 2).Append(t.name);
+            sb.Append(' ', depth * 2).Append(Name(t, true));
             UILabel label = Get<UILabel>(t);
             if (label != null) sb.Append(" \"").Append(label.text).Append('"');
             UISprite sprite = Get<UISprite>(t);

@@ -78,7 +78,18 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            if (isPlaceholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)) return AddComponent(type);
+            if (isPlaceholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+            {
+                // a blank placeholder hands out the component asked of it, its own empty fields filled in turn
+                Engine.BeginBatch();
+                try
+                {
+                    Component c = AddComponent(type);
+                    Serialization.FillComponent(c);
+                    return c;
+                }
+                finally { Engine.EndBatch(); }
+            }
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -90,7 +90,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Fills each empty object field of the components under root with a blank child that carries that
-        /// component (a type already on the path is not filled again), and each empty array or list with the
+        /// component (a type already on the path is the ancestor that has it), and each empty array or list with the
         /// length that lengths gives its field name, else none.
         /// </summary>
         public static void FillFields(GameObject root, IDictionary<string, int> lengths)
@@ -101,6 +101,8 @@ namespace UnityEngine
                 foreach (Component c in go.components.ToArray())
                     if (!(c is Transform)) FillComponent(c, lengths, new HashSet<Type> { c.GetType() });
         }
+
+        internal static void FillComponent(Component c) { FillComponent(c, null, new HashSet<Type> { c.GetType() }); }
 
         static void Collect(GameObject go, List<GameObject> tree)
         {
@@ -143,7 +145,10 @@ namespace UnityEngine
         {
             bool component = typeof(Component).IsAssignableFrom(t);
             if (t != typeof(GameObject) && !component) return null;
-            if (component && (t.IsAbstract || path.Contains(t) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
+            // a type already on the path is not made again: the field is the ancestor that carries it, as a
+            // prefab's back reference would be
+            if (component && path.Contains(t)) return parent.GetComponentInParent(t);
+            if (component && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
             GameObject child = new GameObject(name, parent.isAsset);
             child.isPlaceholder = true;
             child.transform.SetParent(parent.transform, false);
