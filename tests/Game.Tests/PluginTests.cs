@@ -99,6 +99,26 @@ public class PluginTests
         Assert.Equal(4, calls);
     }
 
+    [Fact]
+    public void PreloadedObjectsComeFromTheirPoolAndAreReused()
+    {
+        PreloadManager preload = Singleton<PreloadManager>.Instance;
+        Assert.True(preload.preloadOne("GameUnits/Treasures/Chest", 2));
+        Assert.False(preload.preloadOne("GameUnits/Treasures/Chest", 2));
+        Assert.Null(preload.spawnOne("GameUnits/Treasures/Other"));
+        int before = Engine.AllGameObjects().Count;
+        Transform first = preload.spawnOne("GameUnits/Treasures/Chest");
+        Transform second = preload.spawnOne("GameUnits/Treasures/Chest");
+        Assert.Equal(before, Engine.AllGameObjects().Count);
+        Assert.True(first.gameObject.activeSelf && second.gameObject.activeSelf && first != second);
+        Transform third = preload.spawnOne("GameUnits/Treasures/Chest");
+        Assert.Equal(before + 1, Engine.AllGameObjects().Count);
+        PathologicalGames.PoolManager.Pools["P0_"].Despawn(first);
+        Assert.False(first.gameObject.activeSelf);
+        Assert.Same(first, preload.spawnOne("GameUnits/Treasures/Chest"));
+        preload.clearAllPreloads();
+    }
+
     /// <summary>Range-codes bits with the LZMA bit model, to make input for the decoder.</summary>
     static byte[] Encode(uint[] probs, IList<KeyValuePair<uint, uint>> bits)
     {
