@@ -41,10 +41,8 @@ namespace Start
         static GameServerStandIn.StandInServer StartServer(string home)
         {
             string hosts = File.ReadAllText(Path.Combine(home, "Assets", "StreamingAssets", "ServerHost.json"));
-            int at = hosts.IndexOf("127.0.0.1:", StringComparison.Ordinal) + "127.0.0.1:".Length;
-            int end = at;
-            while (end < hosts.Length && char.IsDigit(hosts[end])) end++;
-            return new GameServerStandIn.StandInServer(Path.Combine(home, "replies"), int.Parse(hosts.Substring(at, end - at)), 0);
+            string login = System.Text.Json.JsonDocument.Parse(hosts).RootElement.GetProperty("LoginAction").GetString();
+            return new GameServerStandIn.StandInServer(Path.Combine(home, "replies"), new Uri(login).Port, 0);
         }
 
         /// <summary>Runs frames and the commands read from input until quit or the end of the input.</summary>

@@ -92,28 +92,7 @@ public class HeroCardData : BaseData
     /// </summary>
     public static SkillOpenUIData UpdateHeroCard(HeroCardUnitData pCard)
     {
-        SkillOpenUIData tOpen = new SkillOpenUIData();
-        tOpen.heroId = pCard.heroBaseData.heroId;
-        tOpen.heroQuality = pCard.heroBaseData.quality;
-        tOpen.heroLevel = pCard.heroBaseData.heroLevel;
-        tOpen.heroStar = pCard.heroBaseData.star;
-        tOpen.heroAvatarIndex = pCard.heroBaseData.avatarIndex;
-        tOpen.bSkillOpen = false;
-        if (pCard.heroBaseData.heroLevel >= 10 && pCard.skillLevelData.skill2Level <= 0)
-        {
-            pCard.skillLevelData.skill2Level = 1;
-            tOpen.bSkillOpen = true;
-        }
-        if (pCard.heroBaseData.heroLevel >= 20 && pCard.skillLevelData.skill3Level <= 0)
-        {
-            pCard.skillLevelData.skill3Level = 1;
-            tOpen.bSkillOpen = true;
-        }
-        if (pCard.heroBaseData.heroLevel >= 30 && pCard.skillLevelData.skill4Level <= 0)
-        {
-            pCard.skillLevelData.skill4Level = 1;
-            tOpen.bSkillOpen = true;
-        }
+        SkillOpenUIData tOpen = MatExpItem.JudegeSkillOpen(pCard);
 
         HeroCardData tData = Singleton<DataManager>.Instance.getData<HeroCardData>();
         int tIndex = tData.mHeroCardList.FindIndex(p => p.heroBaseData.heroId == pCard.heroBaseData.heroId);

@@ -245,7 +245,7 @@ public class MatExpItem : MonoBehaviour {
     /// Skills 2, 3 and 4 unlock at levels 10, 20 and 30. The passed data is changed so each skill
     /// is reported only once per preview copy.
     /// </summary>
-    private SkillOpenUIData JudegeSkillOpen(HeroCardUnitData pData)
+    public static SkillOpenUIData JudegeSkillOpen(HeroCardUnitData pData)
     {
         SkillOpenUIData _mask = new SkillOpenUIData();
         _mask.heroId = pData.heroBaseData.heroId;

@@ -65,6 +65,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
+            // one walk of the scene a frame: what appears later in the frame starts next frame anyway
             List<Behaviour> live = Behaviours();
             foreach (Behaviour b in live)
             {
@@ -78,13 +79,13 @@ namespace UnityEngine
             while (fixedAccumulator >= Time.fixedDeltaTime && steps < 5)
             {
                 fixedAccumulator -= Time.fixedDeltaTime; steps++;
-                foreach (Behaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Send(b, "FixedUpdate");
+                foreach (Behaviour b in live) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "FixedUpdate");
             }
             if (steps == 5) fixedAccumulator = 0f;
-            foreach (Behaviour b in Behaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "Update");
+            foreach (Behaviour b in live) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "Update");
             RunInvokes();
             RunCoroutines(false);
-            foreach (Behaviour b in Behaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            foreach (Behaviour b in live) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "LateUpdate");
             RunCoroutines(true);
             RunDestroys();
             if (pendingLoad != null && (pendingLoad.op == null || pendingLoad.op.allowSceneActivation))
