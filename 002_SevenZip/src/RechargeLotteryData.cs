@@ -32,31 +32,3 @@ public class RechargeLotteryDataStore : CustomDataStore<RechargeLotteryMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// Each row is one draw entry with its chance, reward amount and display resource.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data007878.json")]
-[DataBaseClass(typeof(RechargeLotteryDataStore))]
-public class RechargeLotteryMetadata : BaseMetadata
-{
-	[DataClassField("lotteryId")]
-	public int lotteryId;
-	[DataClassField("itemName")]
-	public string itemName;
-	[DataClassField("resource")]
-	public string resource;
-	/// <summary>
-	/// The key spelling "isBrodcast" must stay as written to match the JSON.
-	/// </summary>
-	[DataClassField("isBrodcast")]
-	public int isBrodcast;
-	[DataClassField("drawChance")]
-	public int drawChance;
-	[DataClassField("rewardAmount")]
-	public int rewardAmount;
-	[DataClassField("itemNameID")]
-	public int itemNameID;
-	public RechargeLotteryMetadata(){}
-}

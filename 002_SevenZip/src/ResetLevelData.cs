@@ -32,18 +32,3 @@ public class ResetLevelDataStore : CustomDataStore<ResetLevelMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// Each row pairs a reset count with its diamond cost.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data003030.json")]
-[DataBaseClass(typeof(ResetLevelDataStore))]
-public class ResetLevelMetadata : BaseMetadata
-{
-	[DataClassField("resetNumber")]
-	public int resetNumber;
-	[DataClassField("costDiamond")]
-	public int costDiamond;
-	public ResetLevelMetadata(){}
-}

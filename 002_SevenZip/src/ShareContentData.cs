@@ -32,24 +32,3 @@ public class ShareContentDataStore : CustomDataStore<ShareContentMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// Each row has a platform, a share type and text, with an ID beside the raw text.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data009090.json")]
-[DataBaseClass(typeof(ShareContentDataStore))]
-public class ShareContentMetadata : BaseMetadata
-{
-	[DataClassField("ID")]
-	public int iD;
-	[DataClassField("sharePlatform")]
-	public int sharePlatform;
-	[DataClassField("shareType")]
-	public int shareType;
-	[DataClassField("shareText")]
-	public string shareText;
-	[DataClassField("shareTextID")]
-	public int shareTextID;
-	public ShareContentMetadata(){}
-}

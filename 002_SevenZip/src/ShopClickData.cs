@@ -32,27 +32,3 @@ public class ShopClickDataStore : CustomDataStore<ShopClickMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// The capitalised JSON keys map to camel case fields and must stay as written.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data003333.json")]
-[DataBaseClass(typeof(ShopClickDataStore))]
-public class ShopClickMetadata : BaseMetadata
-{
-	[DataClassField("ID")]
-	public int iD;
-	[DataClassField("ClickonTimes")]
-	public int clickonTimes;
-	/// <summary>
-	/// Rewards are strings rather than ids, and this class does not parse them.
-	/// </summary>
-	[DataClassField("Reward")]
-	public string[] reward;
-	[DataClassField("Promptwords")]
-	public string promptwords;
-	[DataClassField("PromptwordsID")]
-	public int promptwordsID;
-	public ShopClickMetadata(){}
-}

@@ -32,21 +32,3 @@ public class SignDataStore : CustomDataStore<SignMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// Each row holds a monthDiff, a maxDays value and a reward list of strings, which this class does
-/// not parse.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data004141.json")]
-[DataBaseClass(typeof(SignDataStore))]
-public class SignMetadata : BaseMetadata
-{
-	[DataClassField("monthDiff")]
-	public int monthDiff;
-	[DataClassField("rewardList")]
-	public string[] rewardList;
-	[DataClassField("maxDays")]
-	public int maxDays;
-	public SignMetadata(){}
-}

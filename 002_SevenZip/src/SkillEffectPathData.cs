@@ -32,20 +32,3 @@ public class SkillEffectPathDataStore : CustomDataStore<SkillEffectPathMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// The capitalised JSON keys must stay as written. Each row maps an id to a path string.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data003838.json")]
-[DataBaseClass(typeof(SkillEffectPathDataStore))]
-public class SkillEffectPathMetadata : BaseMetadata
-{
-	[DataClassField("EffectPathID")]
-	public int effectPathID;
-	[DataClassField("EffectDescription")]
-	public string effectDescription;
-	[DataClassField("EffectPath")]
-	public string effectPath;
-	public SkillEffectPathMetadata(){}
-}

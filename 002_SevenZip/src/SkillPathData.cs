@@ -32,20 +32,3 @@ public class SkillPathDataStore : CustomDataStore<SkillPathMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// The key spelling "skilltDescription" must match the JSON exactly.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data003737.json")]
-[DataBaseClass(typeof(SkillPathDataStore))]
-public class SkillPathMetadata : BaseMetadata
-{
-	[DataClassField("skillPathID")]
-	public int skillPathID;
-	[DataClassField("skilltDescription")]
-	public string skilltDescription;
-	[DataClassField("skillPath")]
-	public string skillPath;
-	public SkillPathMetadata(){}
-}

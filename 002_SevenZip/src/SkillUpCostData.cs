@@ -32,22 +32,3 @@ public class SkillUpCostDataStore : CustomDataStore<SkillUpCostMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// costItemID and costItemNumber are parallel arrays. Their lengths are not checked here.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data001818.json")]
-[DataBaseClass(typeof(SkillUpCostDataStore))]
-public class SkillUpCostMetadata : BaseMetadata
-{
-	[DataClassField("skillLevel")]
-	public int skillLevel;
-	[DataClassField("goldCost")]
-	public int goldCost;
-	[DataClassField("costItemID")]
-	public int[] costItemID;
-	[DataClassField("costItemNumber")]
-	public int[] costItemNumber;
-	public SkillUpCostMetadata(){}
-}

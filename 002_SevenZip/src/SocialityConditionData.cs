@@ -32,16 +32,3 @@ public class SocialityConditionDataStore : CustomDataStore<SocialityConditionMet
     
     #endregion
 }
-
-/// <summary>
-/// Each row holds only a required level.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data006868.json")]
-[DataBaseClass(typeof(SocialityConditionDataStore))]
-public class SocialityConditionMetadata : BaseMetadata
-{
-	[DataClassField("requireLv")]
-	public int requireLv;
-	public SocialityConditionMetadata(){}
-}

@@ -32,24 +32,3 @@ public class SocialityDonateDataStore : CustomDataStore<SocialityDonateMetadata>
     
     #endregion
 }
-
-/// <summary>
-/// contributionList is text and is not parsed in this class. Reward and gold are plain ints.
-/// </summary>
-[System.Serializable]
-[DataClass("Assets/Database/JsonFiles/data006767.json")]
-[DataBaseClass(typeof(SocialityDonateDataStore))]
-public class SocialityDonateMetadata : BaseMetadata
-{
-	[DataClassField("donateId")]
-	public int donateId;
-	[DataClassField("contributionList")]
-	public string[] contributionList;
-	[DataClassField("contributionType")]
-	public int contributionType;
-	[DataClassField("reward")]
-	public int reward;
-	[DataClassField("gold")]
-	public int gold;
-	public SocialityDonateMetadata(){}
-}
