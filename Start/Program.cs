@@ -13,7 +13,7 @@ namespace Start
     /// The start: does what the host (the Unity player) would do and no more. It points the engine stand-in
     /// at the Assets folder beside it, registers the scene builders, loads loginScene and runs frames in real
     /// time, reading one command a line from standard input:
-    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | wait SECONDS | quit
+    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | wait SECONDS | quit
     /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names.
     /// </summary>
     public static class Program
@@ -92,6 +92,11 @@ namespace Start
                 case "wait":
                     double until = clock.Elapsed.TotalSeconds + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                     while (clock.Elapsed.TotalSeconds < until) { Thread.Sleep(30); Step(ref last, clock); }
+                    break;
+                case "swipe":
+                    FingerGestures.SwipeDirection direction;
+                    if (parts.Length < 2 || !Enum.TryParse(parts[1], true, out direction)) output.WriteLine("usage: swipe left|right|up|down");
+                    else FingerGestures.RaiseSwipe(Vector2.zero, direction, 1000f);
                     break;
                 case "click":
                 case "send":

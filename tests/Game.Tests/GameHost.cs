@@ -51,6 +51,29 @@ public sealed class GameHost : IDisposable
         return true;
     }
 
+    /// <summary>Registers a new account, enters the world map as the start does, and waits for it.</summary>
+    public static void EnterWorldMap(string account = "alice")
+    {
+        Engine.LoadScene("loginScene");
+        if (!RunUntil(() => Find("registerPanel/nameInput") != null)) throw new TimeoutException("no login scene");
+        Settle(1);
+        Type("registerPanel/nameInput", account);
+        Type("registerPanel/passInput", "secret");
+        Type("registerPanel/repassInput", "secret");
+        Find("LoginScene").SendMessage("RegisterEvent");
+        if (!RunUntil(() => (Text("currentServer/nameLabel") ?? "").Contains("Stand-in"))) throw new TimeoutException("no server list");
+        Find("LoginScene").SendMessage("StartGame");
+        if (!RunUntil(() => Text("PlayerInformation/labelName") == account, 30)) throw new TimeoutException("no world map");
+        Settle(1);
+    }
+
+    /// <summary>Runs the frames a reply takes to come back and be handled.</summary>
+    public static void Settle(double seconds = 0.5)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds) { Engine.Frame(0.05f); Thread.Sleep(5); }
+    }
+
     public static GameObject Find(string path) { return Start.Program.Find(path, TextWriter.Null); }
 
     /// <summary>The text of the active label at this path, or null.</summary>
