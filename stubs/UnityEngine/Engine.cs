@@ -153,7 +153,8 @@ namespace UnityEngine
             if (type == typeof(Transform)) return go.transform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null && !t.IsAbstract) AddComponent(go, t);
+                    // a required component is added plain, as Unity adds it (a placeholder's handout would fill it)
+                    if (t != null && go.GetComponents(t).Length == 0 && !t.IsAbstract) AddComponent(go, t);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);

@@ -121,6 +121,8 @@ namespace UnityEngine
                 if (IsObjectType(ft))
                 {
                     if (v is Object o && o) continue;
+                    // field=0 on an object field: the prefab leaves it empty (None in the inspector)
+                    if (lengths != null && lengths.TryGetValue(f.Name, out int kept) && kept == 0) continue;
                     object made = MakeBlank(c.gameObject, f.Name, ft, lengths, path);
                     if (made != null) f.SetValue(c, made);
                 }
