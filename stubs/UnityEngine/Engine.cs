@@ -53,8 +53,9 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets all state but the registered scenes: a fresh player.</summary>
         public static void Reset()
         {
-            // an OnDestroy may make a manager anew (a Singleton's Instance): it goes too
-            while (roots.Count > 0) foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
+            // a manager that an OnDestroy makes again while the scene goes is destroyed too, else it outlives the reset
+            for (int pass = 0; pass < 3 && roots.Count > 0; pass++)
+                foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
             roots.Clear(); coroutines.Clear(); invokes.Clear(); timedDestroys.Clear(); destroyQueue.Clear();
             batchPending.Clear(); batchDepth = 0; pendingLoad = null; Errors.Clear();
             Time.Reset();
@@ -154,7 +155,8 @@ namespace UnityEngine
             if (type == typeof(Transform)) return go.transform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null && !t.IsAbstract) AddComponent(go, t);
+                    // a required component is added plain, as Unity adds it (a placeholder's handout would fill it)
+                    if (t != null && go.GetComponents(t).Length == 0 && !t.IsAbstract) AddComponent(go, t);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);
