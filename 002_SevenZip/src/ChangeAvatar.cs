@@ -91,7 +91,7 @@ public class ChangeAvatar : MonoNotifier
                                   HeroDataStore.getIconOfAvatarIndex(heroMeta, i),
                                   HeroDataStore.getNameOfAvatarIndex(heroMeta, i),
                                   HeroCardData.doesHeroOwnAvatar(heroMeta.heroID, i),
-                                  i == currentIndex);
+                                  i == heroCard.heroBaseData.avatarIndex);
 
             if (i >= 1)
             {
@@ -100,7 +100,7 @@ public class ChangeAvatar : MonoNotifier
                                     HeroDataStore.getIconOfAvatarIndex(heroMeta, i),
                                     HeroDataStore.getNameOfAvatarIndex(heroMeta, i),
                                     HeroCardData.doesHeroOwnAvatar(heroMeta.heroID, i),
-                                    i == currentIndex);
+                                    i == heroCard.heroBaseData.avatarIndex);
             }
 
             // Index 0 is the base look and index i maps to avatarList[i - 1]. So avatarList.Length

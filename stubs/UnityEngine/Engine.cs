@@ -53,7 +53,8 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets all state but the registered scenes: a fresh player.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
+            // what OnDisable/OnDestroy make while the old objects go (a singleton asked for again) goes too
+            while (roots.Count > 0) foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
             roots.Clear(); coroutines.Clear(); invokes.Clear(); timedDestroys.Clear(); destroyQueue.Clear();
             batchPending.Clear(); batchDepth = 0; pendingLoad = null; Errors.Clear();
             Time.Reset();
