@@ -18,6 +18,8 @@ public sealed class GameHost : IDisposable
     public GameHost(bool withServer = true)
     {
         Engine.Reset();
+        // the game's events are static: the last player's destroyed windows would still hear them
+        NotifyManager.clearAllEvent();
         CopyDirectory(Path.Combine(AppContext.BaseDirectory, "Assets"), Path.Combine(dir, "Assets"));
         if (withServer)
         {

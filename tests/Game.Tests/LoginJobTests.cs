@@ -14,6 +14,7 @@ public class LoginJobTests
         {
             Engine.LoadScene("loginScene");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("loginPanel/nameInput") != null));
+            GameHost.Settle(1);
 
             GameHost.Find("LoginScene").SendMessage("LoginEvent");
             Assert.Equal("Please enter your account.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
