@@ -296,7 +296,7 @@ public class HandBookData
         int maxColor = Tools.getColor(quality);
 
         //首先判断本地档案数据中是否有heroId对应的英雄
-        if (ViewHandBookData.BContainHero(heroId))
+        if (!ViewHandBookData.BContainHero(heroId))
         {
             return CanCallList;
         }

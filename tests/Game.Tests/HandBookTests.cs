@@ -123,6 +123,7 @@ public class HandBookTests
             HeroCardData.RemoveHeroCard(1002);
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
             Assert.Equal("Summoned before", GameHost.Text(Item(1) + "/StateLabel"));
+            Assert.NotNull(GameHost.Find(Item(1) + "/TipsSprite"));
 
             OpenHero(1);
             Assert.Equal("Lyra", GameHost.Text(Info + "/NameLabel"));
