@@ -8,6 +8,15 @@ public class HeroEquipmentTests
 
     static string Tip() { return GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"); }
 
+    /// <summary>The enchant window's material cells in the bag's order (their names follow it): 2003 x2, then 2004 x1.</summary>
+    static string[] Materials()
+    {
+        System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+        foreach (Transform t in GameHost.Find("mItemGrid").transform) names.Add("mItemGrid/" + t.name);
+        names.Sort(System.StringComparer.Ordinal);
+        return names.ToArray();
+    }
+
     static HeroCardUnitData Ragnar() { return HeroCardData.getHeroCardUnitData(1001); }
 
     /// <summary>Ragnar (level 25, slots 1 and 2 worn) from the hero list, with his equipment group open.</summary>
@@ -48,8 +57,9 @@ public class HeroEquipmentTests
             Assert.Equal("Iron Helm", GameHost.Text("EquipNameLabel"));
             Assert.Equal("0/10", GameHost.Text("BarLabel"));
 
-            Send("mItemGrid/bagItem1000", "OnClickItem");
-            Send("mItemGrid/bagItem1001", "OnClickItem");
+            string[] materials = Materials();
+            Send(materials[0], "OnClickItem");
+            Send(materials[1], "OnClickItem");
             Assert.Equal("1000", GameHost.Text("TakeMoneyLabel"));
             Send("EnchantPanel(Clone)", "OnEnchantButton");
 
@@ -58,7 +68,7 @@ public class HeroEquipmentTests
             Assert.NotNull(GameHost.Find("EnchantPanel(Clone)/EquipList0/EnchantStars1"));
             Assert.Equal("Fully enchanted", GameHost.Text("BarLabel"));
             Assert.Equal(0, BagData.GetItemCount(2004));
-            Assert.Null(GameHost.Find("mItemGrid/bagItem1001"));
+            Assert.Null(GameHost.Find(materials[1]));
         }
     }
 
@@ -117,21 +127,22 @@ public class HeroEquipmentTests
             Send("EnchantPanel(Clone)", "OnEnchantButton");
             Assert.Equal("Choose the items to feed it.", Tip());
 
-            Send("mItemGrid/bagItem1001", "OnClickItem");
-            Send("mItemGrid/bagItem1001", "OnClickItem");
-            Assert.Equal("1/1", GameHost.Text("mItemGrid/bagItem1001/CountLabel"));
+            string[] materials = Materials();
+            Send(materials[1], "OnClickItem");
+            Send(materials[1], "OnClickItem");
+            Assert.Equal("1/1", GameHost.Text(materials[1] + "/CountLabel"));
             Assert.Equal("500", GameHost.Text("TakeMoneyLabel"));
             Assert.Equal("0/10", GameHost.Text("BarLabel"));
-            Assert.Equal("Strength   10[00FF00] + 1[-]", GameHost.Text("AttributeList0"));
+            Assert.Equal("Strength growth   10[00FF00] + 1[-]", GameHost.Text("AttributeList0"));
 
-            Send("mItemGrid/bagItem1000", "OnClickItem");
+            Send(materials[0], "OnClickItem");
             Assert.Equal("Fully enchanted", GameHost.Text("BarLabel"));
-            Send("mItemGrid/bagItem1000", "OnClickItem");
+            Send(materials[0], "OnClickItem");
             Assert.Equal("This item cannot be enchanted any further.", Tip());
-            Assert.Equal("1/2", GameHost.Text("mItemGrid/bagItem1000/CountLabel"));
-            Send("mItemGrid/bagItem1000", "OnDeleteButton");
+            Assert.Equal("1/2", GameHost.Text(materials[0] + "/CountLabel"));
+            Send(materials[0], "OnDeleteButton");
             Assert.Equal("0/10", GameHost.Text("BarLabel"));
-            Assert.Equal("2", GameHost.Text("mItemGrid/bagItem1000/CountLabel"));
+            Assert.Equal("2", GameHost.Text(materials[0] + "/CountLabel"));
 
             ResourceData.UpdatePlayerResource(PlayerAttributeType.Gold, 400L);
             Send("EnchantPanel(Clone)", "OnEnchantButton");
