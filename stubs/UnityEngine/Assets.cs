@@ -1,6 +1,6 @@
 // Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
 // Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
-// Assets/Resources/prefabs.txt ("path Component Component ... field=N -field"; -field: that field's child starts
+// Assets/Resources/prefabs.txt ("path Component Component ... field=N -field"; field=N: a list length, or a number field's value; -field: that field's child starts
 // inactive); anything else is a blank placeholder.
 // An AssetBundle is a zip file of assets (a ScriptableObject asset is JSON: its fields plus "m_Script").
 // WWW does real HTTP and file:// reads.

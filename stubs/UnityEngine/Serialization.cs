@@ -140,6 +140,9 @@ namespace UnityEngine
                     }
                     f.SetValue(c, list);
                 }
+                // field=N on a number field: the value the prefab's inspector gives it
+                else if ((ft == typeof(float) || ft == typeof(int)) && lengths != null && lengths.TryGetValue(f.Name, out int value))
+                    f.SetValue(c, Convert.ChangeType(value, ft));
             }
         }
 
