@@ -370,9 +370,8 @@ public class NormalShopPanel : UIWindow , PageTableViewDelegate
             LeftButton.SetActive(true);
         }
 
-        // Page indices start at 1. The last page is Count / 6 with integer division, so 13 goods
-        // give 2 and the thirteenth page stays out of reach of the right button.
-        if (pPageTable.currentPageIndex >= mOpenShopData.shopData.goodsDataList.Count / 6)
+        // Page indices start at 1; the last page is the table's page count, so 7 goods give 2.
+        if (pPageTable.currentPageIndex >= pPageTable.totalPage)
         {
             RightButton.SetActive(false);
         }
@@ -380,7 +379,7 @@ public class NormalShopPanel : UIWindow , PageTableViewDelegate
         {
             RightButton.SetActive(true);
         }
-        mPagePoint.SetPageTip(pPageTable.currentPageIndex - 1, mOpenShopData.shopData.goodsDataList.Count / 6);
+        mPagePoint.SetPageTip(pPageTable.currentPageIndex - 1, pPageTable.totalPage);
     }
 
     public void Next()
