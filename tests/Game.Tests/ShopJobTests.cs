@@ -91,4 +91,71 @@ public class ShopJobTests
             Assert.Equal(1, BagData.GetItemCount(2001));
         }
     }
+
+    const string Treasury = "TreasuryShopPanel(Clone)";
+
+    static string[] Cards() { return Enumerable.Range(0, 4).Select(i => GameHost.Text("mCardShowGroup/mGrid/mCardPref(Clone)[" + i + "]/mCountLabel")).ToArray(); }
+
+    [Fact]
+    public void TheTreasuryIsEnteredWithAKeyDrawsOneCardAndIsDealtAnew()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 10);
+            Assert.Equal("x1", GameHost.Text(Treasury + "/TakeCountLabel"));
+            Assert.Equal("x1", GameHost.Text(Treasury + "/OwnCountLabel"));
+
+            GameHost.Find(Treasury).SendMessage("OnMayEarnItemsBtn");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("mMayEarnGroup/mGrid/mItemPref(Clone)[3]") != null));
+            Assert.Equal("10", GameHost.Text("mMayEarnGroup/mGrid/mItemPref(Clone)[3]/mCountLabel"));
+            GameHost.Find("mMayEarnGroup").SendMessage("OnCloseBtn");
+
+            GameHost.Find(Treasury).SendMessage("OnEnterTreasuryShopBtn");
+            Assert.True(GameHost.RunUntil(() => Cards()[3] != null));
+            Assert.Equal(new[] { "1", "1", "10", "1" }, Cards());
+            Assert.Null(GameHost.Find(Treasury + "/mMainObj"));
+            Assert.Equal(0, BagData.GetItemCount(7001));
+
+            // the server draws slot 2: that card leaves the table and its item goes to the bag
+            GameHost.Find("mCardShowGroup").SendMessage("OnDrawBtn");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("mCardShowGroup/mGrid/mCardPref(Clone)[1]") == null));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel") == "Iron Mail"));
+            Assert.Equal(1, BagData.GetItemCount(2002));
+            Assert.Equal("300", GameHost.Text("PlayerInformation/labelGem"));
+
+            GameHost.Find("mCardShowGroup").SendMessage("OnResetBtn");
+            Assert.True(GameHost.RunUntil(() => Cards()[2] != null && Cards()[3] == null));
+            Assert.Equal(new[] { "1", "1", "10", null }, Cards());
+
+            GameHost.Find("mCardShowGroup").SendMessage("OnQuitBtn");
+            Assert.NotNull(GameHost.Find(Treasury + "/mMainObj"));
+            Assert.Null(GameHost.Find("mCardShowGroup"));
+        }
+    }
+
+    [Fact]
+    public void WithoutAKeyTheTreasuryAsksForGemsAndBelowItsVipLevelItStaysShut()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 10);
+            BagData.RemoveItem(new BagItemData { itemId = 7001, itemCount = 1 });
+
+            GameHost.Find(Treasury).SendMessage("OnEnterTreasuryShopBtn");
+            Assert.Equal("Lack 1 Elf Key,Take 50 Diamonds Replace?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(false);
+            GameHost.Settle(0.5);
+            Assert.DoesNotContain("4200", host.Server.Log);
+            GameHost.Find(Treasury).SendMessage("OnEnterTreasuryShopBtn");
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("mCardShowGroup") != null));
+
+            GameHost.Find("mCardShowGroup").SendMessage("OnQuitBtn");
+            PlayerDetailData.getCurrent().vipLevel = 0;
+            GameHost.Find(Treasury).SendMessage("OnEnterTreasuryShopBtn");
+            Assert.Equal("Need VIP0 Enter!", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+        }
+    }
 }
