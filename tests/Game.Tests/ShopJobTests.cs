@@ -158,4 +158,54 @@ public class ShopJobTests
             Assert.Equal("Need VIP0 Enter!", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
         }
     }
+
+    [Fact]
+    public void GoldAndEnergyAreBoughtForGemsAtTheNextPriceOfTheirTables()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 23);
+            Assert.Equal("Buys left today: [00FF00]2/2[-]", GameHost.Text("BuyCoinPanel(Clone)/LeftTimes"));
+            Assert.Equal(new[] { "10", "5000" }, new[] { "DiamondNum", "CoinNum" }.Select(l => GameHost.Text("BuyCoinPanel(Clone)/" + l)));
+            GameHost.Find("BuyCoinPanel(Clone)").SendMessage("OnBuyCoinButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelGold") == "25800"));
+            Assert.Equal("Critical x2!You got 10000 gold.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("Buys left today: [00FF00]1/2[-]", GameHost.Text("BuyCoinPanel(Clone)/LeftTimes"));
+            Assert.Equal("20", GameHost.Text("BuyCoinPanel(Clone)/DiamondNum"));
+            Assert.StartsWith("Spent 10 gems for 10000 gold,Critical x2!", GameHost.Text("BuyCoinPanel(Clone)/ResultLabel"));
+
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 25);
+            Assert.Equal("Spend 50 gems for 120 energy?\nBought today: 0, left: 1", GameHost.Text("BuyEnergyPanel(Clone)/ContentLabel"));
+            GameHost.Find("BuyEnergyPanel(Clone)").SendMessage("OnOkButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelEnergy") == "206/120"));
+            Assert.Equal("270", GameHost.Text("PlayerInformation/labelGem"));
+        }
+    }
+
+    [Fact]
+    public void PastTheVipLimitsThatTheServersCountsBringNoGoldOrEnergyIsBought()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 25);
+            Assert.EndsWith("Bought today: 0, left: 1", GameHost.Text("BuyEnergyPanel(Clone)/ContentLabel"));
+            NetworkManager.Instance.sendData(CMDs.OPEN_BUY_ENERGY, null);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("BuyEnergyPanel(Clone)/ContentLabel") == "Spend 100 gems for 120 energy?\nBought today: 1, left: 0"));
+            GameHost.Find("BuyEnergyPanel(Clone)").SendMessage("OnOkButton");
+            Assert.Equal("No energy buys left", GameHost.Text("DlgTipYesNo(Clone)/TitleLabel"));
+            Answer(false);
+            GameHost.Find("BuyEnergyPanel(Clone)").SendMessage("OnCancelButton");
+
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 23);
+            NetworkManager.Instance.sendData(CMDs.OPEN_BUY_COIN, null);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("BuyCoinPanel(Clone)/LeftTimes") == "Buys left today: [FF0000]0/2[-]"));
+            GameHost.Find("BuyCoinPanel(Clone)").SendMessage("OnBuyCoinButton");
+            Assert.Equal("You have used all of today's gold buys. Raise your VIP level for more.", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            GameHost.Settle(0.5);
+            Assert.DoesNotContain("6002", host.Server.Log);
+            Assert.DoesNotContain("6004", host.Server.Log);
+        }
+    }
 }
