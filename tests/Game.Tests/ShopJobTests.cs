@@ -208,4 +208,25 @@ public class ShopJobTests
             Assert.DoesNotContain("6004", host.Server.Log);
         }
     }
+
+    [Fact]
+    public void TheWeeklyPackComesWithTheLoadingAndIsShownAndLeftOnlyOnceConfirmed()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Assert.Contains("17003", host.Server.Log);
+            GameHost.Find("WorldUI").SendMessage("showWeekGoodsTipsPanel");
+            Assert.Equal("6yuan", GameHost.Text("DlgWeekyGoodsPanel(Clone)/PriceLabel"));
+            Assert.Equal(new[] { "300", "50000", "2" }, Enumerable.Range(0, 3).Select(i => GameHost.Text("mRewardItemPrefab(Clone)[" + i + "]/CountLabel")));
+
+            GameHost.Find("DlgWeekyGoodsPanel(Clone)").SendMessage("OnCloseButton");
+            Answer(false);
+            GameHost.Settle(0.5);
+            Assert.NotNull(GameHost.Find("DlgWeekyGoodsPanel(Clone)"));
+            GameHost.Find("DlgWeekyGoodsPanel(Clone)").SendMessage("OnCloseButton");
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgWeekyGoodsPanel(Clone)") == null));
+        }
+    }
 }
