@@ -122,14 +122,14 @@ public class AltarJobTests
     }
 
     [Fact]
-    public void TooLittleGoldForTenDrawsShowsTheTipAndDrawsNothing()
+    public void TooLittleGoldForTenDrawsOffersToBuyGoldAndDrawsNothing()
     {
         using (new GameHost())
         {
             OpenAltar();
             ResourceData.UpdatePlayerResource(PlayerAttributeType.Gold, 8999L);
             GameHost.Find(Group(1)).SendMessage("OnUseButton");
-            Assert.Equal("Not enough gold.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.NotNull(GameHost.Find("BuyCoinPanel(Clone)"));
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
             GameHost.Settle(1);
             Assert.Null(GameHost.Find(Result));
@@ -158,13 +158,13 @@ public class AltarJobTests
             ResourceData.UpdatePlayerResource(PlayerAttributeType.Gold, 0L);
             ResourceData.UpdatePlayerResource(PlayerAttributeType.Diamond, 0L);
             panel.clickGroup("1");
-            Assert.Equal("Not enough gold.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.NotNull(GameHost.Find("BuyCoinPanel(Clone)"));
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
-            UIWindowManager.Instance.CloseWindow(WindowID.DlgTipNomal);
+            UIWindowManager.Instance.CloseWindow(WindowID.BuyCoinPanel);
             altar.goldFreeTime = 0;
             altar.goldFreeCount = 0;
             panel.clickGroup("1");
-            Assert.Equal("Not enough gold.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.NotNull(GameHost.Find("BuyCoinPanel(Clone)"));
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
             panel.clickGroup("3");
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
