@@ -37,7 +37,7 @@ public class HeroView : PageTableViewCell
     
 
     void Awake(){
-        // Refreshes this card whenever any single hero's data changes.
+        // Refreshes this card when the hero it shows changes.
         AddEventHandler(HeroDataEvent.SingleHeroDataChange.ToString(), HeroDataChangeHandle );
     }
 
@@ -126,13 +126,14 @@ public class HeroView : PageTableViewCell
     }
 
     /// <summary>
-    /// args[0] must be a HeroCardUnitData. The handler re-initialises this card with the changed
-    /// hero's id even if that is not the hero shown here, then switches that hero's card camera
-    /// off.
+    /// args[0] must be a HeroCardUnitData. Only the card showing that hero re-initialises, then
+    /// switches that hero's card camera off.
     /// </summary>
     private void HeroDataChangeHandle(params object[] args)
     {
         HeroCardUnitData heroUnitData = (HeroCardUnitData)args[0];
+        if (!RootObject.activeSelf || mHeroCardUnitData == null || mHeroCardUnitData.heroBaseData.heroId != heroUnitData.heroBaseData.heroId)
+            return;
         Init(heroUnitData.heroBaseData.heroId);
         Singleton<ModelInstanceMgr>.Instance.SetCardCamera(heroUnitData.heroBaseData.heroId, false);
     }

@@ -1,6 +1,7 @@
 // Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
 // Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
-// Assets/Resources/prefabs.txt ("path Component Component ... field=N"); anything else is a blank placeholder.
+// Assets/Resources/prefabs.txt ("path Component Component ... field=N -name", -name: the object of that name
+// starts inactive, as a prefab saves it); anything else is a blank placeholder.
 // An AssetBundle is a zip file of assets (a ScriptableObject asset is JSON: its fields plus "m_Script").
 // WWW does real HTTP and file:// reads.
 using System;
@@ -144,8 +145,10 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(Path.GetFileName(path), true);
                 Dictionary<string, int> lengths = new Dictionary<string, int>();
+                List<string> inactive = new List<string>();
                 for (int i = 1; i < parts.Length; i++)
                 {
+                    if (parts[i].StartsWith("-")) { inactive.Add(parts[i].Substring(1)); continue; }
                     int eq = parts[i].IndexOf('=');
                     if (eq > 0) { lengths[parts[i].Substring(0, eq)] = int.Parse(parts[i].Substring(eq + 1)); continue; }
                     Type t = Engine.FindType(parts[i]);
@@ -153,6 +156,8 @@ namespace UnityEngine
                     go.AddComponent(t);
                 }
                 Serialization.FillFields(go, lengths);
+                foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+                    if (inactive.Contains(t.name)) t.gameObject.SetActive(false);
                 return go;
             }
             finally { Engine.BuildingAsset = was; }

@@ -53,7 +53,9 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets all state but the registered scenes: a fresh player.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
+            // what the teardown itself makes (a manager asked for in an OnDestroy) goes too
+            for (int pass = 0; pass < 10 && roots.Count > 0; pass++)
+                foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
             roots.Clear(); coroutines.Clear(); invokes.Clear(); timedDestroys.Clear(); destroyQueue.Clear();
             batchPending.Clear(); batchDepth = 0; pendingLoad = null; Errors.Clear();
             Time.Reset();
@@ -153,7 +155,8 @@ namespace UnityEngine
             if (type == typeof(Transform)) return go.transform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null && !t.IsAbstract) AddComponent(go, t);
+                    // looked up among the components there, as a placeholder would hand one out, filled, and loop
+                    if (t != null && !go.components.Exists(x => !x.destroyed && t.IsInstanceOfType(x)) && !t.IsAbstract) AddComponent(go, t);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);

@@ -115,6 +115,8 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
                 if (f.DeclaringType.Assembly == engine) continue;
+                // a field hidden from the inspector is set by code, not in the prefab
+                if (f.IsDefined(typeof(HideInInspector), true)) continue;
                 Type ft = f.FieldType;
                 object v = f.GetValue(c);
                 Type et = ElementType(ft);
