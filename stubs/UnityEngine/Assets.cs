@@ -1,7 +1,7 @@
 // Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
 // Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
-// Assets/Resources/prefabs.txt ("path Component Component ... field=N -field"; field=N: a list length, or a number field's value; -field: that field's child starts
-// inactive); anything else is a blank placeholder.
+// Assets/Resources/prefabs.txt ("path Component Component ... field=N -name"; field=N: a list length, or a number
+// field's value; -name: the object of that name starts inactive, as a prefab saves it); anything else is a blank placeholder.
 // An AssetBundle is a zip file of assets (a ScriptableObject asset is JSON: its fields plus "m_Script").
 // WWW does real HTTP and file:// reads.
 using System;
@@ -156,11 +156,8 @@ namespace UnityEngine
                     go.AddComponent(t);
                 }
                 Serialization.FillFields(go, lengths);
-                foreach (string name in inactive)
-                {
-                    Transform child = go.transform.Find(name);
-                    if (child != null) child.gameObject.SetActive(false);
-                }
+                foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+                    if (inactive.Contains(t.name)) t.gameObject.SetActive(false);
                 return go;
             }
             finally { Engine.BuildingAsset = was; }
