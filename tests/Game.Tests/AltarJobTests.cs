@@ -69,7 +69,7 @@ public class AltarJobTests
             // Torvin is owned already: the server turned him into soul stones, which his card lists
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Result + "/HeroOkButton") != null));
             Assert.Equal("Torvin", GameHost.Text(Result + "/HeroNameLabel"));
-            Assert.Equal("[00FF00]Torvin Soul Stone x10\n[-]", GameHost.Text(Result + "/mAltarHeroCard/Label"));
+            Assert.Equal("[00FF00]Torvin's soul stone x10\n[-]", GameHost.Text(Result + "/mAltarHeroCard/Label"));
             GameHost.Find(Result).SendMessage("CloseHeroCard");
             Assert.NotNull(GameHost.Find(Icon(102, "ResoulveTag")));
             Assert.Null(GameHost.Find(Icon(101, "ResoulveTag")));

@@ -151,8 +151,8 @@ public class HeroEquipmentTests
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
             Assert.Equal(0, Ragnar().equipBaseDataList[0].sagecraftLevel);
 
-            Send("mHeroGrid/mHeroPref(Clone)[1]", "choose");
-            Assert.Equal("Lyra", GameHost.Text("EnchantPanel(Clone)/HeroName"));
+            Send("mHeroGrid/mHeroPref(Clone)[2]", "choose");
+            Assert.Equal("Torvin", GameHost.Text("EnchantPanel(Clone)/HeroName"));
             Assert.Null(GameHost.Find("EnchantPanel(Clone)/ItemsRoot"));
             Send("EnchantPanel(Clone)", "OnEnchantButton");
             Assert.Equal("Choose an item to enchant.", Tip());

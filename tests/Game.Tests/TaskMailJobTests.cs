@@ -40,7 +40,7 @@ public class TaskMailJobTests
             Assert.Equal(new[] { "x10", "x5" }, new[] { 0, 1 }.Select(i => GameHost.Text(Task(Main, 0) + "/RewardTable/RewardIcon(Clone)[" + i + "]/CountLabel")));
 
             GameHost.Find(Task(Main, 0)).SendMessage("OnGetButton");
-            Assert.True(GameHost.RunUntil(() => Rewarded("5006", "5001")));
+            Assert.True(GameHost.RunUntil(() => Rewarded("Mira's soul stone", "Ragnar's soul stone")));
             Assert.Equal("Grow Stronger", GameHost.Text(Task(Main, 0) + "/TaskName"));
             Assert.Null(GameHost.Find(Task(Main, 1)));
 
@@ -87,7 +87,7 @@ public class TaskMailJobTests
 
             GameHost.Find("SignItem103").SendMessage("OnClickItem");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("SignPanel(Clone)/SignNums") == "4"));
-            Assert.True(GameHost.RunUntil(() => Rewarded("5001")));
+            Assert.True(GameHost.RunUntil(() => Rewarded("Ragnar's soul stone")));
             Assert.Equal("Make up", GameHost.Text("SignItem104/DayNumLabel"));
 
             GameHost.Find("SignItem104").SendMessage("OnClickItem");
@@ -157,7 +157,7 @@ public class TaskMailJobTests
             Assert.Equal("Welcome gift", GameHost.Text("mMainInfoPanel/Title"));
             Assert.Equal("x10", GameHost.Text("mMainInfoPanel/AttachTable/RewardIcon(Clone)[0]/CountLabel"));
             GameHost.Find("mMainInfoPanel").SendMessage("OnButtonClick");
-            Assert.True(GameHost.RunUntil(() => Rewarded("5001", "5006")));
+            Assert.True(GameHost.RunUntil(() => Rewarded("Ragnar's soul stone", "Mira's soul stone")));
             Assert.Null(GameHost.Find("MailItem(Clone)[0]/AttachmentSprite"));
             // every mail is read now, so the mail button's red dot goes
             Assert.False(OpenMailData.bShowTips());
