@@ -470,7 +470,7 @@ namespace UnityEngine
             GameObject dst = new GameObject(src.name, false);
             if (parent != null) dst.transform.SetParent(parent, false);
             dst.activeSelfFlag = src.activeSelfFlag;
-            dst.layer = src.layer; dst.tag = src.tag; dst.isPlaceholder = src.isPlaceholder;
+            dst.layer = src.layer; dst.tag = src.tag; dst.isPlaceholder = src.isPlaceholder; dst.placeholderLengths = src.placeholderLengths;
             dst.transform.localPosition = src.transform.localPosition;
             dst.transform.localRotation = src.transform.localRotation;
             dst.transform.localScale = src.transform.localScale;

@@ -15,6 +15,8 @@ namespace UnityEngine
         internal bool isAsset;
         /// <summary>A blank placeholder hands out any component asked of it.</summary>
         internal bool isPlaceholder;
+        /// <summary>The field=N lengths of the prefab line that made this placeholder, for the component it hands out.</summary>
+        internal IDictionary<string, int> placeholderLengths;
         internal bool awakeDone;
 
         public int layer { get; set; }
@@ -85,7 +87,7 @@ namespace UnityEngine
                 try
                 {
                     Component c = AddComponent(type);
-                    Serialization.FillComponent(c);
+                    Serialization.FillComponent(c, placeholderLengths);
                     return c;
                 }
                 finally { Engine.EndBatch(); }

@@ -102,7 +102,7 @@ namespace UnityEngine
                     if (!(c is Transform)) FillComponent(c, lengths, new HashSet<Type> { c.GetType() });
         }
 
-        internal static void FillComponent(Component c) { FillComponent(c, null, new HashSet<Type> { c.GetType() }); }
+        internal static void FillComponent(Component c, IDictionary<string, int> lengths = null) { FillComponent(c, lengths, new HashSet<Type> { c.GetType() }); }
 
         static void Collect(GameObject go, List<GameObject> tree)
         {
@@ -156,6 +156,7 @@ namespace UnityEngine
             if (component && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
             GameObject child = new GameObject(name, parent.isAsset);
             child.isPlaceholder = true;
+            child.placeholderLengths = lengths;
             child.transform.SetParent(parent.transform, false);
             if (t == typeof(GameObject)) return child;
             if (t == typeof(Transform)) return child.transform;
