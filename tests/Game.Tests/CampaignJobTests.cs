@@ -192,4 +192,93 @@ public class CampaignJobTests
             Assert.NotNull(GameHost.Find("InstanceLevel(Clone)/drops/DropItem_1"));
         }
     }
+    [Fact]
+    public void TheShopSellersThirdClickBringsTheHiddenRewardOnce()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            int potions = BagData.GetItemCount(5001);
+            // What the shop's seller button counts (NormalShopPanel.OnSellerButton): the third click asks for it.
+            Tools.ShopIconCount();
+            Tools.ShopIconCount();
+            GameHost.Settle();
+            Assert.Null(GameHost.Find("DlgHiddenRewardPanel(Clone)"));
+            Tools.ShopIconCount();
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgHiddenRewardPanel(Clone)/Item2Count") == "x5"));
+            Assert.Equal("x10", GameHost.Text("DlgHiddenRewardPanel(Clone)/Item1Count"));
+            Assert.Equal("The merchant likes a loyal customer and slips you a few extras.", GameHost.Text("DlgHiddenRewardPanel(Clone)/TipLabel"));
+            Assert.Equal(potions + 10, BagData.GetItemCount(5001));
+            GameHost.Find("DlgHiddenRewardPanel(Clone)").SendMessage("OnCloseButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgHiddenRewardPanel(Clone)") == null));
+            Assert.NotNull(GameHost.Find("DlgGetReward(Clone)/container"));
+
+            // Past the third click nothing more is asked.
+            Tools.ShopIconCount();
+            GameHost.Settle();
+            Assert.Null(GameHost.Find("DlgHiddenRewardPanel(Clone)"));
+            Assert.Equal(potions + 10, BagData.GetItemCount(5001));
+        }
+    }
+
+    [Fact]
+    public void BuyingMoreChallengesNeedsTheVipAllowance()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // The arena's data as its info reply leaves it: nothing bought today.
+            Singleton<DataManager>.Instance.setData(new PlayerCompeteData());
+            // What the arena's add-challenge button does (PlayersGroup.OnAddChallengeCardButton).
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.BuyChallengePanel);
+            Assert.Equal("Buy 5 challenges for 50 diamonds? Bought 0 times, 2 left today.", GameHost.Text("BuyChallengePanel(Clone)/ContentLabel"));
+            GameHost.Find("BuyChallengePanel(Clone)").SendMessage("OnBuyButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("BuyChallengePanel(Clone)") == null));
+            Assert.Equal(1, Singleton<DataManager>.Instance.getData<PlayerCompeteData>().buyChallengeTimes);
+            Assert.Equal("270", GameHost.Text("PlayerInformation/labelGem"));
+
+            // Two bought already: VIP 2 allows no third, though the diamonds would do.
+            Singleton<DataManager>.Instance.getData<PlayerCompeteData>().buyChallengeTimes = 2;
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.BuyChallengePanel);
+            Assert.Equal("Buy 5 challenges for 200 diamonds? Bought 2 times, 0 left today.", GameHost.Text("BuyChallengePanel(Clone)/ContentLabel"));
+            GameHost.Find("BuyChallengePanel(Clone)").SendMessage("OnBuyButton");
+            Assert.Equal("No purchases left", GameHost.Text("DlgTipYesNo(Clone)/TitleLabel"));
+            Assert.Equal(2, Singleton<DataManager>.Instance.getData<PlayerCompeteData>().buyChallengeTimes);
+        }
+    }
+
+    [Fact]
+    public void LevelsOpenUpToTheCurrentFightOfTheirTrackAndUsedUpLevelsCannotBeSwept()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            StageData stage = Singleton<DataManager>.Instance.getData<StageData>();
+            Assert.Equal(2, stage.openNormalChapterCount);
+            Assert.Equal(1, stage.openEliteChapterCount);
+            Assert.NotNull(stage.getLevelDataWithSplit(103));
+            // A fight of the other track moves neither pointer.
+            stage.UpdateStageData(2011, 3011);
+            Assert.Equal(3011, stage.currentNormalFightId);
+            Assert.Equal(2011, stage.currentEliteFightId);
+
+            FreshMapPages();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
+            GameHost.Settle();
+            Assert.Equal("guanqiadituyangshi_background_touxiang_off", GameHost.Find(Cell + "/LevelsList1/FrameSprite").GetComponent<UISprite>().spriteName);
+            // Winning 2-1 opens 2-2: its level gets a record and the map point opens.
+            stage.OpenNewFight(3021);
+            Assert.Equal(3021, stage.currentNormalFightId);
+            Assert.Equal(0, stage.getLevelDataWithSplit(302).rating);
+            GameHost.Settle();
+            Assert.Equal("guanqiadituyangshi_background_touxiang", GameHost.Find(Cell + "/LevelsList1/FrameSprite").GetComponent<UISprite>().spriteName);
+
+            // Level 1-3 has no attempts left: sweeping it only shows the tip.
+            Swipe(FingerGestures.SwipeDirection.Right);
+            OpenLevel(2);
+            Level.swept();
+            Assert.Equal("No attempts left today for this level.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
+        }
+    }
 }
