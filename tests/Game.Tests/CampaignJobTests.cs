@@ -281,4 +281,31 @@ public class CampaignJobTests
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
         }
     }
+    [Fact]
+    public void InAPackageWithoutTheChapterTheMapOffersItsDownloadInsteadOfPaging()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameCore core = GameCore.singleTon();
+            core.isFullPackage = false;
+            core.updateEnabled = true;
+            try
+            {
+                // The player's chapter is not downloaded: the map falls back to the first chapter.
+                FreshMapPages();
+                GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
+                GameHost.Settle();
+                Assert.Equal("8", GameHost.Text(Cell + "/GainStarLable"));
+                Swipe(FingerGestures.SwipeDirection.Left);
+                Assert.NotNull(GameHost.Find("DownloadChapter(Clone)/mTipsRoot"));
+                Assert.Equal("8", GameHost.Text(Cell + "/GainStarLable"));
+            }
+            finally
+            {
+                core.isFullPackage = true;
+                core.updateEnabled = false;
+            }
+        }
+    }
 }
