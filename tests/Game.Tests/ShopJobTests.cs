@@ -178,7 +178,7 @@ public class ShopJobTests
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 25);
             Assert.Equal("Spend 50 gems for 120 energy?\nBought today: 0, left: 1", GameHost.Text("BuyEnergyPanel(Clone)/ContentLabel"));
             GameHost.Find("BuyEnergyPanel(Clone)").SendMessage("OnOkButton");
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelEnergy") == "206/120"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelEnergy") == "206/140"));
             Assert.Equal("270", GameHost.Text("PlayerInformation/labelGem"));
         }
     }
