@@ -15,7 +15,7 @@ public class RandomNameDataStore : BaseDataStore<RandomNameMetadata>
 	public RandomNameMetadata getFirstRandomName()
 	{
 		List<RandomNameMetadata> result= new List<RandomNameMetadata>();
-		// Both halves draw from rows with nameOrder 0, and an empty set throws on the index.
+		// The first half draws from rows with nameOrder 0, and an empty set throws on the index.
 		result.AddRange(dataList.FindAll( obj=> obj.nameOrder == 0));
 		
 		// The integer Random.Range leaves out the upper bound, so the index stays inside the list.
@@ -27,7 +27,7 @@ public class RandomNameDataStore : BaseDataStore<RandomNameMetadata>
 	public RandomNameMetadata getSecondRandomName()
 	{
 		List<RandomNameMetadata> result= new List<RandomNameMetadata>();
-		result.AddRange(dataList.FindAll( obj=> obj.nameOrder == 0));
+		result.AddRange(dataList.FindAll( obj=> obj.nameOrder == 1));
 
 		int randomIndex = UnityEngine.Random.Range(0,result.Count);
 
