@@ -202,4 +202,35 @@ public class PlayerInfoJobTests
             Assert.DoesNotContain("19001", host.Server.Log);
         }
     }
+
+    [Fact]
+    public void TheArenasRulePageIsRead()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // the arena's rank group opens it; its own window is not part of this job
+            new GameObject("RankGoup").AddComponent<RankGoup>().OnRuleButton();
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("RulePanel(Clone)") != null));
+            Assert.StartsWith("Arena rules\n1. Challenge a player", GameHost.Text("RulePanel(Clone)/mContent").Replace("\r", ""));
+            GameHost.Find("RulePanel(Clone)").SendMessage("OnCloseButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("RulePanel(Clone)") == null));
+        }
+    }
+
+    [Fact]
+    public void RatingTheGameGivesItsGems()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Assert.NotNull(GameHost.Find("PlayerInformation/commentButton"));
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 65);
+            Assert.Equal("Rate the game", GameHost.Text(YesNo + "/TitleLabel"));
+            GameHost.Find(YesNo).SendMessage("OnClickOKButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/CountLabel") == "50"));
+            Assert.Equal("Diamond", GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel"));
+            Assert.Contains("19000", host.Server.Log);
+        }
+    }
 }
