@@ -233,4 +233,30 @@ public class PlayerInfoJobTests
             Assert.Contains("19000", host.Server.Log);
         }
     }
+
+    [Fact]
+    public void AnotherPlayersCardShowsTheirDetailsAndDefenders()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // a chat row's player opens it so; the chat window is not part of this job
+            UIWindowManager.Instance.OpenWindow(WindowID.RoleInfoPanel, 20001L);
+            const string Card = "RoleInfoPanel(Clone)";
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Card + "/NameLable") == "Borin"));
+            Assert.Equal(new[] { "Lv.15", "1250", "37", "5400", "Iron Wolves" },
+                new[] { "LevelLabel", "ScoreLabel", "RankLabel", "FightLabel", "GroupLabel" }.Select(l => GameHost.Text(Card + "/" + l)));
+            // two defenders, shown in the heroes' own order; the other slots are hidden
+            CompeteHeroIcon[] heroes = GameHost.Find(Card).GetComponentsInChildren<CompeteHeroIcon>();
+            Assert.Equal(new[] { "22", "20" }, heroes.Select(h => h.labelLevel.text));
+            Assert.Null(GameHost.Find(Card + "/HeroList2"));
+            // a friend request already sent, none to the guild; another player's card shows the actions
+            RoleInfoPanel panel = GameHost.Find(Card).GetComponent<RoleInfoPanel>();
+            Assert.False(panel.ApplyFriendButton.isEnabled);
+            Assert.True(panel.ApplyGroupButton.isEnabled);
+            Assert.NotNull(GameHost.Find(Card + "/OtherObj"));
+            Assert.Null(GameHost.Find(Card + "/MiniObj"));
+            Assert.Contains("1004", host.Server.Log);
+        }
+    }
 }
