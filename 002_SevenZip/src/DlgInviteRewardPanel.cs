@@ -12,8 +12,8 @@ public class DlgInviteRewardPanel : UIWindow
     public GameObject mRewardItemPrefab;
 
     /// <summary>
-    /// args[0] is stored but not used for the display. The reward strings come from entry 1, and if
-    /// that entry is missing the grid stays empty.
+    /// args[0] is the code the gain button sends; it is not shown. The reward strings come from
+    /// entry 1, and if that entry is missing the grid stays empty.
     /// </summary>
     protected override void OnOpen(params object[] args)
     {
@@ -51,5 +51,6 @@ public class DlgInviteRewardPanel : UIWindow
     {
         mTweenScale.onFinished.Add(new EventDelegate(new EventDelegate.Callback(CloseWindow)));
         mTweenScale.PlayReverse();
+        InviteCodeRewardData.RequestGiftData(mCodeStr);
     }
 }

@@ -259,4 +259,25 @@ public class PlayerInfoJobTests
             Assert.Contains("1004", host.Server.Log);
         }
     }
+
+    [Fact]
+    public void TheInviteRewardIsShownAndTaken()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // the invite event's panel opens it so with the player's code; the event window is not part of this job
+            UIWindowManager.Instance.OpenWindow(WindowID.DlgInviteRewardPanel, new object[] { "K7Q2ZP" });
+            const string Dlg = "DlgInviteRewardPanel(Clone)";
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Dlg) != null));
+            ResourceItem[] rewards = GameHost.Find(Dlg).GetComponentsInChildren<ResourceItem>();
+            Assert.Equal(new[] { "100", "5000", "10" }, rewards.Select(r => r.CountLabel.text));
+
+            GameHost.Find(Dlg).SendMessage("OnGainButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("JumpItem(Clone)[2]/container/mRewardItemPref(Clone)/CountLabel") == "10"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Dlg) == null));
+            Assert.Single(DataManager.Instance.getData<InviteCodeRewardData>().mEarnResourceDataList, r => r.Type == ResourceType.Diamond && r.Value1 == 100);
+            Assert.Contains("19002", host.Server.Log);
+        }
+    }
 }
