@@ -280,4 +280,23 @@ public class PlayerInfoJobTests
             Assert.Contains("19002", host.Server.Log);
         }
     }
+
+    [Fact]
+    public void OnlyAShareThatGivesEnergyMarksThePlayerAsHavingShared()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // no window sends the share request: the sharing SDK's answer would, and it has none here
+            new ShareDataHandler().handleData("{\"cmd\":19001,\"codeState\":0,\"tiLi\":0}");
+            Assert.False(PlayerDetailData.getCurrent().hasShared);
+            Assert.Null(GameHost.Find("DlgGetReward(Clone)"));
+
+            new ShareDataHandler().handleData("{\"cmd\":19001,\"codeState\":0,\"tiLi\":10}");
+            Assert.True(PlayerDetailData.getCurrent().hasShared);
+            Assert.NotNull(GameHost.Find("DlgGetReward(Clone)"));
+            UIWindowManager.Instance.OpenWindow(WindowID.DlgTipShare);
+            Assert.Equal("Share the game with your friends.", GameHost.Text("DlgTipShare(Clone)/shareLabel"));
+        }
+    }
 }
