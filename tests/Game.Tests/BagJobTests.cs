@@ -1,0 +1,216 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The bag and compose jobs, run from the world map against the server stand-in.</summary>
+public class BagJobTests
+{
+    static UIBagItemCell[] Cells()
+    {
+        return GameHost.Find("BagPanel(Clone)/itemRoot").GetComponentsInChildren<UIBagItemCell>();
+    }
+
+    static UIBagItemCell Cell(int itemId) { return Cells().First(c => c.data.itemId == itemId); }
+
+    static int[] Shown() { return Cells().Select(c => c.data.itemId).OrderBy(id => id).ToArray(); }
+
+    static void OpenBag()
+    {
+        GameHost.EnterWorldMap();
+        GameHost.Find("WorldUI").SendMessage("openFunctionID", 15);
+        GameHost.Settle(0.2);
+    }
+
+    static void OpenCompose()
+    {
+        GameHost.EnterWorldMap();
+        GameHost.Find("WorldUI").SendMessage("openFunctionID", 16);
+        GameHost.Settle(0.2);
+    }
+
+    static void OpenHero(string card)
+    {
+        GameHost.EnterWorldMap();
+        GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
+        GameHost.Find("MiddlePage/mGrid/" + card).SendMessage("OnClickEvent");
+    }
+
+    [Fact]
+    public void TheBagListsItsItemsByTab()
+    {
+        using (new GameHost())
+        {
+            OpenBag();
+            Assert.Equal(14, Cells().Length);
+            Assert.Equal("5", GameHost.Text("BagItem_" + System.Array.IndexOf(Cells(), Cell(20000212)) + "/CountLabel"));
+
+            UICamera.Click(GameHost.Find("tabView/tabs1"));
+            Assert.Equal(new[] { 2003, 2004, 6001, 20000212, 20000268 }, Shown());
+            UICamera.Click(GameHost.Find("tabView/tabs2"));
+            Assert.Equal(new[] { 6002, 6003 }, Shown());
+            UICamera.Click(GameHost.Find("tabView/tabs3"));
+            Assert.Equal(new[] { 6004 }, Shown());
+            GameHost.Find("BagPanel(Clone)").SendMessage("CloseButton");
+        }
+    }
+
+    [Fact]
+    public void AnItemShowsItsDetails()
+    {
+        using (new GameHost())
+        {
+            OpenBag();
+            Cell(2003).OnClickEvent();
+            Assert.Equal("Iron Helm", GameHost.Text("itemInfo/name"));
+            Assert.NotNull(GameHost.Find("itemInfo/equipPart"));
+            Assert.Equal("Strength growth[00FF00] + 30[-]", GameHost.Text("itemInfo/equipInfo"));
+
+            Cell(6006).OnClickEvent();
+            Assert.Equal("Moon Crystal", GameHost.Text("itemInfo/name"));
+            Assert.Equal("Owned: [00FF00]4[-]", GameHost.Text("itemInfo/count"));
+            Assert.Equal("A rare crystal that shines at night.", GameHost.Text("itemInfo/description_Other"));
+            Assert.Equal("Sells for 15 gold each", GameHost.Text("itemInfo/price"));
+            Assert.Null(GameHost.Find("itemInfo/equipPart"));
+            GameHost.Find("BagPanel(Clone)").SendMessage("CloseButton");
+        }
+    }
+
+    [Fact]
+    public void SellingAnItemTakesItFromTheBagForGold()
+    {
+        using (new GameHost())
+        {
+            OpenBag();
+            Cell(6005).OnClickEvent();
+            GameHost.Find("itemInfo").SendMessage("SellEvent");
+            GameHost.Type("sellPanel/inputField", "5");
+            GameHost.Find("sellPanel").SendMessage("OnInputSubmit");
+            Assert.Equal("Total: [00FF00]25[-]", GameHost.Text("sellPanel/sellTotalPrice"));
+            GameHost.Find("sellPanel").SendMessage("SellEvent");
+
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelGold") == "15825"));
+            Assert.Equal(20, BagData.GetItemCount(6005));
+            Assert.Equal("20", Cell(6005).CountLabel.text);
+            GameHost.Find("BagPanel(Clone)").SendMessage("CloseButton");
+        }
+    }
+
+    [Fact]
+    public void AnExperienceItemUsedOnAHeroRaisesItsLevel()
+    {
+        using (new GameHost())
+        {
+            OpenHero("001");
+            GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnEquipmentButton");
+            GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnExpButton");
+            Assert.Equal("Lv.12/20", GameHost.Text("mUpExpGroup/LevelLabel"));
+            GameHost.Find("mUpExpGroup").SendMessage("useOneBook", "0");
+
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("mUpExpGroup/LevelLabel") == "Lv.13/20"));
+            Assert.Equal(4, BagData.GetItemCount(20000212));
+            Assert.Equal(13, HeroCardData.getHeroCardUnitData(1002).heroBaseData.heroLevel);
+        }
+    }
+
+    [Fact]
+    public void AnItemIsComposedFromItsMaterials()
+    {
+        using (new GameHost())
+        {
+            OpenCompose();
+            Assert.Equal("Steel Ingot", GameHost.Text("mGrid/ComposeItem(Clone)[0]/NameLabel"));
+            GameHost.Find("mGrid/ComposeItem(Clone)[1]").SendMessage("OnClickItem");
+            Assert.Equal("Ascension Stone recipes", GameHost.Text("mComposeItemPanel/EquipName"));
+            Assert.Equal("[00FF00]25/10[-]", GameHost.Text("FormulaItem(Clone)[0]/mItemList0/Num"));
+            GameHost.Find("FormulaItem(Clone)[0]").SendMessage("OnComposeButton");
+
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("mComposeItemPanel/OwnCount") == "Owned: [00FF00]4[-]"));
+            Assert.Equal("15750", GameHost.Text("PlayerInformation/labelGold"));
+            Assert.Equal("[00FF00]15/10[-]", GameHost.Text("FormulaItem(Clone)[0]/mItemList0/Num"));
+            Assert.Equal("[00FF00]2/2[-]", GameHost.Text("FormulaItem(Clone)[0]/mItemList1/Num"));
+            GameHost.Find("ItemComposePanel(Clone)").SendMessage("OnCloseButton");
+        }
+    }
+
+    /// <summary>
+    /// The equipment compose view that the hero's equipment panel opens (ResourceLoader builds it),
+    /// here on its own: the heroes' scheme equipment has no recipe yet, so no hero slot leads to it.
+    /// </summary>
+    [Fact]
+    public void AnEquipmentIsComposedFromItsMaterialsOnceAndThenLacksThem()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            EquipmentComposePanel compose = ResourceLoader.AddItemComposePanel(GameHost.Find("UI Root").transform);
+            compose.showPanel(6010);
+            Assert.Equal("Bronze Sword", GameHost.Text("EquipmentComposePanel(Clone)/ComposeEquipName"));
+            Assert.Equal("[00FF00]200[-]", GameHost.Text("EquipmentComposePanel(Clone)/CostMoney"));
+            Assert.Equal("[00FF00]2/2[-]", GameHost.Text("EquipmentComposePanel(Clone)/MaterilsList0/Num"));
+
+            compose.OnComposeButton();
+            Assert.True(GameHost.RunUntil(() => BagData.GetItemCount(6010) == 1));
+            Assert.Equal("15600", GameHost.Text("PlayerInformation/labelGold"));
+            Assert.Equal(0, BagData.GetItemCount(6007));
+            Assert.Equal(20, BagData.GetItemCount(6005));
+
+            compose.OnComposeButton();
+            Assert.Equal("Not enough materials.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+        }
+    }
+
+    [Fact]
+    public void TheSellCountStaysBetweenOneAndTheOwnedCountAndUnpricedItemsHaveNoSellButton()
+    {
+        using (new GameHost())
+        {
+            OpenBag();
+            Cell(6003).OnClickEvent();
+            UIBagSellPanel sell = GameHost.Find("sellPanel").GetComponent<UIBagSellPanel>();
+            sell.AddEvent(); sell.AddEvent();
+            Assert.Equal(2, sell.sellCounter);
+            sell.RemoveEvent(); sell.RemoveEvent();
+            Assert.Equal(1, sell.sellCounter);
+            foreach (var typed in new[] { ("99", 2), ("0", 1), ("abc", 1) })
+            {
+                GameHost.Type("sellPanel/inputField", typed.Item1);
+                sell.OnInputSubmit();
+                Assert.Equal(typed.Item2, sell.sellCounter);
+                Assert.Equal(typed.Item2.ToString(), GameHost.Find("sellPanel/inputField").GetComponent<UIInput>().value);
+            }
+            sell.MaxCountEvent();
+            Assert.Equal("Total: [00FF00]40[-]", GameHost.Text("sellPanel/sellTotalPrice"));
+            Assert.NotNull(GameHost.Find("itemInfo/sellButton"));
+
+            Cell(6002).OnClickEvent();
+            Assert.Null(GameHost.Find("itemInfo/sellButton"));
+            Assert.Null(GameHost.Find("itemInfo/price"));
+            GameHost.Find("BagPanel(Clone)").SendMessage("CloseButton");
+        }
+    }
+
+    [Fact]
+    public void ARecipeShortOfMaterialCannotBeComposedAndAMaterialLeadsToItsOwnView()
+    {
+        using (new GameHost())
+        {
+            OpenCompose();
+            GameHost.Find("mGrid/ComposeItem(Clone)[1]").SendMessage("OnClickItem");
+            FormulaItem[] formulas = GameHost.Find("FormulaGrid").GetComponentsInChildren<FormulaItem>();
+            Assert.True(formulas[0].mCompseBtn.isEnabled);
+            Assert.False(formulas[1].mCompseBtn.isEnabled);
+            Assert.Equal("[FF0000]4/5[-]", GameHost.Text("FormulaItem(Clone)[1]/mItemList0/Num"));
+
+            // 25 ore by 10 and 4 crystals by 2 allow two at most
+            for (int i = 0; i < 3; i++) formulas[0].AddPressEvent.tickEvent(0);
+            Assert.Equal("2", formulas[0].mCountLabel.text);
+
+            formulas[0].mItemList[1].OnItemClick();
+            Assert.Equal("Moon Crystal recipes", GameHost.Text("mComposeItemPanel/EquipName"));
+            Assert.NotNull(GameHost.Find("mComposeItemPanel/MeterialGroup"));
+            Assert.Null(GameHost.Find("mComposeItemPanel/ComposeGroup"));
+            Assert.NotNull(GameHost.Find("TopIconList1"));
+            GameHost.Find("ItemComposePanel(Clone)").SendMessage("OnCloseButton");
+        }
+    }
+}
