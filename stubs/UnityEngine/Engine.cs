@@ -53,7 +53,9 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets all state but the registered scenes: a fresh player.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
+            // what the objects' OnDisable/OnDestroy make on the way (a manager asked for again) goes too
+            for (int pass = 0; pass < 10 && roots.Count > 0; pass++)
+                foreach (GameObject go in new List<GameObject>(roots)) DestroyNow(go);
             roots.Clear(); coroutines.Clear(); invokes.Clear(); timedDestroys.Clear(); destroyQueue.Clear();
             batchPending.Clear(); batchDepth = 0; pendingLoad = null; Errors.Clear();
             Time.Reset();

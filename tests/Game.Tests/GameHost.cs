@@ -18,6 +18,8 @@ public sealed class GameHost : IDisposable
     public GameHost(bool withServer = true)
     {
         Engine.Reset();
+        // the handlers that the last player's objects left in the game's static event table, as a scene change clears them
+        NotifyManager.clearAllEvent();
         CopyDirectory(Path.Combine(AppContext.BaseDirectory, "Assets"), Path.Combine(dir, "Assets"));
         if (withServer)
         {
