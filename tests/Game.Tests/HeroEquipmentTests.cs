@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,13 +9,12 @@ public class HeroEquipmentTests
 
     static string Tip() { return GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"); }
 
-    /// <summary>The enchant window's material cells in the bag's order (their names follow it): 2003 x2, then 2004 x1.</summary>
+    /// <summary>The enchant window's material cells, the larger stack first: 2003 x2, then 2004 x1.</summary>
     static string[] Materials()
     {
         System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
         foreach (Transform t in GameHost.Find("mItemGrid").transform) names.Add("mItemGrid/" + t.name);
-        names.Sort(System.StringComparer.Ordinal);
-        return names.ToArray();
+        return names.OrderByDescending(n => GameHost.Text(n + "/CountLabel")).ToArray();
     }
 
     static HeroCardUnitData Ragnar() { return HeroCardData.getHeroCardUnitData(1001); }

@@ -139,7 +139,7 @@ public class PlayerInfoJobTests
             GameHost.Find(Code).SendMessage("OnOKButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgGetReward(Clone)") != null));
             Assert.True(GameHost.RunUntil(() => GameHost.Text("JumpItem(Clone)[1]/container/mRewardItemPref(Clone)/CountLabel") == "5"));
-            Assert.Equal(new[] { "Coin", "1000" }, new[] { "NameLabel", "CountLabel" }.Select(l => GameHost.Text("JumpItem(Clone)[0]/container/mRewardItemPref(Clone)/" + l)));
+            Assert.Equal(new[] { "gold", "1000" }, new[] { "NameLabel", "CountLabel" }.Select(l => GameHost.Text("JumpItem(Clone)[0]/container/mRewardItemPref(Clone)/" + l)));
             Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelGold") == "14800"));
             Assert.True(GameHost.RunUntil(() => BagData.GetItemCount(5001) > 0));
         }
@@ -229,7 +229,7 @@ public class PlayerInfoJobTests
             Assert.Equal("Rate the game", GameHost.Text(YesNo + "/TitleLabel"));
             GameHost.Find(YesNo).SendMessage("OnClickOKButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/CountLabel") == "50"));
-            Assert.Equal("Diamond", GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel"));
+            Assert.Equal("gems", GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel"));
             Assert.Contains("19000", host.Server.Log);
         }
     }
