@@ -4,8 +4,8 @@ using UnityEngine;
 /// The hero detail window, opened with the hero id and a bool (false hides the buttons that change
 /// the hero, as the handbook's preview opens it). It shows the hero's model, name, level, stars and
 /// skills, and hosts the right-hand groups (level up, equipment, star up; one open at a time), the
-/// equipment detail panel and the skill upgrade panel. While one of those two panels is shown, its
-/// group's sheet is raised above the rest of the window.
+/// equipment detail panel, the skill upgrade panel and the avatar sheet. While the equipment or
+/// skill panel is shown, its group's sheet is raised above the rest of the window.
 /// </summary>
 public class HeroInfoPanel : UIWindow
 {
@@ -25,6 +25,12 @@ public class HeroInfoPanel : UIWindow
     public SkillGroup mSkillGroup;
     public EquipmentPanel EquipPanelInstance;
     public UpdateSkillPanel mUpdateSkillPanel;
+    /// <summary>
+    /// The hero's looks (HeroMetadata.avatarList), to buy and wear; OnAvatarButton shows it, and
+    /// AvatarButton only shows for a hero that has looks to change to.
+    /// </summary>
+    public ChangeAvatar mChangeAvatar;
+    public GameObject AvatarButton;
 
     /// <summary>
     /// Sheet of the right-hand groups, which EquipPanelInstance is shown on.
@@ -50,6 +56,9 @@ public class HeroInfoPanel : UIWindow
         base.Init();
         EquipPanelInstance.Init();
         mUpdateSkillPanel.Init();
+        mChangeAvatar.chooseEvent += AvatarChooseHandle;
+        mChangeAvatar.succeedEvent += AvatarSucceedHandle;
+        mChangeAvatar.returnEvent += CloseAvatarSheet;
         AddEventHandler(HeroDataEvent.SingleHeroDataChange.ToString(), HeroDataChangeHandle);
         AddEventHandler(HeroDataEvent.UpdateQualityResponse.ToString(), UpdateQualityHandle);
         AddEventHandler(HeroDataEvent.UpdateStarResponse.ToString(), UpdateStarHandle);
@@ -67,6 +76,8 @@ public class HeroInfoPanel : UIWindow
 
         EquipPanelInstance.gameObject.SetActive(false);
         mUpdateSkillPanel.gameObject.SetActive(false);
+        mChangeAvatar.gameObject.SetActive(false);
+        AvatarButton.SetActive(HeroDataStore.hasAvatarToChange(HeroDataStore.getDataByHeroID(m_heroId)));
         RecoveryRighGroupDepth();
         RecoverySkillGroupDepth();
         CloseRightGroups();
@@ -94,6 +105,7 @@ public class HeroInfoPanel : UIWindow
         CloseRightGroups();
         EquipPanelInstance.gameObject.SetActive(false);
         mUpdateSkillPanel.gameObject.SetActive(false);
+        mChangeAvatar.gameObject.SetActive(false);
         Singleton<ModelInstanceMgr>.Instance.CloseAttributeModle();
     }
 
@@ -201,6 +213,41 @@ public class HeroInfoPanel : UIWindow
     public void OnCloseButton()
     {
         CloseWindow();
+    }
+
+    public void OnAvatarButton()
+    {
+        HeroCardUnitData tCard = HeroCardData.getHeroCardUnitData(m_heroId);
+        mChangeAvatar.gameObject.SetActive(true);
+        mChangeAvatar.initChangeAvatar(HeroDataStore.getDataByHeroID(m_heroId), tCard, tCard.heroBaseData.avatarIndex);
+    }
+    #endregion
+
+    #region avatars
+    /// <summary>
+    /// The model shows the chosen look; leaving the sheet puts back the look the hero wears.
+    /// </summary>
+    void AvatarChooseHandle(int pAvatarIndex)
+    {
+        ShowModel(pAvatarIndex);
+    }
+
+    void AvatarSucceedHandle(int pHeroId)
+    {
+        RefreshHeroInfo();
+        mSkillGroup.RefreshPanel(m_heroId);
+    }
+
+    void CloseAvatarSheet()
+    {
+        mChangeAvatar.gameObject.SetActive(false);
+        ShowModel(HeroCardData.getHeroCardUnitData(m_heroId).heroBaseData.avatarIndex);
+    }
+
+    private void ShowModel(int pAvatarIndex)
+    {
+        Singleton<ModelInstanceMgr>.Instance.RefreshModel(m_heroId, pAvatarIndex);
+        Singleton<ModelInstanceMgr>.Instance.ShowAttributeModle(m_heroId, ModelTopLeft, ModelBottomRight);
     }
     #endregion
 

@@ -13,34 +13,14 @@ public class HeroAvatarResolveTests
         GameHost.Find("MiddlePage/mGrid/00" + slot).SendMessage("OnClickEvent");
     }
 
-    /// <summary>
-    /// ChangeAvatar with two avatar cells and two cost cells, set up for hero 1001 as its window
-    /// would set it: no window of this code holds it or calls initChangeAvatar.
-    /// </summary>
-    static ChangeAvatar BuildChangeAvatar()
+    /// <summary>Ragnar's window with its avatar sheet shown, as its avatar button shows it.</summary>
+    static ChangeAvatar OpenRagnarsAvatars()
     {
-        ChangeAvatar avatar = null;
-        Engine.BuildScene(() =>
-        {
-            GameObject go = new GameObject("ChangeAvatar");
-            go.AddComponent<UIPanel>();
-            avatar = go.AddComponent<ChangeAvatar>();
-            avatar.cells = new AvatarCell[2];
-            avatar.costCells = new CostCell[2];
-            for (int i = 0; i < 2; i++)
-            {
-                GameObject cell = new GameObject("cells" + i);
-                cell.transform.SetParent(go.transform, false);
-                avatar.cells[i] = cell.AddComponent<AvatarCell>();
-                GameObject cost = new GameObject("costCells" + i);
-                cost.transform.SetParent(go.transform, false);
-                avatar.costCells[i] = cost.AddComponent<CostCell>();
-            }
-        });
+        OpenHero(0);
+        Assert.NotNull(GameHost.Find("HeroInfoPanel(Clone)/AvatarButton"));
+        GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnAvatarButton");
         GameHost.Settle(0.2);
-        HeroCardUnitData card = HeroCardData.getHeroCardUnitData(1001);
-        avatar.initChangeAvatar(HeroDataStore.getDataByHeroID(1001), card, card.heroBaseData.avatarIndex);
-        return avatar;
+        return GameHost.Find("HeroInfoPanel(Clone)/mChangeAvatar").GetComponent<ChangeAvatar>();
     }
 
     [Fact]
@@ -66,8 +46,7 @@ public class HeroAvatarResolveTests
     {
         using (new GameHost())
         {
-            OpenHero(0);
-            ChangeAvatar avatar = BuildChangeAvatar();
+            ChangeAvatar avatar = OpenRagnarsAvatars();
             Assert.Equal("Wearing", avatar.cells[0].labelState.text);
             Assert.False(avatar.buyButton.gameObject.activeSelf);
 
@@ -88,6 +67,9 @@ public class HeroAvatarResolveTests
             Assert.Equal("Wearing", avatar.cells[1].labelState.text);
             Assert.Equal("Owned", avatar.cells[0].labelState.text);
             Assert.False(avatar.changeButton.gameObject.activeSelf);
+
+            avatar.SendMessage("returnToPrevious");
+            Assert.Null(GameHost.Find("HeroInfoPanel(Clone)/mChangeAvatar"));
         }
     }
 
@@ -98,6 +80,7 @@ public class HeroAvatarResolveTests
         {
             OpenHero(1);
             Assert.Equal("Lyra", GameHost.Text("HeroInfoPanel(Clone)/NameLabel"));
+            Assert.Null(GameHost.Find("HeroInfoPanel(Clone)/AvatarButton"));
             GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnResolveButton");
             GameHost.Find("ResolveHeroPanel(Clone)").SendMessage("OnOKButton");
             Assert.Equal("Resolve this hero into items? It cannot be undone.", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
