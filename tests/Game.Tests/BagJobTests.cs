@@ -34,7 +34,7 @@ public class BagJobTests
         using (new GameHost())
         {
             OpenBag();
-            Assert.Equal(19, Cells().Length);
+            Assert.Equal(21, Cells().Length);
             Assert.Equal("10", GameHost.Text("BagItem_" + System.Array.IndexOf(Cells(), Cell(20000212)) + "/CountLabel"));
 
             UICamera.Click(GameHost.Find("tabView/tabs1"));
@@ -109,29 +109,56 @@ public class BagJobTests
     }
 
     /// <summary>
-    /// The equipment compose view that the hero's equipment panel opens (ResourceLoader builds it),
-    /// here on its own: the heroes' scheme equipment has no recipe yet, so no hero slot leads to it.
+    /// Ragnar's sixth slot (Knight Ring) is not in the bag but its recipe's materials are: the slot
+    /// leads to the compose view, which makes it once and then lacks the materials.
     /// </summary>
     [Fact]
-    public void AnEquipmentIsComposedFromItsMaterialsOnceAndThenLacksThem()
+    public void AHerosSlotComposesItsEquipmentFromItsMaterialsOnceAndThenLacksThem()
     {
         using (new GameHost())
         {
             GameHost.EnterWorldMap();
-            EquipmentComposePanel compose = ResourceLoader.AddItemComposePanel(GameHost.Find("UI Root").transform);
-            compose.showPanel(6010);
-            Assert.Equal("Bronze Sword", GameHost.Text("EquipmentComposePanel(Clone)/ComposeEquipName"));
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
+            GameHost.Find("MiddlePage/mGrid/000").SendMessage("OnClickEvent");
+            GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnEquipmentButton");
+            Assert.Equal("[00FF00]Craftable[-]", GameHost.Text("mEquipmentGroup/EquipList5/StateFalg"));
+            GameHost.Find("mEquipmentGroup/EquipList5").SendMessage("OnClickEquip");
+            GameHost.Find("EquipPanelInstance").SendMessage("OnComposeButton");
+            Assert.Equal("Knight Ring", GameHost.Text("EquipmentComposePanel(Clone)/ComposeEquipName"));
             Assert.Equal("[00FF00]200[-]", GameHost.Text("EquipmentComposePanel(Clone)/CostMoney"));
             Assert.Equal("[00FF00]2/2[-]", GameHost.Text("EquipmentComposePanel(Clone)/MaterilsList0/Num"));
 
-            compose.OnComposeButton();
-            Assert.True(GameHost.RunUntil(() => BagData.GetItemCount(6010) == 1));
+            GameHost.Find("EquipmentComposePanel(Clone)").SendMessage("OnComposeButton");
+            Assert.True(GameHost.RunUntil(() => BagData.GetItemCount(2006) == 1));
             Assert.Equal("15600", GameHost.Text("PlayerInformation/labelGold"));
             Assert.Equal(0, BagData.GetItemCount(6007));
             Assert.Equal(20, BagData.GetItemCount(6005));
+            Assert.Equal("[FFFF00]Level too low[-]", GameHost.Text("mEquipmentGroup/EquipList5/StateFalg"));
 
-            compose.OnComposeButton();
+            GameHost.Find("EquipmentComposePanel(Clone)").SendMessage("OnComposeButton");
             Assert.Equal("Not enough materials.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+        }
+    }
+
+    [Fact]
+    public void TheShopOffersToSellTheMinedCrystalsAtOnce()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 4);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgQuickSell(Clone)") != null));
+            Assert.Equal("Sell your mined crystals for 390 gold?", GameHost.Text("DlgQuickSell(Clone)/TitleLabel"));
+            Assert.Equal("x3", GameHost.Text("DlgQuickSell(Clone)/itemCountLabels0"));
+            Assert.Equal("x2", GameHost.Text("DlgQuickSell(Clone)/itemCountLabels1"));
+            GameHost.Find("DlgQuickSell(Clone)").SendMessage("OnClickOKButton");
+
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelGold") == "16190"));
+            Assert.Equal(0, BagData.GetItemCount(20000271));
+            Assert.Equal(0, BagData.GetItemCount(20000272));
+            GameHost.Settle();
+            Assert.Null(GameHost.Find("DlgQuickSell(Clone)"));
+            Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
         }
     }
 
