@@ -209,7 +209,12 @@ namespace UnityEngine
             if (IsObjectType(t)) return null;
             object o = Activator.CreateInstance(t, true);
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
                 if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty(f.Name, out JsonElement fv)) f.SetValue(o, Read(fv, f.FieldType));
+                // Unity's serializer leaves no serialized array or list null: one the asset lacks is empty
+                else if (ElementType(f.FieldType) != null && f.GetValue(o) == null && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    f.SetValue(o, f.FieldType.IsArray ? Array.CreateInstance(ElementType(f.FieldType), 0) : Activator.CreateInstance(f.FieldType));
+            }
             return o;
         }
     }

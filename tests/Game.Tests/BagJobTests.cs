@@ -162,6 +162,37 @@ public class BagJobTests
         }
     }
 
+    /// <summary>
+    /// An item icon that can be clicked opens the item's details: the quick sell's crystals, and the
+    /// handbook's soul stone, whose data row names no attributes.
+    /// </summary>
+    [Fact]
+    public void AnItemIconOpensTheItemsDetails()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 4);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgQuickSell(Clone)") != null));
+            GameHost.Find("DlgQuickSell(Clone)/itemIcons1").SendMessage("OnItemClick");
+            Assert.Equal("Mined Ruby", GameHost.Text("DlgItemInfo(Clone)/NameLabel"));
+            Assert.Equal("Lv.1", GameHost.Text("DlgItemInfo(Clone)/LevelLabel"));
+            Assert.Equal("Dug from the mine; sells for gold.", GameHost.Text("DlgItemInfo(Clone)/ContentLabel"));
+            GameHost.Find("DlgItemInfo(Clone)").SendMessage("ClosePanel");
+            GameHost.Settle(0.5);
+            Assert.Null(GameHost.Find("DlgItemInfo(Clone)"));
+            GameHost.Find("DlgQuickSell(Clone)").SendMessage("OnClickCancelButton");
+            GameHost.Find("NormalShopPanel(Clone)").SendMessage("OnCloseButton");
+
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
+            GameHost.Find("HandBookListPanel(Clone)/mGrid/HandBookItem(Clone)[0]").SendMessage("OnClickItem");
+            GameHost.Settle(0.2);
+            GameHost.Find("HandBookInfoPanel(Clone)/HeroStone").SendMessage("OnItemClick");
+            Assert.Equal("Ragnar's soul stone", GameHost.Text("DlgItemInfo(Clone)/NameLabel"));
+            Assert.Equal("", GameHost.Text("DlgItemInfo(Clone)/AttributeLabel"));
+        }
+    }
+
     [Fact]
     public void TheSellCountStaysBetweenOneAndTheOwnedCountAndUnpricedItemsHaveNoSellButton()
     {
