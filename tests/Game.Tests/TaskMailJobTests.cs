@@ -201,4 +201,18 @@ public class TaskMailJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgMarqueePanel(Clone)/mRootObject") == null));
         }
     }
+
+    [Fact]
+    public void TheActivitiesTipShowsTheAdvertsAndOneLeadsToItsFunction()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("showActivitesTipsPanel");
+            Assert.NotNull(GameHost.Find("ActivitiesTipPanel(Clone)/mADItem"));
+            GameHost.Find("ActivitiesTipPanel(Clone)/mADItem").SendMessage("OnButtonClick");
+            Assert.Null(GameHost.Find("ActivitiesTipPanel(Clone)"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("SignPanel(Clone)/SignNums") == "3"));
+        }
+    }
 }
