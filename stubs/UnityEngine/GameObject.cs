@@ -119,7 +119,8 @@ namespace UnityEngine
                 Component c = t.gameObject.GetComponentInChildren(type, includeInactive);
                 if (c != null) return c;
             }
-            return null;
+            // a blank placeholder (a nested prefab not in the repository) hands out what is asked of its tree
+            return isPlaceholder ? GetComponent(type) : null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }

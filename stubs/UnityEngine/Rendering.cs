@@ -67,6 +67,7 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public int renderQueue { get; set; }
         public Material(Shader shader) { this.shader = shader; }
+        Material() { } // a blank material asset, for a placeholder
         public Material(Material source)
         {
             shader = source.shader; renderQueue = source.renderQueue;
