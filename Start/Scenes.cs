@@ -29,7 +29,15 @@ namespace Start
             Engine.RegisterScene("BattleMap", () =>
             {
                 BattleUI ui = UIRoot("BattleUI").AddComponent<BattleUI>();
-                new GameObject("BattleMap").AddComponent<BattleMap>().battleUI = ui;
+                // the scene's battle camera and the two sides' places (five single and five double anchors a side)
+                GameObject camera = new GameObject("BattleCamera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+                BattleMap map = new GameObject("BattleMap").AddComponent<BattleMap>();
+                map.battleUI = ui;
+                map.cameraCtrl = camera.AddComponent<BattleCameraController>();
+                map.friendsParent = Anchors("Friends", -1f, out map.friendsSingle, out map.friendsDouble);
+                map.enemiesParent = Anchors("Enemies", 1f, out map.enemiesSingle, out map.enemiesDouble);
             });
             Engine.RegisterScene("TransitionScene", () =>
             {
@@ -37,6 +45,26 @@ namespace Start
                 GameObject root = UIRoot("TransitionUI").transform.parent.gameObject;
                 root.AddComponent<TransitionScene>();
             });
+        }
+
+        /// <summary>A side's parent with its anchors, rows of places one behind another (away from the other side).</summary>
+        static Transform Anchors(string name, float facing, out System.Collections.Generic.List<Transform> single, out System.Collections.Generic.List<Transform> pairs)
+        {
+            Transform parent = new GameObject(name).transform;
+            single = new System.Collections.Generic.List<Transform>();
+            pairs = new System.Collections.Generic.List<Transform>();
+            for (int i = 0; i < 5; i++)
+            {
+                Transform a = new GameObject("Single_0" + i).transform;
+                a.parent = parent;
+                a.localPosition = new Vector3(facing * 2f * i, 0, (i % 2 == 0 ? 1 : -1) * i);
+                single.Add(a);
+                Transform b = new GameObject("Double_0" + i).transform;
+                b.parent = parent;
+                b.localPosition = new Vector3(facing * 2f * (i / 2), 0, i % 2 == 0 ? 1.5f : -1.5f);
+                pairs.Add(b);
+            }
+            return parent;
         }
 
         /// <summary>The scene's NGUI root, tagged UIParent, with its camera; returns a child of the given name.</summary>

@@ -210,6 +210,9 @@ namespace UnityEngine
             object o = Activator.CreateInstance(t, true);
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty(f.Name, out JsonElement fv)) f.SetValue(o, Read(fv, f.FieldType));
+                // as Unity deserializes it, an array or list the data leaves out is empty, not null
+                else if (f.GetValue(o) == null && ElementType(f.FieldType) != null)
+                    f.SetValue(o, f.FieldType.IsArray ? Array.CreateInstance(ElementType(f.FieldType), 0) : Activator.CreateInstance(f.FieldType));
             return o;
         }
     }
