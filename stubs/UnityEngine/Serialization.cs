@@ -145,6 +145,19 @@ namespace UnityEngine
                 // field=N on a number field: the value the prefab's inspector gives it
                 else if ((ft == typeof(float) || ft == typeof(int)) && lengths != null && lengths.TryGetValue(f.Name, out int value))
                     f.SetValue(c, Convert.ChangeType(value, ft));
+                // as Unity serializes a script, a string is never null (nor one inside a serializable class field)
+                else if (ft == typeof(string) && v == null) f.SetValue(c, "");
+                else if (v != null && ft.IsClass && ft.IsSerializable && ft.Assembly != engine) BlankStrings(v, 0);
+            }
+        }
+
+        static void BlankStrings(object o, int depth)
+        {
+            if (depth > 4) return;
+            foreach (FieldInfo f in SerializedFields(o.GetType()))
+            {
+                if (f.FieldType == typeof(string)) { if (f.GetValue(o) == null) f.SetValue(o, ""); }
+                else if (f.FieldType.IsClass && f.FieldType.IsSerializable && !IsObjectType(f.FieldType) && ElementType(f.FieldType) == null && f.GetValue(o) is object inner) BlankStrings(inner, depth + 1);
             }
         }
 

@@ -34,14 +34,14 @@ public class BattleJobTests
             GameHost.RunUntil(() => GameHost.Find("FormationPanel_MainLine(Clone)") != null, 10);
             GameObject formation = GameHost.Find("FormationPanel_MainLine(Clone)");
             Assert.NotNull(formation);
-            foreach (string i in new[] { "0", "1", "2" }) formation.SendMessage("chooseHeroWithStr", i);
+            foreach (string i in new[] { "3", "4", "5" }) formation.SendMessage("chooseHeroWithStr", i);
             formation.SendMessage("sure");
             output.WriteLine(GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
             for (int k = 0; k < 100; k++)
             {
                 GameHost.Settle(0.1);
-                output.WriteLine(k + " " + string.Join(",", Singleton<HeroManager>.Instance.getAllHeroes().Select(h => h.name + ":" + h.stateManager.curStateType)));
+                output.WriteLine(k + " " + string.Join(",", Singleton<HeroManager>.Instance.getAllHeroes().Select(h => h.name.Substring(0, 8) + ":" + h.stateManager.curStateType + ":" + h.transform.position.x.ToString("0.0") + ":" + h.property.speed + ":" + h.property.attackDistance + ":" + h.property.hp)));
             }
             foreach (GameObject go in Object.FindObjectsOfType<GameObject>()) if (go.transform.parent == null) output.WriteLine(go.name + " " + go.activeInHierarchy);
         }
