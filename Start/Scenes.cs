@@ -38,6 +38,11 @@ namespace Start
                 map.cameraCtrl = camera.AddComponent<BattleCameraController>();
                 map.friendsParent = Anchors("Friends", -1f, out map.friendsSingle, out map.friendsDouble);
                 map.enemiesParent = Anchors("Enemies", 1f, out map.enemiesSingle, out map.enemiesDouble);
+                // the result panels the scene's BattleUI points at, and the boxes jumping texts and icons go in
+                Field(ui, "winPanelPrefab", Resources.Load("UIs/GameLogicUIs/BattleMap/ResultPanels/WinPanel"));
+                Field(ui, "losePanelPrefab", Resources.Load("UIs/GameLogicUIs/BattleMap/ResultPanels/LosePanel"));
+                new GameObject("JumpTextBox").transform.parent = ui.transform.parent;
+                new GameObject("JumpIconBox").transform.parent = ui.transform.parent;
             });
             Engine.RegisterScene("TransitionScene", () =>
             {
@@ -45,6 +50,12 @@ namespace Start
                 GameObject root = UIRoot("TransitionUI").transform.parent.gameObject;
                 root.AddComponent<TransitionScene>();
             });
+        }
+
+        /// <summary>Sets a script's serialized field as the scene file holds it.</summary>
+        static void Field(Component c, string name, Object value)
+        {
+            c.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(c, value);
         }
 
         /// <summary>A side's parent with its anchors, rows of places one behind another (away from the other side).</summary>

@@ -38,12 +38,11 @@ public class BattleJobTests
             formation.SendMessage("sure");
             output.WriteLine(GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
-            for (int k = 0; k < 100; k++)
-            {
-                GameHost.Settle(0.1);
-                output.WriteLine(k + " " + string.Join(",", Singleton<HeroManager>.Instance.getAllHeroes().Select(h => h.name.Substring(0, 8) + ":" + h.stateManager.curStateType + ":" + h.transform.position.x.ToString("0.0") + ":" + h.property.speed + ":" + h.property.attackDistance + ":" + h.property.hp)));
-            }
-            foreach (GameObject go in Object.FindObjectsOfType<GameObject>()) if (go.transform.parent == null) output.WriteLine(go.name + " " + go.activeInHierarchy);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("WinPanel(Clone)") != null, 60));
+            GameHost.Settle(3);
+            foreach (UILabel l in GameHost.Find("WinPanel(Clone)").GetComponentsInChildren<UILabel>(true)) output.WriteLine(l.name + " [" + l.text + "] " + l.gameObject.activeInHierarchy);
+            foreach (UISprite l in GameHost.Find("WinPanel(Clone)").GetComponentsInChildren<UISprite>(true)) output.WriteLine(l.name + " {" + l.spriteName + "} " + l.gameObject.activeInHierarchy);
+            foreach (Transform t in GameHost.Find("WinPanel(Clone)").GetComponentsInChildren<Transform>(true)) output.WriteLine(t.name + " " + t.gameObject.activeInHierarchy);
         }
     }
 }
