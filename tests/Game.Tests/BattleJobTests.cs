@@ -1,18 +1,14 @@
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
-/// <summary>The main-line battle (#16), from a level's fight button to the result and back.</summary>
+/// <summary>The main-line battle (#16): from a level's fight button through the formation and the battle to the result and back.</summary>
 public class BattleJobTests
 {
-    readonly ITestOutputHelper output;
-    public BattleJobTests(ITestOutputHelper output) { this.output = output; }
-
     const string Cell = "stageMapCell(Clone)";
 
-    static void OpenLevelOneOne()
+    /// <summary>Opens level 1-1's window from the world map's stage map, and starts its fight.</summary>
+    static GameObject OpenFormationOfLevelOneOne()
     {
         typeof(UIStageMap).GetField("normalPageIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
         typeof(UIStageMap).GetField("isElite", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
@@ -21,28 +17,54 @@ public class BattleJobTests
         FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Right, 1000f);
         GameHost.Settle(0.2);
         GameHost.Find(Cell + "/LevelsList0").SendMessage("OnDetail");
+        GameHost.Find("StageLevel(Clone)").SendMessage("OnFightButtonClick");
+        Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_MainLine(Clone)") != null));
+        return GameHost.Find("FormationPanel_MainLine(Clone)");
+    }
+
+    /// <summary>Picks the heroes at these places of the list and confirms the fewer than five with the dialog's OK.</summary>
+    static void Fight(GameObject formation, params string[] places)
+    {
+        foreach (string i in places) formation.SendMessage("chooseHeroWithStr", i);
+        formation.SendMessage("sure");
+        Assert.Equal("Tip_NoMaxFightCount", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+        GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
     }
 
     [Fact]
-    public void AMainLineLevelIsFoughtFromTheFormationToTheResultAndBack()
+    public void ALevelIsFoughtFromTheFormationToTheWinPanelAndTheWorldMapComesBack()
     {
         using (new GameHost())
         {
             GameHost.EnterWorldMap();
-            OpenLevelOneOne();
-            GameHost.Find("StageLevel(Clone)").SendMessage("OnFightButtonClick");
-            GameHost.RunUntil(() => GameHost.Find("FormationPanel_MainLine(Clone)") != null, 10);
-            GameObject formation = GameHost.Find("FormationPanel_MainLine(Clone)");
-            Assert.NotNull(formation);
-            foreach (string i in new[] { "3", "4", "5" }) formation.SendMessage("chooseHeroWithStr", i);
-            formation.SendMessage("sure");
-            output.WriteLine(GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
-            GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
-            Assert.True(GameHost.RunUntil(() => GameHost.Find("WinPanel(Clone)") != null, 60));
-            GameHost.Settle(3);
-            foreach (UILabel l in GameHost.Find("WinPanel(Clone)").GetComponentsInChildren<UILabel>(true)) output.WriteLine(l.name + " [" + l.text + "] " + l.gameObject.activeInHierarchy);
-            foreach (UISprite l in GameHost.Find("WinPanel(Clone)").GetComponentsInChildren<UISprite>(true)) output.WriteLine(l.name + " {" + l.spriteName + "} " + l.gameObject.activeInHierarchy);
-            foreach (Transform t in GameHost.Find("WinPanel(Clone)").GetComponentsInChildren<Transform>(true)) output.WriteLine(t.name + " " + t.gameObject.activeInHierarchy);
+            Fight(OpenFormationOfLevelOneOne(), "3", "4", "5");
+            // Sela, Kade and Mira (heroes 1004..1006) against the fight's two monsters.
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Assert.Equal(3, Singleton<HeroManager>.Instance.getFriends().Count);
+            // the panel rolls its numbers in after the end reply
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("WinPanel(Clone)/labelGold") == "+420", 60));
+            Assert.Equal("+30", GameHost.Text("WinPanel(Clone)/labelExpAdd"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("labelCount") == "2", 10));
+            Assert.NotNull(GameHost.Find("WinPanel(Clone)/finalStars0"));
+            Assert.Empty(Singleton<HeroManager>.Instance.getEnemies().FindAll(h => h.property.hp > 0));
+
+            GameHost.Find("WinPanel(Clone)").SendMessage("exit");
+            // the world map comes back (and asks the stand-in for the player's data again)
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "alice", 30));
+            Assert.Equal(GameStateType.WorldMapState, Singleton<GameStateManager>.Instance.currentState);
+        }
+    }
+
+    [Fact]
+    public void OneHeroAloneFallsToTheTwoMonstersAndTheLosePanelShows()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("LosePanel(Clone)") != null, 60));
+            Assert.Null(GameHost.Find("WinPanel(Clone)"));
+            Assert.Empty(Singleton<HeroManager>.Instance.getFriends().FindAll(h => h.property.hp > 0));
         }
     }
 }
