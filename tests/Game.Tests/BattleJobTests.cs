@@ -67,4 +67,31 @@ public class BattleJobTests
             Assert.Empty(Singleton<HeroManager>.Instance.getFriends().FindAll(h => h.property.hp > 0));
         }
     }
+
+    [Fact]
+    public void DamageAndCriticalHitsFollowTheFormulasWithTheLoadedConstants()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            ConstMetadata c = ConstDataStore.getDefault();
+            // A skill's damage is its value plus the attacker's attribute times its factor; a negative attribute adds nothing.
+            Assert.Equal(160f, Formulas.calculateSkillDamage(100f, 1.5f, 40f, false));
+            Assert.Equal(100f, Formulas.calculateSkillDamage(100f, 1.5f, -40f, false));
+            float rolled = Formulas.calculateSkillDamage(100f, 1.5f, 40f);
+            Assert.InRange(rolled, 152f, 168f);
+
+            // A critical hit adds its strength in percent; armor above the pierce divides, below it multiplies.
+            float plain = Formulas.calculatePhysicalDamage(20f, 5f, 160f, 0f, 50f);
+            float critical = Formulas.calculatePhysicalDamage(20f, 5f, 160f, 1f, 50f);
+            Assert.Equal(160f * 100f / (100f + 15f * c.conPhysicalArmor), plain, 3);
+            Assert.Equal(plain * 1.5f, critical, 3);
+            Assert.Equal(160f * 150f * (100f + 15f * c.conPhysicalArmor) * 0.0001f, Formulas.calculatePhysicalDamage(5f, 20f, 160f, 1f, 50f), 3);
+            Assert.Equal(160f * (1 + 10f * c.conMagicStrength) * (100f + 15f * c.conMagicResist) * 0.0001f * 100f, Formulas.calculateMagicalDamage(5f, 10f, 20f, 160f, 0f, 50f), 3);
+
+            // The critical chance and the level gap stay within the constants' bounds.
+            Assert.InRange(Formulas.calculatePhysicalCrital(1000f, 5), 0f, c.conMaxCriticalRate);
+            Assert.InRange(Formulas.calculateLevelDelta(30, 1), -c.conMaxLvGap, c.conMaxLvGap);
+        }
+    }
 }
