@@ -48,6 +48,8 @@ namespace Start
             {
                 // the scene's root carries the script: it keeps itself across the load it starts
                 GameObject root = UIRoot("TransitionUI").transform.parent.gameObject;
+                // not the windows' parent: it is destroyed once the next scene is loaded, and the windows that scene opens stay
+                root.tag = "Untagged";
                 root.AddComponent<TransitionScene>();
             });
         }

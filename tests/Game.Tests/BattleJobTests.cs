@@ -19,6 +19,7 @@ public class BattleJobTests
         GameHost.Find(Cell + "/LevelsList0").SendMessage("OnDetail");
         GameHost.Find("StageLevel(Clone)").SendMessage("OnFightButtonClick");
         Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_MainLine(Clone)") != null));
+        GameHost.Settle(3);
         return GameHost.Find("FormationPanel_MainLine(Clone)");
     }
 
