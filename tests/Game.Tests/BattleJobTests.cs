@@ -28,7 +28,7 @@ public class BattleJobTests
     {
         foreach (string i in places) formation.SendMessage("chooseHeroWithStr", i);
         formation.SendMessage("sure");
-        Assert.Equal("Tip_NoMaxFightCount", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+        Assert.Equal("Up to 5 heroes can fight. Fight with fewer?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
         GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
     }
 
@@ -48,6 +48,8 @@ public class BattleJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text("labelCount") == "2", 10));
             Assert.NotNull(GameHost.Find("WinPanel(Clone)/finalStars0"));
             Assert.Empty(Singleton<HeroManager>.Instance.getEnemies().FindAll(h => h.property.hp > 0));
+            // the level's attempts come back from the level update the end reply asks for
+            Assert.True(GameHost.RunUntil(() => Singleton<DataManager>.Instance.getData<StageData>().getLevelDataWithSplit(101).fightCount == 1));
 
             GameHost.Find("WinPanel(Clone)").SendMessage("exit");
             // the world map comes back (and asks the stand-in for the player's data again)
