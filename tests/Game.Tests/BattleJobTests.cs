@@ -1,0 +1,100 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The main-line battle (#16): from a level's fight button through the formation and the battle to the result and back.</summary>
+public class BattleJobTests
+{
+    const string Cell = "stageMapCell(Clone)";
+
+    /// <summary>Opens level 1-1's window from the world map's stage map, and starts its fight.</summary>
+    static GameObject OpenFormationOfLevelOneOne()
+    {
+        typeof(UIStageMap).GetField("normalPageIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
+        typeof(UIStageMap).GetField("isElite", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
+        GameHost.Settle();
+        FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Right, 1000f);
+        GameHost.Settle(0.2);
+        GameHost.Find(Cell + "/LevelsList0").SendMessage("OnDetail");
+        GameHost.Find("StageLevel(Clone)").SendMessage("OnFightButtonClick");
+        Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_MainLine(Clone)") != null));
+        GameHost.Settle(3);
+        return GameHost.Find("FormationPanel_MainLine(Clone)");
+    }
+
+    /// <summary>Picks the heroes at these places of the list and confirms the fewer than five with the dialog's OK.</summary>
+    static void Fight(GameObject formation, params string[] places)
+    {
+        foreach (string i in places) formation.SendMessage("chooseHeroWithStr", i);
+        formation.SendMessage("sure");
+        Assert.Equal("Up to 5 heroes can fight. Fight with fewer?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+        GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
+    }
+
+    [Fact]
+    public void ALevelIsFoughtFromTheFormationToTheWinPanelAndTheWorldMapComesBack()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3", "4", "5");
+            // Sela, Kade and Mira (heroes 1004..1006) against the fight's two monsters.
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Assert.Equal(3, Singleton<HeroManager>.Instance.getFriends().Count);
+            // the panel rolls its numbers in after the end reply
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("WinPanel(Clone)/labelGold") == "+420", 60));
+            Assert.Equal("+30", GameHost.Text("WinPanel(Clone)/labelExpAdd"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("labelCount") == "2", 10));
+            Assert.NotNull(GameHost.Find("WinPanel(Clone)/finalStars0"));
+            Assert.Empty(Singleton<HeroManager>.Instance.getEnemies().FindAll(h => h.property.hp > 0));
+            // the level's attempts come back from the level update the end reply asks for
+            Assert.True(GameHost.RunUntil(() => Singleton<DataManager>.Instance.getData<StageData>().getLevelDataWithSplit(101).fightCount == 1));
+
+            GameHost.Find("WinPanel(Clone)").SendMessage("exit");
+            // the world map comes back (and asks the stand-in for the player's data again)
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "alice", 30));
+            Assert.Equal(GameStateType.WorldMapState, Singleton<GameStateManager>.Instance.currentState);
+        }
+    }
+
+    [Fact]
+    public void OneHeroAloneFallsToTheTwoMonstersAndTheLosePanelShows()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("LosePanel(Clone)") != null, 60));
+            Assert.Null(GameHost.Find("WinPanel(Clone)"));
+            Assert.Empty(Singleton<HeroManager>.Instance.getFriends().FindAll(h => h.property.hp > 0));
+        }
+    }
+
+    [Fact]
+    public void DamageAndCriticalHitsFollowTheFormulasWithTheLoadedConstants()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            ConstMetadata c = ConstDataStore.getDefault();
+            // A skill's damage is its value plus the attacker's attribute times its factor; a negative attribute adds nothing.
+            Assert.Equal(160f, Formulas.calculateSkillDamage(100f, 1.5f, 40f, false));
+            Assert.Equal(100f, Formulas.calculateSkillDamage(100f, 1.5f, -40f, false));
+            float rolled = Formulas.calculateSkillDamage(100f, 1.5f, 40f);
+            Assert.InRange(rolled, 152f, 168f);
+
+            // A critical hit adds its strength in percent; armor above the pierce divides, below it multiplies.
+            float plain = Formulas.calculatePhysicalDamage(20f, 5f, 160f, 0f, 50f);
+            float critical = Formulas.calculatePhysicalDamage(20f, 5f, 160f, 1f, 50f);
+            Assert.Equal(160f * 100f / (100f + 15f * c.conPhysicalArmor), plain, 3);
+            Assert.Equal(plain * 1.5f, critical, 3);
+            Assert.Equal(160f * 150f * (100f + 15f * c.conPhysicalArmor) * 0.0001f, Formulas.calculatePhysicalDamage(5f, 20f, 160f, 1f, 50f), 3);
+            Assert.Equal(160f * (1 + 10f * c.conMagicStrength) * (100f + 15f * c.conMagicResist) * 0.0001f * 100f, Formulas.calculateMagicalDamage(5f, 10f, 20f, 160f, 0f, 50f), 3);
+
+            // The critical chance and the level gap stay within the constants' bounds.
+            Assert.InRange(Formulas.calculatePhysicalCrital(1000f, 5), 0f, c.conMaxCriticalRate);
+            Assert.InRange(Formulas.calculateLevelDelta(30, 1), -c.conMaxLvGap, c.conMaxLvGap);
+        }
+    }
+}
