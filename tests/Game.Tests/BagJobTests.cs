@@ -117,9 +117,7 @@ public class BagJobTests
     {
         using (new GameHost())
         {
-            GameHost.EnterWorldMap();
-            GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
-            GameHost.Find("MiddlePage/mGrid/000").SendMessage("OnClickEvent");
+            GameHost.OpenHero("MiddlePage/mGrid/000");
             GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnEquipmentButton");
             Assert.Equal("[00FF00]Craftable[-]", GameHost.Text("mEquipmentGroup/EquipList5/StateFalg"));
             GameHost.Find("mEquipmentGroup/EquipList5").SendMessage("OnClickEquip");
@@ -136,7 +134,7 @@ public class BagJobTests
             Assert.Equal("[FFFF00]Level too low[-]", GameHost.Text("mEquipmentGroup/EquipList5/StateFalg"));
 
             GameHost.Find("EquipmentComposePanel(Clone)").SendMessage("OnComposeButton");
-            Assert.Equal("Not enough materials.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("Not enough materials.", GameHost.Tip());
         }
     }
 

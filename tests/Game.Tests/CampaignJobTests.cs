@@ -67,7 +67,7 @@ public class CampaignJobTests
 
             // The elite tab needs function 28, which is not open.
             UICamera.Click(GameHost.Find("StageMap(Clone)/tab/tabs1"));
-            Assert.Equal("This function is not open yet.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("This function is not open yet.", GameHost.Tip());
         }
     }
 
@@ -185,7 +185,7 @@ public class CampaignJobTests
             Assert.Equal("[00FF00]Attempts: 1/2[-]", GameHost.Text("mDifficultyItemList0/EnergyLabel"));
             // The second difficulty has no record yet: the previous one is not cleared.
             GameHost.Find("mDifficultyItemList1").SendMessage("OnClickLevel");
-            Assert.Equal("Clear the previous difficulty first.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("Clear the previous difficulty first.", GameHost.Tip());
             Assert.Null(GameHost.Find("InstanceLevel(Clone)"));
             GameHost.Find("mDifficultyItemList0").SendMessage("OnClickLevel");
             Assert.Equal("Iron I", GameHost.Text("InstanceLevel(Clone)/title"));
@@ -277,7 +277,7 @@ public class CampaignJobTests
             Swipe(FingerGestures.SwipeDirection.Right);
             OpenLevel(2);
             Level.swept();
-            Assert.Equal("No attempts left today for this level.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("No attempts left today for this level.", GameHost.Tip());
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
         }
     }

@@ -29,7 +29,7 @@ public class FrameworkTests
 
             handler.handleData("{\"cmd\":1006,\"codeState\":3,\"errorInfo\":\"the token has expired\",\"_token\":5}");
             Assert.Equal(77, Singleton<DataManager>.Instance.accountPlayerData.token);
-            Assert.Equal("the token has expired", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("the token has expired", GameHost.Tip());
         }
     }
 

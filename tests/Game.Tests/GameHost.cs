@@ -69,6 +69,21 @@ public sealed class GameHost : IDisposable
         Settle(1);
     }
 
+    /// <summary>
+    /// From the world map, the hero list (function 0) and the hero on that card, as a player opens it; a card of
+    /// the NextPage is swiped to first.
+    /// </summary>
+    public static void OpenHero(string card)
+    {
+        EnterWorldMap();
+        Find("WorldUI").SendMessage("openFunctionID", 0);
+        if (card.StartsWith("NextPage")) FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Left, 1000f);
+        Find(card).SendMessage("OnClickEvent");
+    }
+
+    /// <summary>The text of the tip dialog, or null.</summary>
+    public static string Tip() { return Text("DlgTipNormal(Clone)/tipContentLabel"); }
+
     /// <summary>Runs the frames a reply takes to come back and be handled.</summary>
     public static void Settle(double seconds = 0.5)
     {

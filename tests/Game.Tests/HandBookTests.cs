@@ -53,7 +53,7 @@ public class HandBookTests
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
             OpenHero(6);
             GameHost.Find(Info).SendMessage("OnComposeButton");
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipNormal(Clone)/tipContentLabel") == "Hero summoned!"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Tip() == "Hero summoned!"));
 
             Assert.Equal("13800", GameHost.Text("PlayerInformation/labelGold"));
             Assert.Equal(new[] { 10, 1 }, new[] { 5007, 20000211 }.Select(BagData.GetItemCount));

@@ -5,18 +5,10 @@ using Xunit;
 /// <summary>Resolving a hero and buying and changing a hero's avatar, against the server stand-in.</summary>
 public class HeroAvatarResolveTests
 {
-    /// <summary>The world map's hero list, then the hero card in that slot of the first page.</summary>
-    static void OpenHero(int slot)
-    {
-        GameHost.EnterWorldMap();
-        GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
-        GameHost.Find("MiddlePage/mGrid/00" + slot).SendMessage("OnClickEvent");
-    }
-
     /// <summary>Ragnar's window with its avatar sheet shown, as its avatar button shows it.</summary>
     static ChangeAvatar OpenRagnarsAvatars()
     {
-        OpenHero(0);
+        GameHost.OpenHero("MiddlePage/mGrid/000");
         Assert.NotNull(GameHost.Find("HeroInfoPanel(Clone)/AvatarButton"));
         GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnAvatarButton");
         GameHost.Settle(0.2);
@@ -28,7 +20,7 @@ public class HeroAvatarResolveTests
     {
         using (new GameHost())
         {
-            OpenHero(0);
+            GameHost.OpenHero("MiddlePage/mGrid/000");
             GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnResolveButton");
             Assert.Equal("Ragnar", GameHost.Text("ResolveHeroPanel(Clone)/NameLabel"));
             Assert.Equal(new[] { "x 4~8", "x 20", "x 2" }, Enumerable.Range(0, 3).Select(i => GameHost.Text("ResolveHeroPanel(Clone)/CountLabels" + i)));
@@ -78,7 +70,7 @@ public class HeroAvatarResolveTests
     {
         using (GameHost host = new GameHost())
         {
-            OpenHero(1);
+            GameHost.OpenHero("MiddlePage/mGrid/001");
             Assert.Equal("Lyra", GameHost.Text("HeroInfoPanel(Clone)/NameLabel"));
             Assert.Null(GameHost.Find("HeroInfoPanel(Clone)/AvatarButton"));
             GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnResolveButton");
@@ -102,7 +94,7 @@ public class HeroAvatarResolveTests
     {
         using (new GameHost())
         {
-            OpenHero(0);
+            GameHost.OpenHero("MiddlePage/mGrid/000");
             Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
             new HeroBuyAvatarDataHandler().handleData("{\"cmd\": 2012, \"codeState\": 45}");
             GameHost.Settle(0.5);
@@ -114,7 +106,7 @@ public class HeroAvatarResolveTests
 
             new HeroBuyAvatarDataHandler().handleData("{\"cmd\": 2012, \"codeState\": 7, \"errorInfo\": \"avatar locked\"}");
             GameHost.Settle(0.5);
-            Assert.Equal("avatar locked", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("avatar locked", GameHost.Tip());
         }
     }
 }

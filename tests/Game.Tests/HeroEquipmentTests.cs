@@ -7,8 +7,6 @@ public class HeroEquipmentTests
 {
     static void Send(string path, string method) { GameHost.Find(path).SendMessage(method); }
 
-    static string Tip() { return GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"); }
-
     /// <summary>The enchant window's material cells, the larger stack first: 2003 x2, then 2004 x1.</summary>
     static string[] Materials()
     {
@@ -22,9 +20,7 @@ public class HeroEquipmentTests
     /// <summary>Ragnar (level 25, slots 1 and 2 worn) from the hero list, with his equipment group open.</summary>
     static void OpenRagnarsEquipment()
     {
-        GameHost.EnterWorldMap();
-        GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
-        Send("MiddlePage/mGrid/000", "OnClickEvent");
+        GameHost.OpenHero("MiddlePage/mGrid/000");
         Send("HeroInfoPanel(Clone)", "OnEquipmentButton");
     }
 
@@ -87,7 +83,7 @@ public class HeroEquipmentTests
             Send("mEquipmentGroup/EquipList3", "OnClickEquip");
             Assert.NotNull(GameHost.Find("EquipPanelInstance/EquipButton"));
             Send("EquipPanelInstance", "OnEquipedButton");
-            Assert.Equal("The hero's level is too low for this item.", Tip());
+            Assert.Equal("The hero's level is too low for this item.", GameHost.Tip());
 
             Send("EquipPanelInstance", "OnCloseButton");
             Assert.Equal("[999999]Not owned[-]", GameHost.Text("mEquipmentGroup/EquipList4/StateFalg"));
@@ -125,7 +121,7 @@ public class HeroEquipmentTests
             GameHost.EnterWorldMap();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 8);
             Send("EnchantPanel(Clone)", "OnEnchantButton");
-            Assert.Equal("Choose the items to feed it.", Tip());
+            Assert.Equal("Choose the items to feed it.", GameHost.Tip());
 
             string[] materials = Materials();
             Send(materials[1], "OnClickItem");
@@ -138,7 +134,7 @@ public class HeroEquipmentTests
             Send(materials[0], "OnClickItem");
             Assert.Equal("Fully enchanted", GameHost.Text("BarLabel"));
             Send(materials[0], "OnClickItem");
-            Assert.Equal("This item cannot be enchanted any further.", Tip());
+            Assert.Equal("This item cannot be enchanted any further.", GameHost.Tip());
             Assert.Equal("1/2", GameHost.Text(materials[0] + "/CountLabel"));
             Send(materials[0], "OnDeleteButton");
             Assert.Equal("0/10", GameHost.Text("BarLabel"));
@@ -146,7 +142,7 @@ public class HeroEquipmentTests
 
             ResourceData.UpdatePlayerResource(PlayerAttributeType.Gold, 400L);
             Send("EnchantPanel(Clone)", "OnEnchantButton");
-            Assert.Equal("Not enough gold.", Tip());
+            Assert.Equal("Not enough gold.", GameHost.Tip());
             GameHost.Settle();
             Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
             Assert.Equal(0, Ragnar().equipBaseDataList[0].sagecraftLevel);
@@ -155,7 +151,7 @@ public class HeroEquipmentTests
             Assert.Equal("Torvin", GameHost.Text("EnchantPanel(Clone)/HeroName"));
             Assert.Null(GameHost.Find("EnchantPanel(Clone)/ItemsRoot"));
             Send("EnchantPanel(Clone)", "OnEnchantButton");
-            Assert.Equal("Choose an item to enchant.", Tip());
+            Assert.Equal("Choose an item to enchant.", GameHost.Tip());
         }
     }
 }

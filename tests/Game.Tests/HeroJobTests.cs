@@ -21,7 +21,7 @@ public class HeroJobTests
             Assert.Null(GameHost.Find("NextPage/mGrid/001/RootObject"));
             GameHost.Settle(1);
             FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Left, 1000f);
-            Assert.Equal("This is the last page.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("This is the last page.", GameHost.Tip());
 
             HeroListPanel list = GameHost.Find("HeroListPanel(Clone)").GetComponent<HeroListPanel>();
             UICamera.Click(GameHost.Find("tabView/tabs1"));

@@ -10,21 +10,7 @@ public class HeroUpgradeTests
 {
     const string Info = "HeroInfoPanel(Clone)";
 
-    /// <summary>The world map, the hero list (function 0) and the hero on that card.</summary>
-    static void OpenHero(string card)
-    {
-        GameHost.EnterWorldMap();
-        GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
-        if (card.StartsWith("NextPage"))
-        {
-            FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Left, 1000f);
-        }
-        GameHost.Find(card).SendMessage("OnClickEvent");
-    }
-
     static void Send(string path, string method, object arg = null) { GameHost.Find(path).SendMessage(method, arg); }
-
-    static string Tip() { return GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"); }
 
     static long Gold() { return PlayerDetailData.getCurrent().gold; }
 
@@ -49,7 +35,7 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/000");
+            GameHost.OpenHero("MiddlePage/mGrid/000");
             string[] cards = Cards();
             Send("mSkillGroup/SkillList0", "OnSkillItemButton");
             Assert.Equal("Axe Storm", GameHost.Text("mUpdateSkillPanel/SkillNameLabel"));
@@ -71,7 +57,7 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/001");
+            GameHost.OpenHero("MiddlePage/mGrid/001");
             Send(Info, "OnEquipmentButton");
             Send("mEquipmentGroup", "UpdateQuality");
             Assert.Equal("Raise this hero's quality?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
@@ -92,7 +78,7 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/001");
+            GameHost.OpenHero("MiddlePage/mGrid/001");
             Send(Info, "OnStarButton");
             Assert.Equal("[00FF00]30/20[-]", GameHost.Text("mStarMatGroup/mGrid/mUpdateStarItemPref(Clone)[0]/Count"));
             Send("mStarMatGroup", "OnUpdateStar");
@@ -113,7 +99,7 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/000");
+            GameHost.OpenHero("MiddlePage/mGrid/000");
             Send(Info, "OnAttributeButton");
             Assert.Equal("Ragnar", GameHost.Text("AttributePanel(Clone)/NameLable"));
             Assert.Equal("Lv.25", GameHost.Text("AttributePanel(Clone)/LvLable"));
@@ -129,7 +115,7 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("NextPage/mGrid/000");
+            GameHost.OpenHero("NextPage/mGrid/000");
             Send(Info, "OnExpButton");
             Assert.Equal("x3", GameHost.Text("mUpExpGroup/Mat4/Count"));
 
@@ -168,11 +154,11 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/000");
+            GameHost.OpenHero("MiddlePage/mGrid/000");
             Send("mSkillGroup/SkillList3", "OnSkillItemButton");
             Assert.Equal("Unlocks at hero level [FF0000]30[-].", GameHost.Text("mUpdateSkillPanel/BottomLabel"));
             Send("mUpdateSkillPanel", "OnUpdateButton");
-            Assert.Equal("This skill is still locked.", Tip());
+            Assert.Equal("This skill is still locked.", GameHost.Tip());
 
             UIButton button = GameHost.Find("mUpdateSkillPanel/UpdateButton").GetComponent<UIButton>();
             PlayerDetailData.getCurrent().gold = 299;
@@ -180,7 +166,7 @@ public class HeroUpgradeTests
             Assert.Equal("[FF0000]300[-]", GameHost.Text("mUpdateSkillPanel/NeedMoney"));
             Assert.False(button.isEnabled);
             Send("mUpdateSkillPanel", "OnUpdateButton");
-            Assert.Equal("Not enough gold.", Tip());
+            Assert.Equal("Not enough gold.", GameHost.Tip());
             PlayerDetailData.getCurrent().gold = 15800;
 
             Bag(5001, 2);
@@ -205,24 +191,24 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/001");
+            GameHost.OpenHero("MiddlePage/mGrid/001");
             Send(Info, "OnEquipmentButton");
             HeroCardUnitData lyra = HeroCardData.getHeroCardUnitData(1002);
             lyra.equipBaseDataList[5].hasEquip = 0;
             Send("mEquipmentGroup", "UpdateQuality");
-            Assert.Equal("Equip all six pieces first.", Tip());
+            Assert.Equal("Equip all six pieces first.", GameHost.Tip());
             lyra.equipBaseDataList[5].hasEquip = 1;
 
             PlayerDetailData.getCurrent().gold = 12399;
             Send("mEquipmentGroup", "UpdateQuality");
-            Assert.Equal("This needs [FF0000]12400[-] gold.", Tip());
+            Assert.Equal("This needs [FF0000]12400[-] gold.", GameHost.Tip());
 
             lyra.heroBaseData.quality = 3;
             Send("mEquipmentGroup", "UpdateQuality");
-            Assert.Equal("Raise the hero to three stars first.", Tip());
+            Assert.Equal("Raise the hero to three stars first.", GameHost.Tip());
             lyra.heroBaseData.quality = 9;
             Send("mEquipmentGroup", "UpdateQuality");
-            Assert.Equal("The hero is at the highest quality.", Tip());
+            Assert.Equal("The hero is at the highest quality.", GameHost.Tip());
             Assert.Null(GameHost.Find("DlgTipYesNo(Clone)"));
         }
     }
@@ -232,16 +218,16 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("MiddlePage/mGrid/001");
+            GameHost.OpenHero("MiddlePage/mGrid/001");
             Send(Info, "OnStarButton");
             Hero(1002).quality = 0;
             Send("mStarMatGroup", "OnUpdateStar");
-            Assert.Equal("The hero's stars cannot go higher now.", Tip());
+            Assert.Equal("The hero's stars cannot go higher now.", GameHost.Tip());
             Hero(1002).quality = 1;
 
             PlayerDetailData.getCurrent().gold = 2999;
             Send("mStarMatGroup", "OnUpdateStar");
-            Assert.Equal("This needs [FF0000]3000[-] gold.", Tip());
+            Assert.Equal("This needs [FF0000]3000[-] gold.", GameHost.Tip());
             Assert.Null(GameHost.Find("DlgTipYesNo(Clone)"));
 
             // 20 shards are needed, of which substitutes cover at most 10: 12 own + 10 will do, 9 + 10 will not
@@ -263,7 +249,7 @@ public class HeroUpgradeTests
     {
         using (new GameHost())
         {
-            OpenHero("NextPage/mGrid/000");
+            GameHost.OpenHero("NextPage/mGrid/000");
             Send(Info, "OnExpButton");
             Send("mUpExpGroup", "useOneBook", "3");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgSkillOpen(Clone)") != null));

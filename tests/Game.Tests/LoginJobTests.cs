@@ -17,7 +17,7 @@ public class LoginJobTests
             GameHost.Settle(1);
 
             GameHost.Find("LoginScene").SendMessage("LoginEvent");
-            Assert.Equal("Please enter your account.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("Please enter your account.", GameHost.Tip());
 
             GameHost.Type("registerPanel/nameInput", "bob");
             GameHost.Type("registerPanel/passInput", "secret");
@@ -54,7 +54,7 @@ public class LoginJobTests
             GameHost.Type("loginPanel/nameInput", "nobody");
             GameHost.Type("loginPanel/passInput", "x");
             GameHost.Find("LoginScene").SendMessage("LoginEvent");
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipNormal(Clone)/tipContentLabel") == "account does not exist"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Tip() == "account does not exist"));
         }
     }
 
@@ -87,7 +87,7 @@ public class LoginJobTests
             closed.Stop();
             Connect(port);
             LoginData.requestLoginData("Inner", "bob", "secret", 1, false);
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipNormal(Clone)/tipContentLabel") == "Could not connect to the server. Please try again."));
+            Assert.True(GameHost.RunUntil(() => GameHost.Tip() == "Could not connect to the server. Please try again."));
 
             Connect(((IPEndPoint)Silent.LocalEndpoint).Port);
             float timeOut = GameCore.singleTon().networkTimeOut;
@@ -95,7 +95,7 @@ public class LoginJobTests
             try
             {
                 LoginData.requestLoginData("Inner", "bob", "secret", 1, false);
-                Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipNormal(Clone)/tipContentLabel") == "The server did not answer in time."));
+                Assert.True(GameHost.RunUntil(() => GameHost.Tip() == "The server did not answer in time."));
             }
             finally { GameCore.singleTon().networkTimeOut = timeOut; }
         }

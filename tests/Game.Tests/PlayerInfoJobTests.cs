@@ -19,8 +19,6 @@ public class PlayerInfoJobTests
         GameHost.Settle(0.2);
     }
 
-    static string Tip() { return GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"); }
-
     [Fact]
     public void TheWindowShowsThePlayersDetails()
     {
@@ -75,7 +73,7 @@ public class PlayerInfoJobTests
             OpenInfo();
             new PlayerChangeNameDataHandle().handleData("{\"cmd\":1002,\"codeState\":12,\"errorInfo\":\"This name is taken.\"}");
             GameHost.Settle(0.2);
-            Assert.Equal("This name is taken.", Tip());
+            Assert.Equal("This name is taken.", GameHost.Tip());
             Assert.Equal("alice", PlayerDetailData.getCurrent().playerName);
             Assert.Equal(0, PlayerDetailData.getCurrent().nameChangeCount);
         }
@@ -132,7 +130,7 @@ public class PlayerInfoJobTests
             OpenInfo();
             GameHost.Find(Info).SendMessage("OnCodeButton");
             GameHost.Find(Code).SendMessage("OnOKButton");
-            Assert.Equal("Please enter a code.", Tip());
+            Assert.Equal("Please enter a code.", GameHost.Tip());
             Assert.DoesNotContain("9000", host.Server.Log);
 
             GameHost.Type(Code + "/mInput", "GIFT2026");
@@ -163,7 +161,7 @@ public class PlayerInfoJobTests
             // the language in use only shows the tip
             GameCore.singleTon().mCurrentLanguage = LanguageType.Chinese;
             GameHost.Find(Set).SendMessage("OnSetChinese");
-            Assert.Equal("The language is set.", Tip());
+            Assert.Equal("The language is set.", GameHost.Tip());
             Assert.Null(GameHost.Find(YesNo));
 
             GameHost.Find(Set).SendMessage("OnSetEnglish");

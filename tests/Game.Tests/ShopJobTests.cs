@@ -70,7 +70,7 @@ public class ShopJobTests
             GameHost.Find("BuyItemPanle(Clone)").SendMessage("OnBuyButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Goods(0) + "/NoSell") != null && GameHost.Text("PlayerInformation/labelGem") == "270"));
             GameHost.Find(Goods(0)).SendMessage("OnButton");
-            Assert.Equal("This item is sold out.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("This item is sold out.", GameHost.Tip());
 
             // 300 gems for the shield on page two, 270 owned
             GameHost.Settle(0.5);
@@ -79,7 +79,7 @@ public class ShopJobTests
             GameHost.Find("Middle/SHopItem(Clone)").SendMessage("OnButton");
             Assert.Equal("[FF0000]300[-]", GameHost.Text("BuyItemPanle(Clone)/MoneyLabel"));
             GameHost.Find("BuyItemPanle(Clone)").SendMessage("OnBuyButton");
-            Assert.Equal("You cannot afford this item.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("You cannot afford this item.", GameHost.Tip());
 
             // buying all needs 430 gems: the gem prompt opens instead
             GameHost.Find(Shop).SendMessage("OnBayAllButton");
@@ -155,7 +155,7 @@ public class ShopJobTests
             GameHost.Find("mCardShowGroup").SendMessage("OnQuitBtn");
             PlayerDetailData.getCurrent().vipLevel = 0;
             GameHost.Find(Treasury).SendMessage("OnEnterTreasuryShopBtn");
-            Assert.Equal("Need VIP0 Enter!", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("Need VIP0 Enter!", GameHost.Tip());
         }
     }
 
@@ -170,7 +170,7 @@ public class ShopJobTests
             Assert.Equal(new[] { "10", "5000" }, new[] { "DiamondNum", "CoinNum" }.Select(l => GameHost.Text("BuyCoinPanel(Clone)/" + l)));
             GameHost.Find("BuyCoinPanel(Clone)").SendMessage("OnBuyCoinButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelGold") == "25800"));
-            Assert.Equal("Critical x2!You got 10000 gold.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("Critical x2!You got 10000 gold.", GameHost.Tip());
             Assert.Equal("Buys left today: [00FF00]1/2[-]", GameHost.Text("BuyCoinPanel(Clone)/LeftTimes"));
             Assert.Equal("20", GameHost.Text("BuyCoinPanel(Clone)/DiamondNum"));
             Assert.StartsWith("Spent 10 gems for 10000 gold,Critical x2!", GameHost.Text("BuyCoinPanel(Clone)/ResultLabel"));
@@ -252,7 +252,7 @@ public class ShopJobTests
             Pick(2);
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Wharfage + "/mCards2") == null));
             Pick(1);
-            Assert.Equal("No plays left. Buy more plays first.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("No plays left. Buy more plays first.", GameHost.Tip());
             Assert.NotNull(GameHost.Find(Wharfage + "/mCards1"));
 
             GameHost.Find(Wharfage).SendMessage("OnBuyTimeBtn");

@@ -63,7 +63,7 @@ public class TaskMailJobTests
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 18);
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Task("MainTaskPanel(Clone)", 1) + "/TaskName") != null));
             GameHost.Find(Task("MainTaskPanel(Clone)", 1)).SendMessage("OnGetButton");
-            Assert.Equal("This task is not finished yet.", GameHost.Text("DlgTipNormal(Clone)/tipContentLabel"));
+            Assert.Equal("This task is not finished yet.", GameHost.Tip());
             GameHost.Settle(1);
             Assert.Null(GameHost.Find("DlgGetReward(Clone)"));
 
