@@ -13,7 +13,7 @@ namespace Start
     /// The start: does what the host (the Unity player) would do and no more. It points the engine stand-in
     /// at the Assets folder beside it, registers the scene builders, loads loginScene and runs frames in real
     /// time, reading one command a line from standard input:
-    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | wait SECONDS | quit
+    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | tap PATH | drag DX | wait SECONDS | quit
     /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names.
     /// </summary>
     public static class Program
@@ -97,6 +97,21 @@ namespace Start
                     FingerGestures.SwipeDirection direction;
                     if (parts.Length < 2 || !Enum.TryParse(parts[1], true, out direction)) output.WriteLine("usage: swipe left|right|up|down");
                     else FingerGestures.RaiseSwipe(Vector2.zero, direction, 1000f);
+                    break;
+                case "tap":
+                    // a finger's tap where the main camera shows the object (a building on the world map)
+                    GameObject tapped = parts.Length < 2 ? null : Find(parts[1], output);
+                    if (tapped == null) break;
+                    Vector3 point = Camera.main.WorldToScreenPoint(tapped.transform.position);
+                    if (point.z <= 0 || point.x < 0 || point.x > UnityEngine.Screen.width || point.y < 0 || point.y > UnityEngine.Screen.height) output.WriteLine("not on the screen: " + parts[1]);
+                    else FingerGestures.RaiseTap(point);
+                    break;
+                case "drag":
+                    // a finger dragged this many points sideways (the world map turns)
+                    float dx = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                    FingerGestures.RaiseDragBegin(Vector2.zero, Vector2.zero);
+                    FingerGestures.RaiseDragMove(new Vector2(dx, 0), new Vector2(dx, 0));
+                    FingerGestures.RaiseDragEnd(new Vector2(dx, 0));
                     break;
                 case "click":
                 case "send":

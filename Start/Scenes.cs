@@ -24,7 +24,35 @@ namespace Start
                 GameObject info = new GameObject("PlayerInformation");
                 info.transform.parent = ui.transform;
                 info.AddComponent<PlayerInformation>();
-                new GameObject("WorldMap").AddComponent<WorldMap>().worldUI = ui;
+                GameObject points = new GameObject("RedPoints");
+                points.transform.parent = ui.transform;
+                points.AddComponent<RedPointUI>();
+                WorldMap map = new GameObject("WorldMap").AddComponent<WorldMap>();
+                map.worldUI = ui;
+                // the map's camera turns on a rig in the middle; the buildings stand round it, each
+                // building's index the function it opens (the town's buildings are functions 0 to 14)
+                map.cameraController = new GameObject("CameraRig").AddComponent<WorldCameraController>();
+                map.cameraController.rotateTrans = map.cameraController.transform;
+                GameObject camera = new GameObject("WorldCamera");
+                camera.tag = "MainCamera";
+                camera.transform.parent = map.cameraController.transform;
+                camera.transform.localPosition = new Vector3(0, 3, 0);
+                map.buildingClicker = new GameObject("BuildingClicker").AddComponent<WorldBuildingClicker>();
+                map.buildingClicker.chooseCam = camera.AddComponent<Camera>();
+                map.buildingClicker.uiCam = map.buildingClicker.uiTipCam = ui.transform.parent.GetComponentInChildren<Camera>();
+                map.buildingClicker.uiLayerMask = map.buildingClicker.uiTipLayerMask = 1 << LayerMask.NameToLayer("UI");
+                int layer = LayerMask.NameToLayer("Building");
+                map.buildingClicker.layerMask = 1 << layer;
+                map.buildings = new System.Collections.Generic.List<WorldBuilding>();
+                for (int i = 0; i < 15; i++)
+                {
+                    WorldBuilding building = new GameObject("Building" + i).AddComponent<WorldBuilding>();
+                    building.index = i;
+                    building.gameObject.layer = layer;
+                    building.transform.position = Quaternion.Euler(0, i * 24, 0) * new Vector3(0, 3, 40);
+                    building.gameObject.AddComponent<BoxCollider>().size = new Vector3(8, 8, 8);
+                    map.buildings.Add(building);
+                }
             });
             Engine.RegisterScene("BattleMap", () =>
             {
