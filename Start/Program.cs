@@ -14,7 +14,8 @@ namespace Start
     /// at the Assets folder beside it, registers the scene builders, loads loginScene and runs frames in real
     /// time, reading one command a line from standard input:
     ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | tap PATH | drag DX | wait SECONDS | quit
-    /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names.
+    /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names; with
+    /// --update URL the build checks the version file at URL and downloads the newer data it names.
     /// </summary>
     public static class Program
     {
@@ -25,6 +26,15 @@ namespace Start
             Engine.PersistentPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(home, "Persistent");
             GameServerStandIn.StandInServer server = null;
             if (Array.IndexOf(args, "--server") >= 0) server = StartServer(home);
+            int update = Array.IndexOf(args, "--update");
+            if (update >= 0 && update + 1 < args.Length)
+            {
+                // a build that takes its data from an update source: the package holds the first chapter, the
+                // version file at this address names the newer data and chapters
+                GameCore.singleTon().updateEnabled = true;
+                GameCore.singleTon().isFullPackage = false;
+                GameConfig.Instance.resourceURL = args[update + 1];
+            }
             try
             {
                 Scenes.Register();

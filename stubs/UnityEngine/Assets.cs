@@ -325,6 +325,10 @@ namespace UnityEngine
         {
             try
             {
+                // a package's assets, as the Android player reads them: jar:file://<dataPath>!/assets/ is its StreamingAssets
+                int inJar = address.IndexOf("!/assets/", StringComparison.Ordinal);
+                if (address.StartsWith("jar:file://", StringComparison.Ordinal) && inJar > 0)
+                    address = Path.Combine(address.Substring(11, inJar - 11), "StreamingAssets", address.Substring(inJar + 9));
                 if (address.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !address.Contains("://"))
                 {
                     string path = address.Contains("://") ? new Uri(address).LocalPath : address;

@@ -168,6 +168,8 @@ namespace UnityEngine
             // a type already on the path is not made again: the field is the ancestor that carries it, as a
             // prefab's back reference would be
             if (component && path.Contains(t)) return parent.GetComponentInParent(t);
+            // an abstract kind (a UITweener field) is the one of that kind that the object itself carries, if any
+            if (component && t.IsAbstract) { Component[] own = parent.GetComponents(t); return own.Length > 0 ? own[0] : null; }
             if (component && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
             GameObject child = new GameObject(name, parent.isAsset);
             child.isPlaceholder = true;
