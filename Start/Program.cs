@@ -13,19 +13,21 @@ namespace Start
     /// The start: does what the host (the Unity player) would do and no more. It points the engine stand-in
     /// at the Assets folder beside it, registers the scene builders, loads loginScene and runs frames in real
     /// time, reading one command a line from standard input:
-    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | tap PATH | drag DX | wait SECONDS | quit
+    ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | tap PATH | drag DX | drop | wait SECONDS | quit
     /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names; with
     /// --update URL the build checks the version file at URL and downloads the newer data it names.
     /// </summary>
     public static class Program
     {
+        /// <summary>The server stand-in that --server runs, if any.</summary>
+        static GameServerStandIn.StandInServer Server;
+
         public static int Main(string[] args)
         {
             string home = AppContext.BaseDirectory;
             Engine.AssetsPath = Path.Combine(home, "Assets");
             Engine.PersistentPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(home, "Persistent");
-            GameServerStandIn.StandInServer server = null;
-            if (Array.IndexOf(args, "--server") >= 0) server = StartServer(home);
+            if (Array.IndexOf(args, "--server") >= 0) Server = StartServer(home);
             int update = Array.IndexOf(args, "--update");
             if (update >= 0 && update + 1 < args.Length)
             {
@@ -43,7 +45,7 @@ namespace Start
             }
             finally
             {
-                if (server != null) server.Dispose();
+                if (Server != null) Server.Dispose();
             }
             return 0;
         }
@@ -122,6 +124,10 @@ namespace Start
                     FingerGestures.RaiseDragBegin(Vector2.zero, Vector2.zero);
                     FingerGestures.RaiseDragMove(new Vector2(dx, 0), new Vector2(dx, 0));
                     FingerGestures.RaiseDragEnd(new Vector2(dx, 0));
+                    break;
+                case "drop":
+                    // the connection to the game server drops: the server stand-in forgets the sessions
+                    if (Server != null) Server.DropSessions();
                     break;
                 case "click":
                 case "send":

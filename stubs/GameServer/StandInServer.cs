@@ -5,7 +5,8 @@
 // Each request is answered from the reply file for its action or cmd (replies/<action>.json, replies/<cmd>.json),
 // merged over the request's own fields, with codeState 0 unless the file sets it; a cmd with no reply file gets
 // codeState 1 and an errorInfo. In a reply file, "$PLAYER_NAME" stands for the name of the player the request names, "$GAME_PORT" for the game server's port and $HTTP_PORT for the login server's. The only state
-// kept is what the login needs: the accounts registered and the player each account has created.
+// kept is what the login needs: the accounts registered, the player each account has created, and the players with
+// a session (a token, cmd 1006); a player's request without one gets the relogin reply, cmd 201.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace GameServerStandIn
     public sealed class StandInServer : IDisposable
     {
         const string DesKey = "REPLACE_WITH_DES_KEY";
-        const int CmdLogin = 100, CmdCreatePlayer = 1000;
+        const int CmdLogin = 100, CmdCreatePlayer = 1000, CmdToken = 1006, CmdRelogin = 201;
 
         readonly string repliesDir;
         readonly HttpListener http = new HttpListener();
@@ -31,6 +32,8 @@ namespace GameServerStandIn
         readonly ConcurrentDictionary<string, string> passwords = new ConcurrentDictionary<string, string>();
         readonly ConcurrentDictionary<string, JsonObject> players = new ConcurrentDictionary<string, JsonObject>();
         long nextPlayerId = 10001;
+        /// <summary>The players that took a session (a token, cmd 1006) since the server started or dropped them.</summary>
+        readonly ConcurrentDictionary<string, bool> sessions = new ConcurrentDictionary<string, bool>();
 
         public int HttpPort { get; private set; }
         public int GamePort { get; private set; }
@@ -111,8 +114,16 @@ namespace GameServerStandIn
             return Answer(action, form) ?? Error(form, 6, "no such action: " + action);
         }
 
+        /// <summary>The connection drops: the players' sessions are gone, as after the game server restarts.</summary>
+        public void DropSessions() { sessions.Clear(); }
+
         JsonObject GameAnswer(int cmd, JsonObject request)
         {
+            // a player's request without a session is told to log in again (cmd 201), and a token opens one
+            string sessionOf = request["playerId"] == null ? null : request["playerId"].ToString();
+            if (cmd == CmdToken && sessionOf != null) sessions[sessionOf] = true;
+            else if (sessionOf != null && cmd != CmdLogin && cmd != CmdCreatePlayer && !sessions.ContainsKey(sessionOf))
+                return new JsonObject { ["cmd"] = CmdRelogin, ["codeState"] = 0 };
             JsonObject reply = Answer(cmd.ToString(), request);
             if (reply == null) { Console.Error.WriteLine("stand-in server: no reply file for cmd " + cmd); return Error(request, 1, "cmd " + cmd + " is not served"); }
             string account = (string)request["digitalId"] ?? "";

@@ -1,7 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The world map's own parts (#26): its buildings open their functions, the map turns, the resource bar follows the windows.</summary>
+/// <summary>
+/// The world map's own parts (#26): its buildings open their functions, the map turns, the resource bar follows
+/// the windows; and a dropped session logs in again.
+/// </summary>
 public class WorldMapJobTests
 {
     static void Tap(string building)
@@ -48,6 +51,31 @@ public class WorldMapJobTests
             Assert.Null(GameHost.Find("WorldUI/EnergyObj"));
             GameHost.Find("EnchantPanel(Clone)").SendMessage("OnCloseButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("WorldUI/DiamondObj") != null && GameHost.Find("WorldUI/EnergyObj") != null));
+        }
+    }
+
+    [Fact]
+    public void AfterADroppedSessionTheServersReloginBringsTheTokenBackAndTheNextRequestIsAnswered()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            host.Server.DropSessions();
+            int before = host.Server.Log.Count;
+            // the mail list's request is answered with the relogin: the client asks for a new token, quietly
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 27);
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Count >= before + 2));
+            GameHost.Settle();
+            Assert.Equal("1006", System.Linq.Enumerable.Last(host.Server.Log));
+            Assert.False(Singleton<NetworkManager>.Instance.isReconnect);
+            Assert.Null(GameHost.Find("MailItem(Clone)[0]"));
+            Assert.Null(GameHost.Find("DlgTipWait(Clone)"));
+            Assert.Equal(GameStateType.WorldMapState, Singleton<GameStateManager>.Instance.currentState);
+
+            GameHost.Find("MailPanel(Clone)").SendMessage("OnCloseButton");
+            GameHost.Settle();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 27);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("MailItem(Clone)[2]/NameLabel") == "Thanks"));
         }
     }
 }
