@@ -28,6 +28,8 @@ namespace Start
             Engine.AssetsPath = Path.Combine(home, "Assets");
             Engine.PersistentPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(home, "Persistent");
             if (Array.IndexOf(args, "--server") >= 0) Server = StartServer(home);
+            // a build that keeps its log: the day's file under the log folder
+            if (Array.IndexOf(args, "--log-files") >= 0) Debugger.LogFiles = true;
             int update = Array.IndexOf(args, "--update");
             if (update >= 0 && update + 1 < args.Length)
             {
