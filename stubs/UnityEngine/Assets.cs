@@ -149,6 +149,7 @@ namespace UnityEngine
                 for (int i = 1; i < parts.Length; i++)
                 {
                     if (parts[i].StartsWith("-")) { inactive.Add(parts[i].Substring(1)); continue; }
+                    if (parts[i].Contains("+")) continue;
                     int eq = parts[i].IndexOf('=');
                     if (eq > 0) { lengths[parts[i].Substring(0, eq)] = int.Parse(parts[i].Substring(eq + 1)); continue; }
                     Type t = Engine.FindType(parts[i]);
@@ -156,6 +157,20 @@ namespace UnityEngine
                     go.AddComponent(t);
                 }
                 Serialization.FillFields(go, lengths);
+                // field+Component: the blank child made for that object field also carries that component, as a
+                // script sits on a child object of a saved prefab
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    string part = parts[i];
+                    int plus = part.IndexOf('+');
+                    if (plus <= 0) continue;
+                    Type ct = Engine.FindType(part.Substring(plus + 1));
+                    Transform child = null;
+                    foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+                        if (t.name == part.Substring(0, plus)) { child = t; break; }
+                    if (ct == null || child == null) { Debug.LogError("prefabs.txt: no " + part + " for " + path); continue; }
+                    Serialization.FillComponent(child.gameObject.AddComponent(ct), lengths);
+                }
                 foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
                     if (inactive.Contains(t.name)) t.gameObject.SetActive(false);
                 return go;
