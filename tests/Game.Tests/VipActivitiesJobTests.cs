@@ -194,11 +194,16 @@ public class VipActivitiesJobTests
     }
 
     [Fact]
-    public void TheWheelStopsOnTheDrawnSlotAndAddsItsRecord()
+    public void TheWheelThatAnAdvertLeadsToStopsOnTheDrawnSlotAndAddsItsRecord()
     {
         using (new GameHost())
         {
-            OpenActivity("Lucky wheel");
+            // the third advert opens the activities on the wheel
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("showActivitesTipsPanel");
+            GameHost.Find("ActivitiesTipPanel(Clone)").SendMessage("OnCloseButton");
+            GameHost.Find("ActivitiesTipPanel(Clone)").SendMessage("OnCloseButton");
+            GameHost.Find("ActivitiesTipPanel(Clone)/mADItem").SendMessage("OnButtonClick");
             const string Wheel = Activities + "LotteryPanel(Clone)";
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Wheel + "/items5/RechargeActivitiesGift(Clone)") != null));
             Assert.Equal("3", GameHost.Text(Wheel + "/items2/RechargeActivitiesGift(Clone)/CountLabel"));
