@@ -183,7 +183,8 @@ public class BagJobTests
             GameHost.Find("NormalShopPanel(Clone)").SendMessage("OnCloseButton");
 
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
-            GameHost.Find("HandBookListPanel(Clone)/mGrid/HandBookItem(Clone)[0]").SendMessage("OnClickItem");
+            int ragnar = Enumerable.Range(0, 7).First(i => GameHost.Text("HandBookItem(Clone)[" + i + "]/NameLabel") == "Ragnar");
+            GameHost.Find("HandBookListPanel(Clone)/mGrid/HandBookItem(Clone)[" + ragnar + "]").SendMessage("OnClickItem");
             GameHost.Settle(0.2);
             GameHost.Find("HandBookInfoPanel(Clone)/HeroStone").SendMessage("OnItemClick");
             Assert.Equal("Ragnar's soul stone", GameHost.Text("DlgItemInfo(Clone)/NameLabel"));

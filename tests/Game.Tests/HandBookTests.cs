@@ -10,6 +10,9 @@ public class HandBookTests
 
     static string Item(int i) { return List + "/mGrid/HandBookItem(Clone)[" + i + "]"; }
 
+    /// <summary>Where the list shows this hero (the world map's red points sort the heroes that can be summoned first).</summary>
+    static int IndexOf(string hero) { return Enumerable.Range(0, 7).First(i => GameHost.Text(Item(i) + "/NameLabel") == hero); }
+
     static void OpenHero(int listIndex)
     {
         GameHost.Find(Item(listIndex)).SendMessage("OnClickItem");
@@ -51,7 +54,7 @@ public class HandBookTests
         {
             GameHost.EnterWorldMap();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
-            OpenHero(6);
+            OpenHero(IndexOf("Oskar"));
             GameHost.Find(Info).SendMessage("OnComposeButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Tip() == "Hero summoned!"));
 
@@ -81,7 +84,7 @@ public class HandBookTests
         {
             GameHost.EnterWorldMap();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
-            OpenHero(6);
+            OpenHero(IndexOf("Oskar"));
             HandBookInfoPanel panel = GameHost.Find(Info).GetComponent<HandBookInfoPanel>();
             Assert.True(panel.ComposeButton.isEnabled);
             Assert.NotNull(GameHost.Find(Info + "/ColorTips0"));
@@ -122,10 +125,11 @@ public class HandBookTests
             GameHost.EnterWorldMap();
             HeroCardData.RemoveHeroCard(1002);
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 19);
-            Assert.Equal("Summoned before", GameHost.Text(Item(1) + "/StateLabel"));
-            Assert.NotNull(GameHost.Find(Item(1) + "/TipsSprite"));
+            int lyra = IndexOf("Lyra");
+            Assert.Equal("Summoned before", GameHost.Text(Item(lyra) + "/StateLabel"));
+            Assert.NotNull(GameHost.Find(Item(lyra) + "/TipsSprite"));
 
-            OpenHero(1);
+            OpenHero(lyra);
             Assert.Equal("Lyra", GameHost.Text(Info + "/NameLabel"));
             Assert.Null(GameHost.Find(Info + "/HeroIconGroup1/MaskSprite"));
             Assert.NotNull(GameHost.Find(Info + "/HeroIconGroup2/MaskSprite"));
