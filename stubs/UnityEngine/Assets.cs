@@ -1,7 +1,9 @@
 // Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
 // Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
 // Assets/Resources/prefabs.txt ("path Component Component ... field=N -name"; field=N: a list length, or a number
-// field's value; -name: the object of that name starts inactive, as a prefab saves it); anything else is a blank placeholder.
+// field's value; field=text: a string field's value; clip:Name=length,function@time,...: a clip of the Animation in
+// the prefab, with its events; -name: the object of that name starts inactive, as a prefab saves it); anything else is a
+// blank placeholder.
 // An AssetBundle is a zip file of assets (a ScriptableObject asset is JSON: its fields plus "m_Script").
 // WWW does real HTTP and file:// reads.
 using System;
@@ -145,12 +147,20 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(Path.GetFileName(path), true);
                 Dictionary<string, int> lengths = new Dictionary<string, int>();
+                Dictionary<string, string> texts = new Dictionary<string, string>();
+                Serialization.Texts.Add(lengths, texts);
                 List<string> inactive = new List<string>();
                 for (int i = 1; i < parts.Length; i++)
                 {
                     if (parts[i].StartsWith("-")) { inactive.Add(parts[i].Substring(1)); continue; }
                     int eq = parts[i].IndexOf('=');
-                    if (eq > 0) { lengths[parts[i].Substring(0, eq)] = int.Parse(parts[i].Substring(eq + 1)); continue; }
+                    if (eq > 0)
+                    {
+                        string value = parts[i].Substring(eq + 1);
+                        if (int.TryParse(value, out int n)) lengths[parts[i].Substring(0, eq)] = n;
+                        else texts[parts[i].Substring(0, eq)] = value;
+                        continue;
+                    }
                     Type t = Engine.FindType(parts[i]);
                     if (t == null) { Debug.LogError("prefabs.txt: no component " + parts[i] + " for " + path); continue; }
                     go.AddComponent(t);

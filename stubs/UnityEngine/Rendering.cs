@@ -424,6 +424,25 @@ namespace UnityEngine
         public float length { get; set; } = 1f;
         public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
+        readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
+        public AnimationEvent[] events
+        {
+            get { return eventList.ToArray(); }
+            set { eventList.Clear(); if (value != null) eventList.AddRange(value); }
+        }
+        public void AddEvent(AnimationEvent evt) { eventList.Add(evt); }
+    }
+
+    /// <summary>A clip's event: at its time the function of that name is sent to the scripts beside the playing Animation.</summary>
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
+        public string stringParameter { get; set; }
+        public float floatParameter { get; set; }
+        public int intParameter { get; set; }
+        public Object objectReferenceParameter { get; set; }
+        public SendMessageOptions messageOptions { get; set; }
     }
 
     public class AnimationState
@@ -495,12 +514,30 @@ namespace UnityEngine
 
         void Update()
         {
-            foreach (AnimationState s in states)
+            foreach (AnimationState s in states.ToArray())
             {
                 if (!s.enabled) continue;
+                float from = s.time;
                 s.time += Time.deltaTime * s.speed;
                 WrapMode m = s.wrapMode == WrapMode.Default ? (s.clip != null ? s.clip.wrapMode : WrapMode.Default) : s.wrapMode;
-                if (s.time >= s.length && m != WrapMode.Loop && m != WrapMode.PingPong && m != WrapMode.ClampForever) s.enabled = false;
+                bool loops = m == WrapMode.Loop || m == WrapMode.PingPong;
+                if (s.time >= s.length && !loops && m != WrapMode.ClampForever) s.enabled = false;
+                if (s.clip != null) FireEvents(s.clip, from, s.time, s.length, loops);
+            }
+        }
+
+        /// <summary>Sends the clip's events whose time the play passed this frame (from its start on the first frame), as Unity does.</summary>
+        void FireEvents(AnimationClip c, float from, float to, float length, bool loops)
+        {
+            foreach (AnimationEvent e in c.events)
+            {
+                if (e == null || string.IsNullOrEmpty(e.functionName)) continue;
+                bool passed = loops && length > 0f
+                    ? Mathf.Floor((to - e.time) / length) > Mathf.Floor((from - e.time) / length) || (from == 0f && e.time == 0f)
+                    : (e.time > from || (from == 0f && e.time == 0f)) && e.time <= to;
+                if (!passed || !this || !gameObject) continue;
+                if (e.stringParameter != null) gameObject.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.DontRequireReceiver);
+                else gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
             }
         }
     }

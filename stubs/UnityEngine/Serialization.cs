@@ -14,6 +14,9 @@ namespace UnityEngine
     {
         static readonly Assembly engine = typeof(Object).Assembly;
         static readonly Dictionary<Type, List<FieldInfo>> fieldCache = new Dictionary<Type, List<FieldInfo>>();
+        /// <summary>A prefab line's text values (field=text, clip:Name=...), kept beside its lengths.</summary>
+        internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IDictionary<string, int>, Dictionary<string, string>> Texts
+            = new System.Runtime.CompilerServices.ConditionalWeakTable<IDictionary<string, int>, Dictionary<string, string>>();
 
         /// <summary>The fields Unity would keep for this type, base classes first.</summary>
         public static List<FieldInfo> SerializedFields(Type type)
@@ -112,6 +115,9 @@ namespace UnityEngine
 
         static void FillComponent(Component c, IDictionary<string, int> lengths, HashSet<Type> path)
         {
+            Dictionary<string, string> texts = null;
+            if (lengths != null) Texts.TryGetValue(lengths, out texts);
+            if (c is Animation anim && texts != null) AddClips(anim, texts);
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
                 if (f.DeclaringType.Assembly == engine) continue;
@@ -146,8 +152,27 @@ namespace UnityEngine
                 else if ((ft == typeof(float) || ft == typeof(int)) && lengths != null && lengths.TryGetValue(f.Name, out int value))
                     f.SetValue(c, Convert.ChangeType(value, ft));
                 // as Unity serializes a script, a string is never null (nor one inside a serializable class field)
+                // field=text on a string field: the value the prefab's inspector gives it
+                else if (ft == typeof(string) && texts != null && texts.TryGetValue(f.Name, out string text)) f.SetValue(c, text);
                 else if (ft == typeof(string) && v == null) f.SetValue(c, "");
                 else if (v != null && ft.IsClass && ft.IsSerializable && ft.Assembly != engine) BlankStrings(v, 0);
+            }
+        }
+
+        /// <summary>The clips a prefab line gives its model's Animation: "clip:Name=length,function@time,...".</summary>
+        static void AddClips(Animation anim, Dictionary<string, string> texts)
+        {
+            foreach (KeyValuePair<string, string> kv in texts)
+            {
+                if (!kv.Key.StartsWith("clip:") || anim.GetClip(kv.Key.Substring(5)) != null) continue;
+                string[] items = kv.Value.Split(',');
+                AnimationClip clip = new AnimationClip { name = kv.Key.Substring(5), length = float.Parse(items[0], System.Globalization.CultureInfo.InvariantCulture) };
+                for (int i = 1; i < items.Length; i++)
+                {
+                    int at = items[i].IndexOf('@');
+                    clip.AddEvent(new AnimationEvent { functionName = items[i].Substring(0, at), time = float.Parse(items[i].Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture) });
+                }
+                anim.AddClip(clip, clip.name);
             }
         }
 

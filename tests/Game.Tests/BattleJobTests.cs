@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,43 @@ public class BattleJobTests
             // The critical chance and the level gap stay within the constants' bounds.
             Assert.InRange(Formulas.calculatePhysicalCrital(1000f, 5), 0f, c.conMaxCriticalRate);
             Assert.InRange(Formulas.calculateLevelDelta(30, 1), -c.conMaxLvGap, c.conMaxLvGap);
+        }
+    }
+
+    static List<Hero> Friends() { return Singleton<HeroManager>.Instance.getFriends(); }
+    static List<Hero> Enemies() { return Singleton<HeroManager>.Instance.getEnemies(); }
+
+    [Fact]
+    public void RagnarsSecondAndThirdSkillsFireInTheFightAndLeaveTheirBuffs()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // Ragnar (skills 2 and 3 learned), Lyra (skill 2) and Torvin
+            Fight(OpenFormationOfLevelOneOne(), "0", "1", "2");
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Hero ragnar = Friends().Find(h => h.property.heroID == 1001);
+            Assert.Equal(100122, SkillDataStore.getDataByLevelAndPrototypeID(ragnar.property.secondSkillLevel, ragnar.property.secondSkillId).skillID);
+            // skill 2 poisons the monster it strikes; skill 3 gives Ragnar Might
+            Assert.True(GameHost.RunUntil(() => Enemies().Exists(e => e.buffManager.hasBuff(30001)), 30));
+            Assert.True(GameHost.RunUntil(() => ragnar.buffManager.hasBuff(30002), 30));
+        }
+    }
+
+    [Fact]
+    public void AHeroStrikesOnceAnAttackInterval()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3", "4", "5");
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Hero sela = Friends()[0];
+            List<float> strikes = new List<float>();
+            sela.animationTrigger.skillAniActiveEvent += () => strikes.Add(Time.time);
+            Assert.True(GameHost.RunUntil(() => strikes.Count >= 4, 30));
+            for (int i = 1; i < strikes.Count; i++)
+                Assert.True(strikes[i] - strikes[i - 1] >= sela.property.attackInterval - 0.05f, "strike " + i + " after " + (strikes[i] - strikes[i - 1]));
         }
     }
 }
