@@ -135,4 +135,56 @@ public class BattleJobTests
                 Assert.True(strikes[i] - strikes[i - 1] >= sela.property.attackInterval - 0.05f, "strike " + i + " after " + (strikes[i] - strikes[i - 1]));
         }
     }
+
+    /// <summary>A side's hero made from the owned card, as a battle makes it; it stands until told.</summary>
+    static Hero MakeHero(HeroGroup group, int heroID)
+    {
+        Hero hero = Singleton<HeroManager>.Instance.createHero(group, HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(heroID), 0));
+        hero.configHero(HeroPropertyConfig.configFromHeroCard(HeroCardData.getHeroCardUnitData(heroID)), false);
+        return hero;
+    }
+
+    /// <summary>Runs frames for these seconds of game time.</summary>
+    static void Play(float seconds)
+    {
+        for (int i = Mathf.RoundToInt(seconds / 0.05f); i > 0; i--) Engine.Frame(0.05f);
+    }
+
+    [Fact]
+    public void PoisonHurtsEachSecondOfItsTimeAndMightRaisesAttackUntilItEnds()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Hero ragnar = MakeHero(HeroGroup.Friend, 1001);
+            Hero lyra = MakeHero(HeroGroup.Enemy, 1002);
+            Skill skill = Singleton<SkillManager>.Instance.createSkill(10012, ragnar.property.heroModelID);
+            skill.master = ragnar;
+
+            // Poison: 20 plus half Ragnar's magical attack as a magical hit through Lyra's armour, once at once and then each second of its 3.5.
+            float matk = ragnar.property.getProperty(HeroAttributeType.MagicalAttack);
+            float tick = Formulas.calculateMagicalDamage(lyra.property.getProperty(HeroAttributeType.MagicalArmor), matk, ragnar.property.getProperty(HeroAttributeType.MagicalArmorPierce),
+                Formulas.calculateSkillDamage(20f, 0.5f, matk, false), 0f, ragnar.property.getProperty(HeroAttributeType.CritalStrength));
+            float hp = lyra.property.hp;
+            lyra.buffManager.addABuff(30001, skill);
+            Assert.True(lyra.buffManager.hasBuff(30001));
+            Assert.InRange(hp - lyra.property.hp, 0.95f * tick, 1.05f * tick);
+            Play(5f);
+            Assert.False(lyra.buffManager.hasBuff(30001));
+            Assert.InRange(hp - lyra.property.hp, 4 * 0.95f * tick, 4 * 1.05f * tick);
+            Assert.Equal(hp - lyra.property.hp, ragnar.property.magicalDamage, 2);
+
+            // Might: 10 more physical attack while it lasts; cast again it takes the place of the first, not adding to it.
+            float atk = ragnar.property.getProperty(HeroAttributeType.PhysicalAttack);
+            ragnar.buffManager.addABuff(30002, skill);
+            Play(2f);
+            ragnar.buffManager.addABuff(30002, skill);
+            Assert.Equal(atk + 10f, ragnar.property.getProperty(HeroAttributeType.PhysicalAttack));
+            Play(4f);
+            Assert.True(ragnar.buffManager.hasBuff(30002));
+            Play(1.5f);
+            Assert.False(ragnar.buffManager.hasBuff(30002));
+            Assert.Equal(atk, ragnar.property.getProperty(HeroAttributeType.PhysicalAttack));
+        }
+    }
 }
