@@ -99,6 +99,26 @@ public class BattleJobTests
         }
     }
 
+    [Fact]
+    public void TheHurtStatisticsShowEachHerosDamageAfterTheFight()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("LosePanel(Clone)") != null, 60));
+            GameHost.Find("LosePanel(Clone)").SendMessage("showDamage");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("HurtStatisticsPanel(Clone)") != null));
+            Hero sela = Friends()[0];
+            Assert.Equal("Sela", GameHost.Text("HurtStatisticsPanel(Clone)/FriendCells0/tHeroCell/labelName"));
+            Assert.Equal(Mathf.Round(sela.property.totalDamage).ToString(), GameHost.Text("HurtStatisticsPanel(Clone)/FriendCells0/HurtValueLabel"));
+            Assert.True(sela.property.totalDamage > 0);
+            Assert.Null(GameHost.Find("HurtStatisticsPanel(Clone)/FriendCells1/ShowObject"));
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(Mathf.Round(Enemies()[i].property.totalDamage).ToString(), GameHost.Text("HurtStatisticsPanel(Clone)/EmeryCells" + i + "/HurtValueLabel"));
+        }
+    }
+
     static List<Hero> Friends() { return Singleton<HeroManager>.Instance.getFriends(); }
     static List<Hero> Enemies() { return Singleton<HeroManager>.Instance.getEnemies(); }
 
