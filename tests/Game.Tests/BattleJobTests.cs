@@ -119,6 +119,37 @@ public class BattleJobTests
         }
     }
 
+    [Fact]
+    public void ANewPlayerWatchesTheShowBattleFromLoginAndThenTheWorldMapOpens()
+    {
+        using (new GameHost())
+        {
+            // a player who has not seen the opening show: guide 999 is not among the finished ones
+            Engine.LoadScene("loginScene");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("registerPanel/nameInput") != null));
+            GameHost.Settle(1);
+            GameHost.Type("registerPanel/nameInput", "bob");
+            GameHost.Type("registerPanel/passInput", "secret");
+            GameHost.Type("registerPanel/repassInput", "secret");
+            GameHost.Find("LoginScene").SendMessage("RegisterEvent");
+            Assert.True(GameHost.RunUntil(() => (GameHost.Text("currentServer/nameLabel") ?? "").Contains("Stand-in")));
+            GameHost.Find("LoginScene").SendMessage("StartGame");
+            Assert.True(GameHost.RunUntil(() => Singleton<GuideManager>.Instance.closeList.Remove(999), 30));
+
+            // the show's own two sides fight: Kade and Mira against Ragnar and Lyra
+            Assert.True(GameHost.RunUntil(() => Singleton<GameStateManager>.Instance.currentState == GameStateType.ShowBattleMapState
+                && Singleton<HeroManager>.Instance.getAllHeroes().Count == 4, 30));
+            Assert.Equal(new[] { 1005, 1006 }, Friends().ConvertAll(h => h.property.heroID).ToArray());
+            Assert.Equal(new[] { 1001, 1002 }, Enemies().ConvertAll(h => h.property.heroID).ToArray());
+            Assert.True(GameHost.RunUntil(() => Enemies().TrueForAll(h => h.property.hp <= 0), 60));
+
+            // the show ends, the intro counts as seen and the world map opens with the player's own heroes again
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "bob", 60));
+            Assert.Contains(999, Singleton<GuideManager>.Instance.closeList);
+            Assert.NotNull(HeroCardData.getHeroCardUnitData(1001));
+        }
+    }
+
     static List<Hero> Friends() { return Singleton<HeroManager>.Instance.getFriends(); }
     static List<Hero> Enemies() { return Singleton<HeroManager>.Instance.getEnemies(); }
 
