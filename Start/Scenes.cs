@@ -41,6 +41,9 @@ namespace Start
                 // the result panels the scene's BattleUI points at, and the boxes jumping texts and icons go in
                 Field(ui, "winPanelPrefab", Resources.Load("UIs/GameLogicUIs/BattleMap/ResultPanels/WinPanel"));
                 Field(ui, "losePanelPrefab", Resources.Load("UIs/GameLogicUIs/BattleMap/ResultPanels/LosePanel"));
+                // the auto sign and the speed label sit on their buttons, which a show battle hides
+                Field(ui, "autoSign", Child(Child(ui.gameObject, "autoButton"), "autoSign"));
+                Field(ui, "labelSpeed", Child(Child(ui.gameObject, "speedButton"), "labelSpeed").AddComponent<UILabel>());
                 new GameObject("JumpTextBox").transform.parent = ui.transform.parent;
                 new GameObject("JumpIconBox").transform.parent = ui.transform.parent;
             });
@@ -58,6 +61,14 @@ namespace Start
         static void Field(Component c, string name, Object value)
         {
             c.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(c, value);
+        }
+
+        /// <summary>A new child of that name.</summary>
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.parent = parent.transform;
+            return child;
         }
 
         /// <summary>A side's parent with its anchors, rows of places one behind another (away from the other side).</summary>
