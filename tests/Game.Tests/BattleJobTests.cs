@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,146 @@ public class BattleJobTests
             // The critical chance and the level gap stay within the constants' bounds.
             Assert.InRange(Formulas.calculatePhysicalCrital(1000f, 5), 0f, c.conMaxCriticalRate);
             Assert.InRange(Formulas.calculateLevelDelta(30, 1), -c.conMaxLvGap, c.conMaxLvGap);
+        }
+    }
+
+    [Fact]
+    public void TheHurtStatisticsShowEachHerosDamageAfterTheFight()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("LosePanel(Clone)") != null, 60));
+            GameHost.Find("LosePanel(Clone)").SendMessage("showDamage");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("HurtStatisticsPanel(Clone)") != null));
+            Hero sela = Friends()[0];
+            Assert.Equal("Sela", GameHost.Text("HurtStatisticsPanel(Clone)/FriendCells0/tHeroCell/labelName"));
+            Assert.Equal(Mathf.Round(sela.property.totalDamage).ToString(), GameHost.Text("HurtStatisticsPanel(Clone)/FriendCells0/HurtValueLabel"));
+            Assert.True(sela.property.totalDamage > 0);
+            Assert.Null(GameHost.Find("HurtStatisticsPanel(Clone)/FriendCells1/ShowObject"));
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(Mathf.Round(Enemies()[i].property.totalDamage).ToString(), GameHost.Text("HurtStatisticsPanel(Clone)/EmeryCells" + i + "/HurtValueLabel"));
+        }
+    }
+
+    [Fact]
+    public void ANewPlayerWatchesTheShowBattleFromLoginAndThenTheWorldMapOpens()
+    {
+        using (new GameHost())
+        {
+            // a player who has not seen the opening show: guide 999 is not among the finished ones
+            Engine.LoadScene("loginScene");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("registerPanel/nameInput") != null));
+            GameHost.Settle(1);
+            GameHost.Type("registerPanel/nameInput", "bob");
+            GameHost.Type("registerPanel/passInput", "secret");
+            GameHost.Type("registerPanel/repassInput", "secret");
+            GameHost.Find("LoginScene").SendMessage("RegisterEvent");
+            Assert.True(GameHost.RunUntil(() => (GameHost.Text("currentServer/nameLabel") ?? "").Contains("Stand-in")));
+            GameHost.Find("LoginScene").SendMessage("StartGame");
+            Assert.True(GameHost.RunUntil(() => Singleton<GuideManager>.Instance.closeList.Remove(999), 30));
+
+            // the show's own two sides fight: Kade and Mira against Ragnar and Lyra
+            Assert.True(GameHost.RunUntil(() => Singleton<GameStateManager>.Instance.currentState == GameStateType.ShowBattleMapState
+                && Singleton<HeroManager>.Instance.getAllHeroes().Count == 4, 30));
+            Assert.Equal(new[] { 1005, 1006 }, Friends().ConvertAll(h => h.property.heroID).ToArray());
+            Assert.Equal(new[] { 1001, 1002 }, Enemies().ConvertAll(h => h.property.heroID).ToArray());
+            Assert.True(GameHost.RunUntil(() => Enemies().TrueForAll(h => h.property.hp <= 0), 60));
+
+            // the show ends, the intro counts as seen and the world map opens with the player's own heroes again
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "bob", 60));
+            Assert.Contains(999, Singleton<GuideManager>.Instance.closeList);
+            Assert.NotNull(HeroCardData.getHeroCardUnitData(1001));
+        }
+    }
+
+    static List<Hero> Friends() { return Singleton<HeroManager>.Instance.getFriends(); }
+    static List<Hero> Enemies() { return Singleton<HeroManager>.Instance.getEnemies(); }
+
+    [Fact]
+    public void RagnarsSecondAndThirdSkillsFireInTheFightAndLeaveTheirBuffs()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // Ragnar (skills 2 and 3 learned), Lyra (skill 2) and Torvin
+            Fight(OpenFormationOfLevelOneOne(), "0", "1", "2");
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Hero ragnar = Friends().Find(h => h.property.heroID == 1001);
+            Assert.Equal(100122, SkillDataStore.getDataByLevelAndPrototypeID(ragnar.property.secondSkillLevel, ragnar.property.secondSkillId).skillID);
+            // skill 2 poisons the monster it strikes; skill 3 gives Ragnar Might
+            Assert.True(GameHost.RunUntil(() => Enemies().Exists(e => e.buffManager.hasBuff(30001)), 30));
+            Assert.True(GameHost.RunUntil(() => ragnar.buffManager.hasBuff(30002), 30));
+        }
+    }
+
+    [Fact]
+    public void AHeroStrikesOnceAnAttackInterval()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3", "4", "5");
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Hero sela = Friends()[0];
+            List<float> strikes = new List<float>();
+            sela.animationTrigger.skillAniActiveEvent += () => strikes.Add(Time.time);
+            Assert.True(GameHost.RunUntil(() => strikes.Count >= 4, 30));
+            for (int i = 1; i < strikes.Count; i++)
+                Assert.True(strikes[i] - strikes[i - 1] >= sela.property.attackInterval - 0.05f, "strike " + i + " after " + (strikes[i] - strikes[i - 1]));
+        }
+    }
+
+    /// <summary>A side's hero made from the owned card, as a battle makes it; it stands until told.</summary>
+    static Hero MakeHero(HeroGroup group, int heroID)
+    {
+        Hero hero = Singleton<HeroManager>.Instance.createHero(group, HeroDataStore.getModelIdOfAvatarIndex(HeroDataStore.getDataByHeroID(heroID), 0));
+        hero.configHero(HeroPropertyConfig.configFromHeroCard(HeroCardData.getHeroCardUnitData(heroID)), false);
+        return hero;
+    }
+
+    /// <summary>Runs frames for these seconds of game time.</summary>
+    static void Play(float seconds)
+    {
+        for (int i = Mathf.RoundToInt(seconds / 0.05f); i > 0; i--) Engine.Frame(0.05f);
+    }
+
+    [Fact]
+    public void PoisonHurtsEachSecondOfItsTimeAndMightRaisesAttackUntilItEnds()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Hero ragnar = MakeHero(HeroGroup.Friend, 1001);
+            Hero lyra = MakeHero(HeroGroup.Enemy, 1002);
+            Skill skill = Singleton<SkillManager>.Instance.createSkill(10012, ragnar.property.heroModelID);
+            skill.master = ragnar;
+
+            // Poison: 20 plus half Ragnar's magical attack as a magical hit through Lyra's armour, once at once and then each second of its 3.5.
+            float matk = ragnar.property.getProperty(HeroAttributeType.MagicalAttack);
+            float tick = Formulas.calculateMagicalDamage(lyra.property.getProperty(HeroAttributeType.MagicalArmor), matk, ragnar.property.getProperty(HeroAttributeType.MagicalArmorPierce),
+                Formulas.calculateSkillDamage(20f, 0.5f, matk, false), 0f, ragnar.property.getProperty(HeroAttributeType.CritalStrength));
+            float hp = lyra.property.hp;
+            lyra.buffManager.addABuff(30001, skill);
+            Assert.True(lyra.buffManager.hasBuff(30001));
+            Assert.InRange(hp - lyra.property.hp, 0.95f * tick, 1.05f * tick);
+            Play(5f);
+            Assert.False(lyra.buffManager.hasBuff(30001));
+            Assert.InRange(hp - lyra.property.hp, 4 * 0.95f * tick, 4 * 1.05f * tick);
+            Assert.Equal(hp - lyra.property.hp, ragnar.property.magicalDamage, 2);
+
+            // Might: 10 more physical attack while it lasts; cast again it takes the place of the first, not adding to it.
+            float atk = ragnar.property.getProperty(HeroAttributeType.PhysicalAttack);
+            ragnar.buffManager.addABuff(30002, skill);
+            Play(2f);
+            ragnar.buffManager.addABuff(30002, skill);
+            Assert.Equal(atk + 10f, ragnar.property.getProperty(HeroAttributeType.PhysicalAttack));
+            Play(4f);
+            Assert.True(ragnar.buffManager.hasBuff(30002));
+            Play(1.5f);
+            Assert.False(ragnar.buffManager.hasBuff(30002));
+            Assert.Equal(atk, ragnar.property.getProperty(HeroAttributeType.PhysicalAttack));
         }
     }
 }
