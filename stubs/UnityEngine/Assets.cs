@@ -1,7 +1,8 @@
 // Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
 // Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
-// Assets/Resources/prefabs.txt ("path Component Component ... field=N -name"; field=N: a list length, or a number
-// field's value; -name: the object of that name starts inactive, as a prefab saves it); anything else is a blank placeholder.
+// Assets/Resources/prefabs.txt ("path Component Component ... field=N -name +Child/Path:Component:field=N@x,y,z"; field=N:
+// a list length, or a number field's value; -name: the object of that name starts inactive, as a prefab saves it;
+// +...: a named child the prefab holds, with its components, field values and place); anything else is a blank placeholder.
 // An AssetBundle is a zip file of assets (a ScriptableObject asset is JSON: its fields plus "m_Script").
 // WWW does real HTTP and file:// reads.
 using System;
@@ -149,6 +150,7 @@ namespace UnityEngine
                 for (int i = 1; i < parts.Length; i++)
                 {
                     if (parts[i].StartsWith("-")) { inactive.Add(parts[i].Substring(1)); continue; }
+                    if (parts[i].StartsWith("+")) { BuildChild(go, parts[i].Substring(1), path); continue; }
                     int eq = parts[i].IndexOf('=');
                     if (eq > 0) { lengths[parts[i].Substring(0, eq)] = int.Parse(parts[i].Substring(eq + 1)); continue; }
                     Type t = Engine.FindType(parts[i]);
@@ -161,6 +163,50 @@ namespace UnityEngine
                 return go;
             }
             finally { Engine.BuildingAsset = was; }
+        }
+
+        /// <summary>
+        /// A named child a prefab saves ("+Parent/Child:Component:field=N@x,y,z"): the objects along the path, the
+        /// components on the last, its number or enum fields' values and its local position.
+        /// </summary>
+        static void BuildChild(GameObject root, string spec, string path)
+        {
+            Vector3 position = Vector3.zero;
+            int at = spec.IndexOf('@');
+            if (at >= 0)
+            {
+                string[] xyz = spec.Substring(at + 1).Split(',');
+                position = new Vector3(float.Parse(xyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[2], System.Globalization.CultureInfo.InvariantCulture));
+                spec = spec.Substring(0, at);
+            }
+            string[] items = spec.Split(':');
+            Transform t = root.transform;
+            foreach (string name in items[0].Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform c in t.children) if (c.name == name) next = c;
+                if (next == null) { next = new GameObject(name, true).transform; next.parent = t; }
+                t = next;
+            }
+            t.localPosition = position;
+            for (int i = 1; i < items.Length; i++)
+            {
+                int eq = items[i].IndexOf('=');
+                if (eq < 0)
+                {
+                    Type ct = Engine.FindType(items[i]);
+                    if (ct == null) Debug.LogError("prefabs.txt: no component " + items[i] + " for " + path);
+                    else t.gameObject.AddComponent(ct);
+                    continue;
+                }
+                string field = items[i].Substring(0, eq);
+                int value = int.Parse(items[i].Substring(eq + 1));
+                foreach (Component c in t.gameObject.components)
+                {
+                    System.Reflection.FieldInfo f = c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                    if (f != null) f.SetValue(c, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
+                }
+            }
         }
 
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
