@@ -161,6 +161,18 @@ namespace UnityEngine
             }
         }
 
+        static Transform Named(Transform t, string name)
+        {
+            foreach (Transform c in t.children)
+            {
+                if (c.gameObject.isPlaceholder) continue;
+                if (c.name == name) return c;
+                Transform deeper = Named(c, name);
+                if (deeper != null) return deeper;
+            }
+            return null;
+        }
+
         static object MakeBlank(GameObject parent, string name, Type t, IDictionary<string, int> lengths, HashSet<Type> path)
         {
             bool component = typeof(Component).IsAssignableFrom(t);
@@ -169,6 +181,18 @@ namespace UnityEngine
             // prefab's back reference would be
             if (component && path.Contains(t)) return parent.GetComponentInParent(t);
             if (component && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
+            // a child the prefab line names ("+Path/name") is the one the field points at
+            Transform named = Named(parent.transform, name);
+            if (named != null)
+            {
+                if (t == typeof(GameObject)) return named.gameObject;
+                if (t == typeof(Transform)) return named;
+                Component have = named.gameObject.GetComponent(t);
+                if (have != null) return have;
+                Component added = named.gameObject.AddComponent(t);
+                FillComponent(added, lengths, new HashSet<Type>(path) { t });
+                return added;
+            }
             GameObject child = new GameObject(name, parent.isAsset);
             child.isPlaceholder = true;
             child.placeholderLengths = lengths;
