@@ -186,6 +186,18 @@ namespace UnityEngine
             }
         }
 
+        static Transform Named(Transform t, string name)
+        {
+            foreach (Transform c in t.children)
+            {
+                if (c.gameObject.isPlaceholder) continue;
+                if (c.name == name) return c;
+                Transform deeper = Named(c, name);
+                if (deeper != null) return deeper;
+            }
+            return null;
+        }
+
         static object MakeBlank(GameObject parent, string name, Type t, IDictionary<string, int> lengths, HashSet<Type> path)
         {
             bool component = typeof(Component).IsAssignableFrom(t);
@@ -193,8 +205,18 @@ namespace UnityEngine
             // a type already on the path is not made again: the field is the ancestor that carries it, as a
             // prefab's back reference would be
             if (component && path.Contains(t)) return parent.GetComponentInParent(t);
-            // an abstract kind (a UITweener field) is the one of that kind that the object itself carries, if any
-            if (component && t.IsAbstract) { Component[] own = parent.GetComponents(t); return own.Length > 0 ? own[0] : null; }
+            // a child the prefab line names ("+Path/name") is the one the field points at
+            Transform named = Named(parent.transform, name);
+            if (named != null)
+            {
+                if (t == typeof(GameObject)) return named.gameObject;
+                if (t == typeof(Transform)) return named;
+                Component[] have = named.gameObject.GetComponents(t);
+                if (have.Length > 0) return have[0];
+                Component added = named.gameObject.AddComponent(t);
+                FillComponent(added, lengths, new HashSet<Type>(path) { t });
+                return added;
+            }
             if (component && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
             GameObject child = new GameObject(name, parent.isAsset);
             child.isPlaceholder = true;
