@@ -41,7 +41,11 @@ public class GameCore
     // State shared between screens.
     public GameMode gameMode = GameMode.Normal;
     public LanguageType mCurrentLanguage = LanguageType.Chinese;
-    public BattleFightMetadata fightMetadata;
+    /// <summary>
+    /// The main-line fight last chosen; before any, a blank one (as a serialized field of a scene
+    /// object is), which the other modes' result panel reads (WinPanel's ifBoss).
+    /// </summary>
+    public BattleFightMetadata fightMetadata = new BattleFightMetadata();
     public InstanceType mInstanceType;
     public HeroMainAttribute maskFormationHero = HeroMainAttribute.None;
     public List<int> maskBGTypes;
