@@ -103,6 +103,7 @@ public class CrusadeJobTests
             GameObject formation = OpenFormation();
             // Torvin, Sela and Kade (Mira has fallen and cannot be chosen)
             foreach (int i in new[] { 2, 3, 4 }) Cell(i).SendMessage("choose");
+            Assert.Equal(3, GameHost.Find("previewPrefab(Clone)").GetComponent<FormationPreview>().heroes.Count);
             formation.SendMessage("sure");
             GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
 
