@@ -58,6 +58,8 @@ public class DownloadJobTests
         try { body(); }
         finally
         {
+            // the download folder is fixed for the process (a static of DownloadManager): the next test starts without these files
+            if (Directory.Exists(DownloadManager.DocumentRoot)) Directory.Delete(DownloadManager.DocumentRoot, true);
             core.updateEnabled = false;
             core.isFullPackage = true;
             GameConfig.Instance.resourceURL = string.Empty;
