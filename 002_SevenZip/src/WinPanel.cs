@@ -328,7 +328,8 @@ public class WinPanel : MonoNotifier
 
         labelGold.rollNumber((int)config.winGold, 1.0f, 1);
 
-        if (GameCore.singleTon().fightMetadata.ifBoss == 1)
+        // Only a level's fight sets fightMetadata; an arena fight entered before any level has none.
+        if (GameCore.singleTon().fightMetadata != null && GameCore.singleTon().fightMetadata.ifBoss == 1)
         {
             labelNext.text = Localization.Get("InGame_Again");
         }
