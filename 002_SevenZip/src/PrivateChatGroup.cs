@@ -115,7 +115,7 @@ public class PrivateChatGroup : MonoNotifier {
             mPrivateMsg.value = string.Empty;
         }
         else {
-            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, new object[]{"SelectChatTarget"});
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, new object[]{Localization.Get("SelectChatTarget")});
         }
     }
 

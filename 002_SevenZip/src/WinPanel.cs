@@ -328,7 +328,8 @@ public class WinPanel : MonoNotifier
 
         labelGold.rollNumber((int)config.winGold, 1.0f, 1);
 
-        if (GameCore.singleTon().fightMetadata.ifBoss == 1)
+        // Only a main-line battle has a level; the other modes leave the main line's metadata unset or stale.
+        if (pGameStateType == GameStateType.MainLineBattleMapState && GameCore.singleTon().fightMetadata.ifBoss == 1)
         {
             labelNext.text = Localization.Get("InGame_Again");
         }
