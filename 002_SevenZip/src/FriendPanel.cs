@@ -84,8 +84,10 @@ public class FriendPanel : UIWindow
 	/// </summary>
 	private void ApplyListHandle()
 	{
-		mApplyGroup.InitGroup ();
+		// Opened before it is filled: rows made under the inactive group would wake (and have their
+		// data reset by FriendApplyItem.Awake) only once it opens.
 		mApplyGroup.OpenGroup ();
+		mApplyGroup.InitGroup ();
 	}
 
 	private void LookAddHandle()
