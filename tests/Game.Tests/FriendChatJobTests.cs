@@ -38,6 +38,9 @@ public class FriendChatJobTests
         return null;
     }
 
+    /// <summary>Lets the requests still on their way come back before the stand-in stops (a connection it drops unread resets the game's socket).</summary>
+    static void Finish() { GameHost.Settle(1); }
+
     static bool Tip(string text) { return GameHost.Tip() == text; }
 
     /// <summary>From Borin's card to the friend fight's formation in the battle map, where the chat panel opens too.</summary>
@@ -85,6 +88,7 @@ public class FriendChatJobTests
             GameHost.Find("RecommentItem").SendMessage("OnApplyButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("RecommentItem/AppliedLabel") != null));
             Assert.Null(GameHost.Find("RecommentItem/ApplyButton"));
+            Finish();
         }
     }
 
@@ -115,6 +119,7 @@ public class FriendChatJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text("FriendCountLabel") == "2/30"));
             Assert.Equal(new[] { "Edda", "Hakon" }, Names("mMainGroup/mGrid", 2));
             Assert.Contains("18007", host.Server.Log);
+            Finish();
         }
     }
 
@@ -150,6 +155,7 @@ public class FriendChatJobTests
             Assert.False(GameHost.Find(Friend(1) + "/GetEnergyButton").GetComponent<UIButton>().isEnabled);
             Assert.Equal("[00FF00]16/20[-]", GameHost.Text("SendEnergyLabel"));
             Assert.Equal("[00FF00]17/20[-]", GameHost.Text("ReceiveEnergyLabel"));
+            Finish();
         }
     }
 
@@ -179,6 +185,7 @@ public class FriendChatJobTests
             Assert.True(GameHost.RunUntil(() => Tip("Gift sent.")));
             Assert.Equal(50, BagData.GetItemCount(5001));
             Assert.Equal("Gifts left today: [00FF00]1/3[-]", GameHost.Text("mFriendInfoGroup/CountLabel"));
+            Finish();
         }
     }
 
@@ -216,6 +223,7 @@ public class FriendChatJobTests
             Assert.Null(GameHost.Find("ClaimItemPrefab(Clone)[0]/BeClaimedObj"));
             GameHost.Find("ClaimItemPrefab(Clone)[3]").SendMessage("OnItemSelect");
             Assert.NotNull(GameHost.Find("ClaimItemPrefab(Clone)[3]/BeClaimedObj"));
+            Finish();
         }
     }
 
@@ -241,6 +249,7 @@ public class FriendChatJobTests
 
             GameHost.Find("WinPanel(Clone)").SendMessage("exit");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "alice", 30));
+            Finish();
         }
     }
 
@@ -268,6 +277,7 @@ public class FriendChatJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text("mWorldChatGroup/mTable/mItemPrefab(Clone)[0]/oContent") == "Same to you."));
             Assert.Equal("9", GameHost.Text("HornCountLabel"));
             Assert.Equal("", GameHost.Find("m_worldMsg").GetComponent<UIInput>().value);
+            Finish();
         }
     }
 
@@ -294,6 +304,7 @@ public class FriendChatJobTests
             GameHost.Find("mPrivateChatGroup").SendMessage("OnSendBtn");
             Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("14001")));
             Assert.Equal("", GameHost.Find("mPrivateMsg").GetComponent<UIInput>().value);
+            Finish();
         }
     }
 }
