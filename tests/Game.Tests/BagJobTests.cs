@@ -34,7 +34,7 @@ public class BagJobTests
         using (new GameHost())
         {
             OpenBag();
-            Assert.Equal(21, Cells().Length);
+            Assert.Equal(22, Cells().Length);
             Assert.Equal("10", GameHost.Text("BagItem_" + System.Array.IndexOf(Cells(), Cell(20000212)) + "/CountLabel"));
 
             UICamera.Click(GameHost.Find("tabView/tabs1"));
