@@ -227,7 +227,7 @@ public class RelicJobTests
     }
 
     [Fact]
-    public void TheEntranceShowsTheLastMvpTeamTheRankingAndTheShop()
+    public void TheEntranceShowsTheLastMvpTeamTheRulesTheRankingAndTheShop()
     {
         using (new GameHost())
         {
@@ -239,6 +239,11 @@ public class RelicJobTests
             Assert.NotNull(GameHost.Find("mMVPTeamPanel/Team2HeroIconList1"));
             Assert.Null(GameHost.Find("mMVPTeamPanel/Team2HeroIconList2"));
             GameHost.Find("mMVPTeamPanel").SendMessage("CloseButton");
+
+            GameHost.Find(Entrance).SendMessage("OnRuleButton");
+            Assert.StartsWith("Relic defend rules\n1. Join the Sentinel", GameHost.Text("RulePanel(Clone)/mContent").Replace("\r", ""));
+            GameHost.Find("RulePanel(Clone)").SendMessage("OnCloseButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("RulePanel(Clone)") == null));
 
             GameHost.Find(Entrance).SendMessage("OnRankButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("Rank0/NameLabel") == "Borin"));
@@ -269,6 +274,11 @@ public class RelicJobTests
             GameHost.Find("DlgRuneInfo(Clone)").SendMessage("OnLockButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("RuneItemPrefab(Clone)[0]/LockSprite") != null));
             Assert.Equal(1, ViewRelicBattleInfoData.GetRuneState(35001));
+            // a locked rune offers the unlock
+            GameHost.Find("RuneItemPrefab(Clone)[1]").SendMessage("OnClickItem");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgRuneInfo(Clone)/NameLabel") == "Rune of Stone"));
+            Assert.NotNull(GameHost.Find("DlgRuneInfo(Clone)/UnLockButton"));
+            Assert.Null(GameHost.Find("DlgRuneInfo(Clone)/LockButton"));
             Assert.Equal(-1, ViewRelicBattleInfoData.GetRuneState(35009));
         }
     }
