@@ -244,9 +244,9 @@ public class ArenaJobTests
             Assert.Equal("41", GameHost.Text("RankEndlessPanel(Clone)/mGrid/Rank1/MaxWaveLabel"));
             Assert.Null(GameHost.Find("RankEndlessPanel(Clone)/mGrid/Rank2"));
             RankRelicData.RequestData();
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankRelicPanel(Clone)/mGrid/Rank0/HonourLabel") == "5200"));
-            Assert.Equal("Runa", GameHost.Text("RankRelicPanel(Clone)/mGrid/Rank1/NameLabel"));
-            // two entries make no full page: the list can't be paged on
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankRelicPanel(Clone)/mGrid/Rank0/HonourLabel") == "3150"));
+            Assert.Equal("Hilde", GameHost.Text("RankRelicPanel(Clone)/mGrid/Rank1/NameLabel"));
+            // three entries make no full page: the list can't be paged on
             GameHost.Find("RankRelicPanel(Clone)/mScrollPanel").transform.localPosition = new Vector3(0, 600, 0);
             GameHost.Find("RankRelicPanel(Clone)").SendMessage("OnScrollDragOver");
             Assert.Equal("This is the last page.", GameHost.Tip());
