@@ -30,6 +30,9 @@ namespace Start
             if (Array.IndexOf(args, "--server") >= 0) Server = StartServer(home);
             // a build that keeps its log: the day's file under the log folder
             if (Array.IndexOf(args, "--log-files") >= 0) Debugger.LogFiles = true;
+            // the data server's address (the adverts' pictures, ADPic/<picture>_<language>.jpg, and the data stores configured to come from it)
+            int data = Array.IndexOf(args, "--data");
+            if (data >= 0 && data + 1 < args.Length) GameConfig.Instance.dataURL = args[data + 1];
             int update = Array.IndexOf(args, "--update");
             if (update >= 0 && update + 1 < args.Length)
             {

@@ -32,6 +32,7 @@ namespace GameServerStandIn
         readonly ConcurrentDictionary<string, string> passwords = new ConcurrentDictionary<string, string>();
         readonly ConcurrentDictionary<string, JsonObject> players = new ConcurrentDictionary<string, JsonObject>();
         long nextPlayerId = 10001;
+        readonly ConcurrentDictionary<TcpClient, bool> clients = new ConcurrentDictionary<TcpClient, bool>();
         /// <summary>The players that took a session (a token, cmd 1006) since the server started or dropped them.</summary>
         readonly ConcurrentDictionary<string, bool> sessions = new ConcurrentDictionary<string, bool>();
 
@@ -67,6 +68,12 @@ namespace GameServerStandIn
             stop.Cancel();
             try { http.Stop(); } catch (ObjectDisposedException) { }
             tcp.Stop();
+            // the game's sockets wait for more on each connection: they are closed in order (an end of stream, not a
+            // reset), which the game reads as a failed read of a request long answered
+            foreach (TcpClient client in clients.Keys)
+            {
+                try { client.Client.Shutdown(SocketShutdown.Both); client.Close(); } catch (Exception) { }
+            }
         }
 
         // ---- replies ----
@@ -189,6 +196,7 @@ namespace GameServerStandIn
                 try { client = await tcp.AcceptTcpClientAsync(); }
                 catch (Exception) { return; }
                 // a thread each: the game keeps its sockets open, so a pooled thread would stay blocked
+                clients[client] = true;
                 new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
@@ -234,6 +242,8 @@ namespace GameServerStandIn
                     }
                 }
                 catch (IOException) { }
+                catch (ObjectDisposedException) { }
+                finally { clients.TryRemove(client, out _); }
             }
         }
 

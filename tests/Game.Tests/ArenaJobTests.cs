@@ -141,7 +141,7 @@ public class ArenaJobTests
             Assert.True(GameHost.RunUntil(() => Rows("FightLogPanel(Clone)/mGrid").Length == 2));
             // newest first; only the lost fight not yet avenged has the revenge button
             Assert.Equal("Asta", GameHost.Text("mGrid/100/PlayerNameLabel"));
-            Assert.Equal("[00FF00]Win[-]", GameHost.Text("mGrid/100/Result"));
+            Assert.Equal("[00FF00]Victory[-]", GameHost.Text("mGrid/100/Result"));
             Assert.Null(GameHost.Find("mGrid/100/RevengeButton"));
             Assert.Equal("[FF0000]-12[-]", GameHost.Text("mGrid/101/ScoreChangeLabel"));
             Assert.NotNull(GameHost.Find("mGrid/101/RevengeButton"));

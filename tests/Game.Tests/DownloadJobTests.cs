@@ -7,7 +7,8 @@ using Xunit;
 
 /// <summary>
 /// The version check and the downloads (#26): a build with updates on takes the newer data that the version
-/// file at its resource address names, and a chapter the package lacks is downloaded from its window.
+/// file at its resource address names, a chapter the package lacks is downloaded from its window, and the
+/// adverts' pictures come from the data address.
 /// </summary>
 public class DownloadJobTests
 {
@@ -99,6 +100,29 @@ public class DownloadJobTests
             });
         }
         Directory.Delete(source, true);
+    }
+
+    [Fact]
+    public void TheAdvertsPicturesAreDownloadedFromTheDataAddressAndShownOnTheActivitiesTip()
+    {
+        string source = Path.Combine(Path.GetTempPath(), "data-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(source, "ADPic"));
+        // a picture each advert the store shows, in the player's language (0)
+        foreach (string picture in new[] { "ADSign", "ADMail", "ADLottery" })
+            File.WriteAllBytes(Path.Combine(source, "ADPic", picture + "_0.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, (byte)picture.Length });
+        GameConfig.Instance.dataURL = "file://" + source + "/";
+        try
+        {
+            using (new GameHost())
+            {
+                GameHost.EnterWorldMap();
+                Texture sign = Singleton<DataManager>.Instance.adPicDic["ADSign"];
+                Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF, 6 }, ((Texture2D)sign).EncodeToPNG());
+                GameHost.Find("WorldUI").SendMessage("showActivitesTipsPanel");
+                Assert.Same(sign, GameHost.Find("ActivitiesTipPanel(Clone)/mADItem").GetComponent<ADItem>().mTexture.mainTexture);
+            }
+        }
+        finally { GameConfig.Instance.dataURL = string.Empty; Directory.Delete(source, true); }
     }
 
     [Fact]

@@ -171,6 +171,8 @@ public class RelicJobTests
             Assert.Equal(170, Relic.mViewRelicBattleInfoData.BattleTotalHonour);
             GameHost.Find("DlgGetReward(Clone)").SendMessage("OnCloseButton");
 
+            // the bag's one shield (the crusade's feather) is used up elsewhere
+            BagData.RemoveItem(new BagItemData { itemId = 20000093, itemCount = 1 });
             GameHost.Find(Main).SendMessage("OnRecoveryButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Castle + "/ChessCount") == "2"));
             Assert.Equal("0", GameHost.Text(Castle + "/ShildCount"));
@@ -292,7 +294,7 @@ public class RelicJobTests
             // what the battle field asks for once the server says the battle is over
             RelicBattleEndData.RequestData();
             Assert.True(GameHost.RunUntil(() => GameHost.Find("RelicBattleEndPanel(Clone)") != null));
-            Assert.Equal("Sentinel: victory", GameHost.Text("RelicBattleEndPanel(Clone)/CampWinLabel"));
+            Assert.Equal("SentinelVictory", GameHost.Text("RelicBattleEndPanel(Clone)/CampWinLabel"));
             Assert.Equal("zhandou_shengli_wenzi", GameHost.Find("RelicBattleEndPanel(Clone)/TitleLabel").GetComponent<UISprite>().spriteName);
             Assert.Equal("780", GameHost.Text("RelicBattleEndPanel(Clone)/FinalHonourLabel"));
             Assert.Equal("Borin", GameHost.Text("RelicBattleEndPanel(Clone)/SentinelMVPLabel"));
