@@ -64,6 +64,10 @@ namespace Start
                 BattleMap map = new GameObject("BattleMap").AddComponent<BattleMap>();
                 map.battleUI = ui;
                 map.cameraCtrl = camera.AddComponent<BattleCameraController>();
+                // a tap on a dropped treasure (on the Treasure layer) collects it
+                TreasureCliker treasureTap = new GameObject("TreasureCliker").AddComponent<TreasureCliker>();
+                treasureTap.chooseCam = camera.GetComponent<Camera>();
+                treasureTap.layerMask = 1 << LayerMask.NameToLayer("Treasure");
                 map.friendsParent = Anchors("Friends", -1f, out map.friendsSingle, out map.friendsDouble);
                 map.enemiesParent = Anchors("Enemies", 1f, out map.enemiesSingle, out map.enemiesDouble);
                 // the result panels the scene's BattleUI points at, and the boxes jumping texts and icons go in

@@ -1,6 +1,7 @@
 // Stands in for Unity's Resources, AssetBundle, WWW and WWWForm.
 // Resources reads Assets/Resources: a .txt/.json/.bytes file is a TextAsset; a prefab is a line of
-// Assets/Resources/prefabs.txt ("path Component Component ... field=N -name +Child/Path:Component:field=N@x,y,z"; field=N:
+// Assets/Resources/prefabs.txt ("path Component Component ... field=N -name +Child/Path:Component:field=N@x,y,z
+// layer=Name"; field=N:
 // a list length, or a number field's value; field=text: a string field's value; clip:Name=length,function@time,...: a
 // clip of the Animation in the prefab, with its events; -name: the object of that name starts inactive, as a prefab
 // saves it; +...: a named child the prefab holds, with its components, field values and place); anything else is a
@@ -155,6 +156,7 @@ namespace UnityEngine
                 {
                     if (parts[i].StartsWith("-")) { inactive.Add(parts[i].Substring(1)); continue; }
                     if (parts[i].StartsWith("+")) { BuildChild(go, parts[i].Substring(1), path); continue; }
+                    if (parts[i].StartsWith("layer=")) { go.layer = LayerMask.NameToLayer(parts[i].Substring(6)); continue; }
                     int eq = parts[i].IndexOf('=');
                     if (eq > 0)
                     {
@@ -177,7 +179,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A named child a prefab saves ("+Parent/Child:Component:field=N@x,y,z"): the objects along the path, the
-        /// components on the last, its number or enum fields' values and its local position.
+        /// components on the last, its number or enum fields' values (field=method: an event list's call of that
+        /// method of the prefab's script) and its local position.
         /// </summary>
         static void BuildChild(GameObject root, string spec, string path)
         {
@@ -210,11 +213,18 @@ namespace UnityEngine
                     continue;
                 }
                 string field = items[i].Substring(0, eq);
-                int value = int.Parse(items[i].Substring(eq + 1));
+                string text = items[i].Substring(eq + 1);
                 foreach (Component c in t.gameObject.components)
                 {
+                    // enabled=0: a script saved switched off (a tween that code starts)
+                    if (field == "enabled" && c is Behaviour behaviour) { behaviour.enabled = text != "0"; continue; }
                     System.Reflection.FieldInfo f = c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-                    if (f != null) f.SetValue(c, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
+                    if (f == null) continue;
+                    if (int.TryParse(text, out int value)) f.SetValue(c, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
+                    // an event list (a tween's onFinished) gets a call of that method of the prefab's script that has it
+                    else if (f.GetValue(c) is System.Collections.IList calls && f.FieldType.IsGenericType)
+                        foreach (Component script in root.components)
+                            if (script is MonoBehaviour && script.GetType().GetMethod(text) != null) { calls.Add(Activator.CreateInstance(f.FieldType.GetGenericArguments()[0], script, text)); break; }
                 }
             }
         }

@@ -59,6 +59,25 @@ public class BattleJobTests
         }
     }
 
+    /// <summary>The last wave's first fallen monster drops the level's gold and item (#26): a tap collects the coin, which the battle's gold counts.</summary>
+    [Fact]
+    public void ATappedTreasureIsCollectedAndItsGoldCounts()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevelOneOne(), "3", "4", "5");
+            Treasure coin = null;
+            Assert.True(GameHost.RunUntil(() => (coin = System.Array.Find(Object.FindObjectsOfType<Treasure>(), t => t.name.StartsWith("Coin"))) != null, 60));
+            FingerGestures.RaiseTap(Camera.main.WorldToScreenPoint(coin.transform.position));
+            Engine.Frame(0.05f);
+            // opened at once, well before the five seconds after which it opens by itself
+            Assert.True(coin == null);
+            NumberRoller gold = (NumberRoller)typeof(BattleUI).GetField("labelGold", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<BattleUI>());
+            Assert.True(GameHost.RunUntil(() => gold.CurrentNumber == 120, 5));
+        }
+    }
+
     [Fact]
     public void OneHeroAloneFallsToTheTwoMonstersAndTheLosePanelShows()
     {
