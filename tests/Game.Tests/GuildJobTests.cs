@@ -70,4 +70,76 @@ public class GuildJobTests
             Assert.Equal("alice", GameHost.Text(Lobby + "/mChiefObj"));
         }
     }
+
+    static string Member(int i) { return "mMemberListGroup/mTab/mItemPhototype(Clone)[" + i + "]"; }
+
+    [Fact]
+    public void TheChiefAppointsAndExpelsMembersAndAnswersApplications()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            Assert.Equal(new[] { "Borin", "Astrid", "Ulf" }, Enumerable.Range(0, 3).Select(i => GameHost.Text(Member(i) + "/mName")));
+            Assert.Equal(new[] { "Elder", "Member", "Member" }, Enumerable.Range(0, 3).Select(i => GameHost.Text(Member(i) + "/mCareer")));
+            Assert.Equal("1 h ago", GameHost.Text(Member(1) + "/mTime"));
+
+            // the chief makes a member an elder, then expels another
+            GameHost.Find(Member(1)).SendMessage("OnClick");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("SocialityMemberTips(Clone)/FightLabel") == "5400"));
+            Assert.Equal("Make Elder", GameHost.Text("SocialityMemberTips(Clone)/mPromoteLabel"));
+            GameHost.Find("SocialityMemberTips(Clone)").SendMessage("OnClickPromote");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Member(1) + "/mCareer") == "Elder" && GameHost.Find("SocialityMemberTips(Clone)") == null));
+            GameHost.Find(Member(2)).SendMessage("OnClick");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("SocialityMemberTips(Clone)/FightLabel") != null));
+            GameHost.Find("SocialityMemberTips(Clone)").SendMessage("OnClickKick");
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Member(2)) == null));
+            Assert.NotNull(GameHost.Find(Member(1)));
+
+            // the applications: one accepted, one refused; each asks for the list again
+            GameHost.Find(Lobby).SendMessage("OnClickManage");
+            const string Apply = "mSettingGroup/mGrid/mItemPhototype(Clone)";
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Apply + "[1]/mName") == "Egil"));
+            Assert.Equal("Sigrun", GameHost.Text(Apply + "[0]/mName"));
+            Assert.Equal("10 min ago", GameHost.Text(Apply + "[0]/mTime"));
+            GameHost.Find(Apply + "[0]").SendMessage("OnClickBtn");
+            Assert.Equal("Sigrun asks to join the guild.", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15006") && host.Server.Log.Count(c => c == "15003") >= 3));
+            GameHost.Find(Apply + "[1]").SendMessage("OnRefuseBtn");
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15007") && host.Server.Log.Count(c => c == "15003") >= 4));
+        }
+    }
+
+    [Fact]
+    public void GoldAndGoodsAreDonatedToTheGuild()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            GameHost.Find(Lobby).SendMessage("OnClickAssets");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("item_2/CountLabel") == "30"));
+            Assert.Equal("5000", GameHost.Text("item_0/CountLabel"));
+            Assert.Equal("Moon Crystal", GameHost.Text("item_3/NameLable"));
+
+            // 1000 gold a step: three steps give 3000 gold
+            GameHost.Find("item_0").SendMessage("OnDonateButton");
+            Assert.Equal("Every 1000 gold gives 10 contribution.", GameHost.Text("mGoldDonate/mRatioLabel"));
+            GameHost.Find("mGoldDonate").SendMessage("OnClickAdd");
+            GameHost.Find("mGoldDonate").SendMessage("OnClickAdd");
+            Assert.Equal("3000", GameHost.Find("mGoldDonate/mInput").GetComponent<UIInput>().value);
+            GameHost.Find("mGoldDonate").SendMessage("OnClickOk");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgGetReward(Clone)/container/JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel") == "Contribution"));
+            Assert.Equal("7000", GameHost.Text(Lobby + "/mGoldObj"));
+            Assert.Equal("170", GameHost.Text(Lobby + "/mContributeObj"));
+
+            // goods: from one up to the 25 iron ore in the bag
+            GameHost.Find("item_2").SendMessage("OnDonateButton");
+            Assert.Equal("1", GameHost.Text("mGoodsDonate/mGoodsNumLabel"));
+            GameHost.Find("mGoodsDonate").SendMessage("OnClickMax");
+            Assert.Equal("25", GameHost.Text("mGoodsDonate/mGoodsNumLabel"));
+            GameHost.Find("mGoodsDonate").SendMessage("OnClickOk");
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Count(c => c == "15009") == 2));
+        }
+    }
 }
