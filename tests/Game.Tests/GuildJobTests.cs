@@ -142,4 +142,43 @@ public class GuildJobTests
             Assert.True(GameHost.RunUntil(() => host.Server.Log.Count(c => c == "15009") == 2));
         }
     }
+
+    static string Goods(int i) { return "SocialityShop(Clone)/stagePageControll/Middle/SHopItem(Clone)[" + i + "]"; }
+
+    [Fact]
+    public void TheGuildShopSellsForContributionAndIsResetForGems()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            GameHost.Find(Lobby).SendMessage("OnClickFacilities");
+            GameHost.Find("mFacilitiesGroup").SendMessage("OnClickShop");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Goods(3) + "/NameLabel") == "Ascension Stone"));
+            Assert.Equal(new[] { "Iron Ore", "Moon Crystal", "Steel Ingot" }, Enumerable.Range(0, 3).Select(i => GameHost.Text(Goods(i) + "/NameLabel")));
+            Assert.Equal("150", GameHost.Text("SocialityShop(Clone)/mContributeLabel"));
+
+            // 200 contribution for the stone, 150 earned: not bought
+            GameHost.Find(Goods(3)).SendMessage("OnButton");
+            Assert.Equal("[FF0000]200[-]", GameHost.Text("BuyItemPanle(Clone)/MoneyLabel"));
+            GameHost.Find("BuyItemPanle(Clone)").SendMessage("OnBuyButton");
+            Assert.Equal("You cannot afford this item.", GameHost.Tip());
+            Assert.DoesNotContain("15017", host.Server.Log);
+            GameHost.Find("BuyItemPanle(Clone)").SendMessage("CloseButton");
+            GameHost.Settle(0.5);
+
+            // five iron ore for 40: sold out, and in the bag
+            GameHost.Find(Goods(0)).SendMessage("OnButton");
+            GameHost.Find("BuyItemPanle(Clone)").SendMessage("OnBuyButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Goods(0) + "/NoSell") != null));
+            Assert.Equal(30, BagData.GetItemCount(6005));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgGetReward(Clone)/container/JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel") == "Iron Ore"));
+
+            // a reset for 20 gems brings other goods (the buy asked for the player's 320 gems again)
+            GameHost.Find("SocialityShop(Clone)").SendMessage("OnRefreshButton");
+            Assert.Equal("Refresh the goods for 20 gems?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Goods(0) + "/NameLabel") == "Steel Ingot" && GameHost.Find(Goods(2)) == null));
+            Assert.Equal("300", GameHost.Text("SocialityShop(Clone)/mDiamondLabel"));
+        }
+    }
 }
