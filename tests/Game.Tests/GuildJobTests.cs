@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -179,6 +180,46 @@ public class GuildJobTests
             Answer(true);
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Goods(0) + "/NameLabel") == "Steel Ingot" && GameHost.Find(Goods(2)) == null));
             Assert.Equal("300", GameHost.Text("SocialityShop(Clone)/mDiamondLabel"));
+        }
+    }
+
+    const string Tech = "SocialityTechnology(Clone)";
+
+    [Fact]
+    public void ATechnologyIsResearchedAndAnotherLearned()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            GameHost.Find(Lobby).SendMessage("OnClickFacilities");
+            GameHost.Find("mFacilitiesGroup").SendMessage("OnClickTech");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Tech + "/mLearnGrid/mPrefab(Clone)/Level") == "Lv.1"));
+            Assert.Equal("Shield Wall: damage taken -2%\n", GameHost.Text(Tech + "/mBuffDetailLabel"));
+            // the chief can raise Shield Wall and learn War Drums; Swift Oars wants guild level 3
+            Assert.NotNull(GameHost.Find(Tech + "/mLearnGrid/mPrefab(Clone)/RedPoint"));
+            Assert.NotNull(GameHost.Find(Tech + "/mUnLearnGrid/mPrefab(Clone)[0]/RedPoint"));
+            Assert.Null(GameHost.Find(Tech + "/mUnLearnGrid/mPrefab(Clone)[1]/RedPoint"));
+
+            GameHost.Find(Tech + "/mLearnGrid/mPrefab(Clone)").SendMessage("OnClickItem");
+            Assert.Equal("Heroes take 4% less damage.", GameHost.Text("mSocialityTechUprade/NextEffect"));
+            Assert.Equal("[00FF00]1000[-]", GameHost.Text("mSocialityTechUprade/needGuildGold"));
+            Assert.True(GameHost.Find("mSocialityTechUprade/UpgradeBtn").GetComponent<UIButton>().isEnabled);
+            GameHost.Find("mSocialityTechUprade").SendMessage("OnClickUpgrade");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Tech + "/mLearnGrid/mPrefab(Clone)/Level") == "Lv.2"));
+            Assert.Equal(new List<int> { 36102 }, DataManager.Instance.getData<SocialityTechnologyData>().mAllianceTechList);
+
+            GameHost.Settle(0.5);
+            GameHost.Find(Tech + "/mUnLearnGrid/mPrefab(Clone)[1]").SendMessage("OnClickItem");
+            Assert.Equal("[FF0000]3[-]", GameHost.Text("mSocialityTechLearn/Level"));
+            Assert.False(GameHost.Find("mSocialityTechLearn/Learn").GetComponent<UIButton>().isEnabled);
+            GameHost.Find("mSocialityTechLearn").SendMessage("OnCloseBtn");
+            GameHost.Settle(0.5);
+            GameHost.Find(Tech + "/mUnLearnGrid/mPrefab(Clone)[0]").SendMessage("OnClickItem");
+            Assert.Equal("War Drums", GameHost.Text("mSocialityTechLearn/Name"));
+            GameHost.Find("mSocialityTechLearn").SendMessage("OnClickLearn");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Tech + "/mLearnGrid/mPrefab(Clone)[1]/Level") == "Lv.1"));
+            Assert.Null(GameHost.Find(Tech + "/mUnLearnGrid/mPrefab(Clone)[0]"));
+            Assert.Equal(new List<int> { 36102, 36201 }, DataManager.Instance.getData<SocialityTechnologyData>().mAllianceTechList);
         }
     }
 }
