@@ -222,4 +222,31 @@ public class GuildJobTests
             Assert.Equal(new List<int> { 36102, 36201 }, DataManager.Instance.getData<SocialityTechnologyData>().mAllianceTechList);
         }
     }
+
+    [Fact]
+    public void TheGuildLotteryIsDrawnUntilNoDrawIsLeft()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            GameHost.Find(Lobby).SendMessage("OnClickFacilities");
+            GameHost.Find("mFacilitiesGroup").SendMessage("OnClickLottery");
+            const string Lottery = "SocialityLottery(Clone)";
+            Assert.Equal(new[] { "10", "5000", "1", "50" }, Enumerable.Range(0, 4).Select(i => GameHost.Text(Lottery + "/items" + i + "/RechargeActivitiesGift(Clone)/CountLabel")));
+            Assert.Equal("Attempts today: 1/3", GameHost.Text(Lottery + "/mLeftTimes"));
+            Assert.Equal("Contribution: 150/50", GameHost.Text(Lottery + "/mComsume"));
+
+            // the wheel stops on the third prize, a moon crystal, for 50 contribution; the bag is asked for again
+            GameHost.Find(Lottery).SendMessage("OnStartLotteryButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgGetReward(Clone)/container/JumpItem(Clone)/container/mRewardItemPref(Clone)/NameLabel") == "Moon Crystal", 20));
+            Assert.Equal(GameHost.Find(Lottery + "/items2").transform.localPosition, GameHost.Find(Lottery + "/mItemSelectObj").transform.localPosition);
+            Assert.Equal(2, host.Server.Log.Count(c => c == "3000"));
+            Assert.Equal("Attempts today: 0/3", GameHost.Text(Lottery + "/mLeftTimes"));
+            Assert.Equal("100", GameHost.Text(Lottery + "/mContributeValue"));
+
+            GameHost.Find(Lottery).SendMessage("OnStartLotteryButton");
+            Assert.Equal("No draws left today.", GameHost.Tip());
+            Assert.Equal(1, host.Server.Log.Count(c => c == "15026"));
+        }
+    }
 }
