@@ -249,4 +249,85 @@ public class GuildJobTests
             Assert.Equal(1, host.Server.Log.Count(c => c == "15026"));
         }
     }
+
+    [Fact]
+    public void TheGuildIsUpgradedWhenItsExperienceFundsAndGoodsSuffice()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            Assert.Equal("3200/3000", GameHost.Text(Lobby + "/mExpLabel"));
+            GameHost.Find(Lobby).SendMessage("OnUpdateButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("mUpdateGroup/UpdateNeedItemCountLabel") == "[00FF00]5/3[-]"));
+            Assert.Equal("[00FF00]5000/4000[-]", GameHost.Text("mUpdateGroup/mGold"));
+            Assert.True(GameHost.Find("mUpdateGroup/UpdateButton").GetComponent<UIButton>().isEnabled);
+
+            // the upgrade asks for the guild info again, which shows the result
+            GameHost.Find("mUpdateGroup").SendMessage("ClickUpgrade");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("SocialityUpgradeResultPanel(Clone)/mLev2") == "Lv. 2"));
+            Assert.Equal("Lv. 1", GameHost.Text("SocialityUpgradeResultPanel(Clone)/mLev1"));
+            Assert.Equal("Level 2: 25 members, the guild lottery.", GameHost.Text("SocialityUpgradeResultPanel(Clone)/mContent"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("mUpdateGroup") == null));
+            Assert.Contains("15019", host.Server.Log);
+        }
+    }
+
+    [Fact]
+    public void TheChiefChangesTheNoticeTheConditionsAndTheName()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            GameHost.Find(Lobby).SendMessage("OnSetNoticeButton");
+            Assert.Equal("Hunt together, feast together.", GameHost.Find("mSetNoticeGroup/mInput").GetComponent<UIInput>().value);
+            GameHost.Type("mSetNoticeGroup/mInput", "");
+            GameHost.Find("mSetNoticeGroup").SendMessage("OnClickConfirm");
+            Assert.Equal("Write a notice first.", GameHost.Tip());
+            Assert.DoesNotContain("15014", host.Server.Log);
+            GameHost.Type("mSetNoticeGroup/mInput", "Raid at dusk.");
+            GameHost.Find("mSetNoticeGroup").SendMessage("OnClickConfirm");
+            // the guild info is asked for again once the notice is saved
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15014") && host.Server.Log.Count(c => c == "15000") == 3));
+
+            // joining without approval from level 15
+            GameHost.Find(Lobby).SendMessage("OnClickManage");
+            Assert.Equal("10", GameHost.Find("mSettingGroup/mLevCondition").GetComponent<UIInput>().value);
+            Assert.NotNull(GameHost.Find("mSettingGroup/mCheckImg"));
+            GameHost.Find("mSettingGroup").SendMessage("OnClickCheck");
+            GameHost.Type("mSettingGroup/mLevCondition", "15");
+            GameHost.Find("mSettingGroup").SendMessage("OnClickOk");
+            Assert.True(GameHost.RunUntil(() => GameHost.Tip() == "Saved."));
+            Assert.False(SocialityInfoData.getCurrent().needApproval);
+            Assert.Equal(15, SocialityInfoData.getCurrent().minApprovalLevel);
+
+            // a new name for the guild's steel ingot
+            Assert.Equal("[00FF00]1/1[-]", GameHost.Text("mSettingGroup/RenameTakeItemCount"));
+            GameHost.Type("mSettingGroup/SocilityNameInput", "Grey Wolves");
+            GameHost.Find("mSettingGroup").SendMessage("OnRenameBtn");
+            Assert.Equal("Sure Take 1 Steel Ingot Reanme Sociality Name?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => SocialityInfoData.getCurrent().guildName == "Grey Wolves"));
+            Assert.Equal(1, BagData.GetItemCount(6007));
+        }
+    }
+
+    [Fact]
+    public void TheDailyLogIsReadAndTheGuildIsLeft()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            GameHost.Find(Lobby).SendMessage("OnClickLog");
+            Assert.True(GameHost.RunUntil(() => (GameHost.Text("mDailyLogGroup/mLabel") ?? "").Contains("Ulf")));
+            Assert.Equal(new[] { "09:12 Astrid donated 2000 gold.", "10:40 Borin was appointed elder.", "11:05 Ulf joined the guild.", "" },
+                GameHost.Text("mDailyLogGroup/mLabel").Split(System.Environment.NewLine));
+            Assert.Null(GameHost.Find("mMemberListGroup"));
+
+            GameHost.Find(Lobby).SendMessage("OnClickQuit");
+            Assert.Equal("Leave the guild? You cannot join another for a while.", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Lobby) == null));
+            Assert.Equal(0, PlayerDetailData.getCurrent().guildID);
+        }
+    }
 }
