@@ -330,4 +330,24 @@ public class GuildJobTests
             Assert.Equal(0, PlayerDetailData.getCurrent().guildID);
         }
     }
+
+    [Fact]
+    public void AnotherGuildsCardIsViewedAndAppliedTo()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // as the guild tab of the ranks opens it, with the guild's id
+            UIWindowManager.Instance.OpenWindow(WindowID.SocialityViewInfoPanel, 36002L);
+            const string Card = "SocialityViewInfoPanel(Clone)";
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Card + "/SocialityNameLable") == "Storm Riders"));
+            Assert.Equal(new[] { "Lv.3", "18/30", "Halvard", "VIP5", "Only the brave." }, new[] { "SocialityLevelLabel", "SocialityMemberCountLabel", "MasterNameLabel", "MasterVIPLabel", "AnnounceLabel" }.Select(l => GameHost.Text(Card + "/" + l)));
+            Assert.NotNull(GameHost.Find(Card + "/ApplyBtn"));
+            Assert.Null(GameHost.Find(Card + "/CancelApplyBtn"));
+
+            GameHost.Find(Card).SendMessage("OnApplyBtn");
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15004") && GameHost.Find(Card) == null));
+            Assert.Equal(36002, DataManager.Instance.getData<SocialityApplyResultData>().allianceId);
+        }
+    }
 }
