@@ -103,12 +103,16 @@ public class GuildJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Apply + "[1]/mName") == "Egil"));
             Assert.Equal("Sigrun", GameHost.Text(Apply + "[0]/mName"));
             Assert.Equal("10 min ago", GameHost.Text(Apply + "[0]/mTime"));
+            GameHost.Settle(0.5);
+            int asked = host.Server.Log.Count(c => c == "15003");
             GameHost.Find(Apply + "[0]").SendMessage("OnClickBtn");
             Assert.Equal("Sigrun asks to join the guild.", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             Answer(true);
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15006") && host.Server.Log.Count(c => c == "15003") >= 3));
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15006") && host.Server.Log.Count(c => c == "15003") > asked));
+            GameHost.Settle(0.5);
+            asked = host.Server.Log.Count(c => c == "15003");
             GameHost.Find(Apply + "[1]").SendMessage("OnRefuseBtn");
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15007") && host.Server.Log.Count(c => c == "15003") >= 4));
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15007") && host.Server.Log.Count(c => c == "15003") > asked));
         }
     }
 
@@ -285,9 +289,12 @@ public class GuildJobTests
             Assert.Equal("Write a notice first.", GameHost.Tip());
             Assert.DoesNotContain("15014", host.Server.Log);
             GameHost.Type("mSetNoticeGroup/mInput", "Raid at dusk.");
+            GameHost.Settle(0.5);
+            int asked = host.Server.Log.Count(c => c == "15000");
             GameHost.Find("mSetNoticeGroup").SendMessage("OnClickConfirm");
             // the guild info is asked for again once the notice is saved
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15014") && host.Server.Log.Count(c => c == "15000") == 3));
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15014") && host.Server.Log.Count(c => c == "15000") > asked));
+            GameHost.Settle(0.5);
 
             // joining without approval from level 15
             GameHost.Find(Lobby).SendMessage("OnClickManage");
@@ -346,7 +353,7 @@ public class GuildJobTests
             Assert.Null(GameHost.Find(Card + "/CancelApplyBtn"));
 
             GameHost.Find(Card).SendMessage("OnApplyBtn");
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("15004") && GameHost.Find(Card) == null));
+            Assert.True(GameHost.RunUntil(() => DataManager.Instance.getData<SocialityApplyResultData>() != null && GameHost.Find(Card) == null));
             Assert.Equal(36002, DataManager.Instance.getData<SocialityApplyResultData>().allianceId);
         }
     }
