@@ -27,6 +27,11 @@ public class GuildJobTests
     static void OpenLobby()
     {
         OpenList();
+        CreateGuild();
+    }
+
+    static void CreateGuild()
+    {
         GameHost.Find(List).SendMessage("OnClickCreate");
         GameHost.Type(List + "/mCreateObj/mName", "Iron Wolves");
         GameHost.Find(List + "/mCreateObj").SendMessage("OnClickCreate");
@@ -69,6 +74,7 @@ public class GuildJobTests
             Assert.Equal("220", GameHost.Text("PlayerInformation/labelGem"));
             Assert.Equal(36001, PlayerDetailData.getCurrent().guildID);
             Assert.Equal("alice", GameHost.Text(Lobby + "/mChiefObj"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("mMemberListGroup/mTab/mItemPhototype(Clone)[2]/mName") == "Ulf"));
         }
     }
 
@@ -144,7 +150,8 @@ public class GuildJobTests
             GameHost.Find("mGoodsDonate").SendMessage("OnClickMax");
             Assert.Equal("25", GameHost.Text("mGoodsDonate/mGoodsNumLabel"));
             GameHost.Find("mGoodsDonate").SendMessage("OnClickOk");
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Count(c => c == "15009") == 2));
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Count(c => c == "15009") == 2 && host.Server.Log.Count(c => c == "15027") >= 3));
+            GameHost.Settle(0.5);
         }
     }
 
@@ -355,6 +362,45 @@ public class GuildJobTests
             GameHost.Find(Card).SendMessage("OnApplyBtn");
             Assert.True(GameHost.RunUntil(() => DataManager.Instance.getData<SocialityApplyResultData>() != null && GameHost.Find(Card) == null));
             Assert.Equal(36002, DataManager.Instance.getData<SocialityApplyResultData>().allianceId);
+        }
+    }
+
+    [Fact]
+    public void RankGuildLevelAndTheQuitPunishmentLimitWhatAPlayerMayDo()
+    {
+        using (new GameHost())
+        {
+            // a player who left a guild lately sees the time before he may join again, counting down
+            OpenList();
+            Singleton<DataManager>.Instance.setData<SocialityListData>(new SocialityListData { punishTime = 3725, memberList = new List<SocialityListItem>() });
+            NotifyManager.RaiseEvent(SocialityEvent.SocialityListRequest.ToString());
+            Assert.Equal("1:02:05", GameHost.Text(List + "/mPunishTimeLabel"));
+            for (int i = 0; i < 25; i++) Engine.Frame(0.05f);
+            Assert.Equal("1:02:04", GameHost.Text(List + "/mPunishTimeLabel"));
+
+            // the lottery opens at guild level 2
+            CreateGuild();
+            GameHost.Settle(0.5);
+            SocialityInfoData.getCurrent().level = 1;
+            GameHost.Find(Lobby).SendMessage("OnClickFacilities");
+            GameHost.Find("mFacilitiesGroup").SendMessage("OnClickLottery");
+            Assert.Equal("Opens at guild level 2.", GameHost.Tip());
+            Assert.Null(GameHost.Find("SocialityLottery(Clone)"));
+
+            // a member's card: the chief may do all to an elder, an elder only expel a member, and no one touch his betters
+            const string Tips = "SocialityMemberTips(Clone)";
+            string[] Actions() { return new[] { "mChiefBtn", "mPromoteBtn", "mKickBtn" }.Where(b => GameHost.Find(Tips + "/" + b) != null).ToArray(); }
+            UIWindowManager.Instance.OpenWindow(WindowID.SocialityMemberTipsWnd, 36011L, 1);
+            Assert.Equal(new[] { "mChiefBtn", "mPromoteBtn", "mKickBtn" }, Actions());
+            Assert.Equal("Make Member", GameHost.Text(Tips + "/mPromoteLabel"));
+            UIWindowManager.Instance.CloseWindow(WindowID.SocialityMemberTipsWnd);
+            SocialityInfoData.getCurrent().career = 1;
+            UIWindowManager.Instance.OpenWindow(WindowID.SocialityMemberTipsWnd, 36012L, 0);
+            Assert.Equal(new[] { "mKickBtn" }, Actions());
+            UIWindowManager.Instance.CloseWindow(WindowID.SocialityMemberTipsWnd);
+            UIWindowManager.Instance.OpenWindow(WindowID.SocialityMemberTipsWnd, 36011L, 1);
+            Assert.Empty(Actions());
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Tips + "/NameLable") == "Borin"));
         }
     }
 }
