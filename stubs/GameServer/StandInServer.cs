@@ -6,7 +6,8 @@
 // merged over the request's own fields, with codeState 0 unless the file sets it; a cmd with no reply file gets
 // codeState 1 and an errorInfo. In a reply file, "$PLAYER_NAME" stands for the name of the player the request names, "$GAME_PORT" for the game server's port and $HTTP_PORT for the login server's. The only state
 // kept is what the login needs: the accounts registered, the player each account has created, and the players with
-// a session (a token, cmd 1006); a player's request without one gets the relogin reply, cmd 201.
+// a session (a token, cmd 1006); a player's request without one gets the relogin reply, cmd 201. Besides, the guides
+// a player submits as finished (cmd 1008) are kept for that player and listed in its finished-guide list (cmd 1007).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,7 +24,7 @@ namespace GameServerStandIn
     public sealed class StandInServer : IDisposable
     {
         const string DesKey = "REPLACE_WITH_DES_KEY";
-        const int CmdLogin = 100, CmdCreatePlayer = 1000, CmdToken = 1006, CmdRelogin = 201;
+        const int CmdLogin = 100, CmdCreatePlayer = 1000, CmdToken = 1006, CmdRelogin = 201, CmdGuideList = 1007, CmdGuideSubmit = 1008;
 
         readonly string repliesDir;
         readonly HttpListener http = new HttpListener();
@@ -34,6 +35,8 @@ namespace GameServerStandIn
         long nextPlayerId = 10001;
         /// <summary>The players that took a session (a token, cmd 1006) since the server started or dropped them.</summary>
         readonly ConcurrentDictionary<string, bool> sessions = new ConcurrentDictionary<string, bool>();
+        /// <summary>The guide ids each player has submitted as finished (cmd 1008), by player id.</summary>
+        readonly ConcurrentDictionary<string, List<int>> guides = new ConcurrentDictionary<string, List<int>>();
 
         public int HttpPort { get; private set; }
         public int GamePort { get; private set; }
@@ -131,6 +134,16 @@ namespace GameServerStandIn
                 if (request["playerId"] != null && player["playerId"].ToString() == request["playerId"].ToString())
                     foreach (KeyValuePair<string, JsonNode> p in new List<KeyValuePair<string, JsonNode>>(reply))
                         if (p.Value is JsonValue v && v.TryGetValue(out string text) && text == "$PLAYER_NAME") reply[p.Key] = player["playerName"].DeepClone();
+            if ((cmd == CmdGuideList || cmd == CmdGuideSubmit) && sessionOf != null)
+            {
+                List<int> done = guides.GetOrAdd(sessionOf, p => new List<int>());
+                lock (done)
+                {
+                    if (cmd == CmdGuideSubmit && request["guideIds"] is JsonArray submitted)
+                        foreach (JsonNode id in submitted) if (!done.Contains(int.Parse(id.ToString()))) done.Add(int.Parse(id.ToString()));
+                    if (cmd == CmdGuideList) reply["guideIds"] = new JsonArray(done.ConvertAll(id => (JsonNode)id).ToArray());
+                }
+            }
             if (cmd == CmdLogin)
             {
                 JsonArray list = new JsonArray();

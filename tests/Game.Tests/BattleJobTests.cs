@@ -124,17 +124,8 @@ public class BattleJobTests
     {
         using (new GameHost())
         {
-            // a player who has not seen the opening show: guide 999 is not among the finished ones
-            Engine.LoadScene("loginScene");
-            Assert.True(GameHost.RunUntil(() => GameHost.Find("registerPanel/nameInput") != null));
-            GameHost.Settle(1);
-            GameHost.Type("registerPanel/nameInput", "bob");
-            GameHost.Type("registerPanel/passInput", "secret");
-            GameHost.Type("registerPanel/repassInput", "secret");
-            GameHost.Find("LoginScene").SendMessage("RegisterEvent");
-            Assert.True(GameHost.RunUntil(() => (GameHost.Text("currentServer/nameLabel") ?? "").Contains("Stand-in")));
-            GameHost.Find("LoginScene").SendMessage("StartGame");
-            Assert.True(GameHost.RunUntil(() => Singleton<GuideManager>.Instance.closeList.Remove(999), 30));
+            // a new player has not seen the opening show: guide 999 is not among the finished ones
+            GameHost.Login("bob");
 
             // the show's own two sides fight: Kade and Mira against Ragnar and Lyra
             Assert.True(GameHost.RunUntil(() => Singleton<GameStateManager>.Instance.currentState == GameStateType.ShowBattleMapState

@@ -53,8 +53,31 @@ public sealed class GameHost : IDisposable
         return true;
     }
 
-    /// <summary>Registers a new account, enters the world map as the start does, and waits for it.</summary>
+    /// <summary>Registers a new account, enters the world map as the start does (see <see cref="GuidesFinished"/>), and waits for it.</summary>
     public static void EnterWorldMap(string account = "alice")
+    {
+        Login(account);
+        GuidesFinished();
+        if (!RunUntil(() => Text("PlayerInformation/labelName") == account, 30)) throw new TimeoutException("no world map");
+        Settle(1);
+    }
+
+    /// <summary>
+    /// Once the login has named the player, before the loading scene: the player has seen the intro (guide 999) and
+    /// finished the guides, as this device keeps them (GuideManager.FinishKeyGuide's "identity:guide_data"). The
+    /// loading scene's finished-guide list (cmd 1007) hands them to the server itself (cmd 1008).
+    /// </summary>
+    public static void GuidesFinished()
+    {
+        if (!RunUntil(() => Singleton<DataManager>.Instance.accountPlayerData != null, 30)) throw new TimeoutException("no player");
+        string done = ",999";
+        GuideDataStore guides = Singleton<DataManager>.Instance.getDataStore<GuideDataStore>();
+        for (int i = 0; i < guides.count; i++) done += "," + guides.getMetadataWithIndex(i).guideID;
+        PlayerPrefs.SetString(Singleton<DataManager>.Instance.getIdentityKey() + ":guide_data", done);
+    }
+
+    /// <summary>Registers a new account and starts the game with it, as a new player does.</summary>
+    public static void Login(string account)
     {
         Engine.LoadScene("loginScene");
         if (!RunUntil(() => Find("registerPanel/nameInput") != null)) throw new TimeoutException("no login scene");
@@ -65,8 +88,6 @@ public sealed class GameHost : IDisposable
         Find("LoginScene").SendMessage("RegisterEvent");
         if (!RunUntil(() => (Text("currentServer/nameLabel") ?? "").Contains("Stand-in"))) throw new TimeoutException("no server list");
         Find("LoginScene").SendMessage("StartGame");
-        if (!RunUntil(() => Text("PlayerInformation/labelName") == account, 30)) throw new TimeoutException("no world map");
-        Settle(1);
     }
 
     /// <summary>

@@ -26,6 +26,7 @@ public class LoginJobTests
             Assert.True(GameHost.RunUntil(() => (GameHost.Text("currentServer/nameLabel") ?? "").Contains("Stand-in")));
 
             GameHost.Find("LoginScene").SendMessage("StartGame");
+            GameHost.GuidesFinished();
             Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "bob", 30));
             Assert.Equal("12", GameHost.Text("PlayerInformation/labelLevel"));
             Assert.Equal("15800", GameHost.Text("PlayerInformation/labelGold"));
