@@ -123,4 +123,48 @@ public class GuideJobTests
             Assert.Null(GameHost.Find(Talk));
         }
     }
+
+    [Fact]
+    public void AGuideOpensOnItsTriggerOnceTheGuideItFollowsIsFinishedAndATapDuringItsConversationIsIgnored()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // the guides this device kept are handed to the server; once both lists match nothing more is sent
+            Assert.Equal(new[] { 999, 38001, 38002 }, Guides.closeList.ToArray());
+            int sent = Array.FindAll(host.Server.Log.ToArray(), c => c == "1008").Length;
+            Assert.Equal(1, sent);
+            GuideData.RequestGuideFinishList();
+            Assert.True(GameHost.RunUntil(() => Array.FindAll(host.Server.Log.ToArray(), c => c == "1007").Length == 2));
+            GameHost.Settle();
+            Assert.Equal(sent, Array.FindAll(host.Server.Log.ToArray(), c => c == "1008").Length);
+
+            // the road east waits for the first steps, and both wait for the home screen
+            Guides.closeList.Remove(38001);
+            Guides.closeList.Remove(38002);
+            Assert.False(Guides.CheckGuide(GuideTirggerType.FightScreen, false));
+            Assert.True(Guides.CheckGuide(GuideTirggerType.HomeScreen, false));
+            Assert.Equal(38001, Guides.currentGuideId);
+            // a guide chosen and not shown holds later checks to itself
+            Guides.closeList.Add(38001);
+            Assert.False(Guides.CheckGuide(GuideTirggerType.HomeScreen, false));
+            Guides.currentGuideId = -1;
+            Assert.True(Guides.CheckGuide(GuideTirggerType.HomeScreen, false));
+            Assert.Equal(38002, Guides.currentGuideId);
+            Assert.Null(GameHost.Find(Layer));
+
+            // shown: the guide hides behind its conversation, and a tap on it then moves nothing on
+            Guides.closeList.Remove(38001);
+            Guides.currentGuideId = -1;
+            Assert.True(Guides.CheckGuide(GuideTirggerType.HomeScreen));
+            Assert.Equal("The town is ours again, but the roads are not.", Line(0));
+            GameObject.FindWithTag("UIParent").GetComponentsInChildren<UIGuideLayer>(true)[0].OnTouch();
+            Assert.Equal(0, Guides.currentStepIndex);
+            Assert.Equal("The town is ours again, but the roads are not.", Line(0));
+            // skipped, the conversation gives way to the next step
+            GameHost.Find(Talk).SendMessage("CloseWindow");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Layer + "/maskItems1") != null));
+            Assert.Equal(1, Guides.currentStepIndex);
+        }
+    }
 }
