@@ -11,8 +11,7 @@ public class BattleJobTests
     /// <summary>Opens level 1-1's window from the world map's stage map, and starts its fight.</summary>
     static GameObject OpenFormationOfLevelOneOne()
     {
-        typeof(UIStageMap).GetField("normalPageIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
-        typeof(UIStageMap).GetField("isElite", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        GameHost.FreshMapPages();
         GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
         GameHost.Settle();
         FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Right, 1000f);

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,13 +6,6 @@ using Xunit;
 public class CampaignJobTests
 {
     const string Cell = "stageMapCell(Clone)";
-
-    /// <summary>The map keeps its page in statics across opens, as a running game does; a fresh game starts unsaved.</summary>
-    static void FreshMapPages()
-    {
-        typeof(UIStageMap).GetField("normalPageIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
-        typeof(UIStageMap).GetField("isElite", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-    }
 
     static void Swipe(FingerGestures.SwipeDirection way)
     {
@@ -24,7 +16,7 @@ public class CampaignJobTests
     /// <summary>Opens the stage map from the world map and pages back to chapter 1.</summary>
     static void OpenFirstChapter()
     {
-        FreshMapPages();
+        GameHost.FreshMapPages();
         GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
         GameHost.Settle();
         Swipe(FingerGestures.SwipeDirection.Right);
@@ -45,7 +37,7 @@ public class CampaignJobTests
         using (new GameHost())
         {
             GameHost.EnterWorldMap();
-            FreshMapPages();
+            GameHost.FreshMapPages();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
             GameHost.Settle();
             // The current normal fight (3011) is in chapter 2: its first level is open, the second locked.
@@ -262,7 +254,7 @@ public class CampaignJobTests
             Assert.Equal(3011, stage.currentNormalFightId);
             Assert.Equal(2011, stage.currentEliteFightId);
 
-            FreshMapPages();
+            GameHost.FreshMapPages();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
             GameHost.Settle();
             Assert.Equal("guanqiadituyangshi_background_touxiang_off", GameHost.Find(Cell + "/LevelsList1/FrameSprite").GetComponent<UISprite>().spriteName);
@@ -293,7 +285,7 @@ public class CampaignJobTests
             try
             {
                 // The player's chapter is not downloaded: the map falls back to the first chapter.
-                FreshMapPages();
+                GameHost.FreshMapPages();
                 GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
                 GameHost.Settle();
                 Assert.Equal("8", GameHost.Text(Cell + "/GainStarLable"));

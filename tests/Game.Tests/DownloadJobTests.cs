@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -83,8 +82,7 @@ public class DownloadJobTests
                 Assert.EndsWith("opens at level 99.", GameHost.Tip());
 
                 // chapter 2 is not in the package: its window downloads it, and the map pages on to it
-                typeof(UIStageMap).GetField("normalPageIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
-                typeof(UIStageMap).GetField("isElite", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                GameHost.FreshMapPages();
                 GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
                 GameHost.Settle();
                 FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Left, 1000f);

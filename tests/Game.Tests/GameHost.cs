@@ -105,6 +105,13 @@ public sealed class GameHost : IDisposable
     /// <summary>The text of the tip dialog, or null.</summary>
     public static string Tip() { return Text("DlgTipNormal(Clone)/tipContentLabel"); }
 
+    /// <summary>The stage map keeps its page in statics across opens, as a running game does; a fresh game starts unsaved.</summary>
+    public static void FreshMapPages()
+    {
+        typeof(UIStageMap).GetField("normalPageIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1);
+        typeof(UIStageMap).GetField("isElite", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+    }
+
     /// <summary>Runs the frames a reply takes to come back and be handled.</summary>
     public static void Settle(double seconds = 0.5)
     {
