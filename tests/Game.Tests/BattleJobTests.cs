@@ -9,14 +9,17 @@ public class BattleJobTests
     const string Cell = "stageMapCell(Clone)";
 
     /// <summary>Opens level 1-1's window from the world map's stage map, and starts its fight.</summary>
-    static GameObject OpenFormationOfLevelOneOne()
+    static GameObject OpenFormationOfLevelOneOne() { return OpenFormationOfLevel(0); }
+
+    /// <summary>Opens the window of chapter 1's level at this place from the world map's stage map, and starts its fight.</summary>
+    static GameObject OpenFormationOfLevel(int place)
     {
         GameHost.FreshMapPages();
         GameHost.Find("WorldUI").SendMessage("openFunctionID", 2);
         GameHost.Settle();
         FingerGestures.RaiseSwipe(Vector2.zero, FingerGestures.SwipeDirection.Right, 1000f);
         GameHost.Settle(0.2);
-        GameHost.Find(Cell + "/LevelsList0").SendMessage("OnDetail");
+        GameHost.Find(Cell + "/LevelsList" + place).SendMessage("OnDetail");
         GameHost.Find("StageLevel(Clone)").SendMessage("OnFightButtonClick");
         Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_MainLine(Clone)") != null));
         GameHost.Settle(3);
@@ -74,6 +77,22 @@ public class BattleJobTests
             Assert.True(coin == null);
             NumberRoller gold = (NumberRoller)typeof(BattleUI).GetField("labelGold", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<BattleUI>());
             Assert.True(GameHost.RunUntil(() => gold.CurrentNumber == 120, 5));
+        }
+    }
+
+    /// <summary>Level 1-2's aid row brings a monster in on the player's side in its first round, a guest that fights by itself.</summary>
+    [Fact]
+    public void ALevelsAidJoinsThePlayersSideInItsRound()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            Fight(OpenFormationOfLevel(1), "3", "4");
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getFriends().Exists(h => h.isGuest), 30));
+            Hero guest = Singleton<HeroManager>.Instance.getFriends().Find(h => h.isGuest);
+            Assert.Equal(1004, guest.property.heroID);
+            Assert.True(guest.isAuto);
+            Assert.Equal(3, Singleton<HeroManager>.Instance.getFriends().Count);
         }
     }
 
