@@ -27,6 +27,13 @@ namespace UnityEngine
         /// <summary>True while a loaded prefab is being made: its objects stay outside the scene.</summary>
         internal static bool BuildingAsset;
 
+        static Engine()
+        {
+            // as the Unity player does, an exception that a script leaves unhandled on another thread (a socket's
+            // callback) is logged, and the player goes on
+            System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.Output.WriteLine("Exception: " + e); return true; });
+        }
+
         /// <summary>Each error that Debug.LogError or an exception in a script logged.</summary>
         public static readonly List<string> Errors = new List<string>();
 
