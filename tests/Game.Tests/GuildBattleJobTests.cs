@@ -164,4 +164,147 @@ public class GuildBattleJobTests
             Assert.Null(GameHost.Find(Boss + "/fightPart/cdPart"));
         }
     }
+
+    const string Score = "SocialityScoreBattlePanel(Clone)", Fight = Score + "/fightPart";
+
+    /// <summary>The lobby's campaign group opens the score battle once its state has come back: the fight is on.</summary>
+    static void OpenScore()
+    {
+        OpenLobby();
+        GameHost.Find("SocialityPanel(Clone)").SendMessage("OnClickCampaign");
+        GameHost.Find("mCampaignGroup").SendMessage("OnClickScoreBattle");
+        Assert.True(GameHost.RunUntil(() => GameHost.Text(Fight + "/labelEnemyName") == "Storm Riders"));
+        // the help opens by itself the first time
+        GameHost.Find("ScoreBattleHelpTip(Clone)").SendMessage("OnCloseButton");
+    }
+
+    static string Garrison(int i) { return Fight + "/mapCom/garrisonContainer/garrisonPrefab(Clone)[" + i + "]"; }
+
+    [Fact]
+    public void TheScoreBattleMapShowsTheGarrisonsAndTheLog()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenScore();
+            Assert.Equal(new[] { "3", "2", "1/2" }, new[] { "labelFriendStar", "labelEnemyStar", "labelAttackCount" }.Select(l => GameHost.Text(Fight + "/" + l)));
+            // the enemy map first: Halvard untouched, Edda under attack, Orm beaten to no star left
+            Assert.Equal(new[] { "Halvard", "Edda", "Orm" }, Enumerable.Range(0, 3).Select(i => GameHost.Text(Garrison(i) + "/labelEnemy")));
+            Assert.NotNull(GameHost.Find(Garrison(1) + "/underAttackSign"));
+            Assert.NotNull(GameHost.Find(Garrison(2) + "/starView/stars2"));
+
+            // the log: our attacks on our side (the stand-in's guild info, like our reports, carries no guild id), theirs on theirs
+            GameHost.Find(Fight).SendMessage("openLog");
+            const string Log = Fight + "/logDetailPrefab(Clone)/logList/scrollView/logCellPrefab(Clone)";
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Log + "[2]") != null));
+            Assert.Equal("Borin", GameHost.Text(Log + "[0]/friendItem/friendName"));
+            Assert.Null(GameHost.Find(Log + "[0]/enemyItem"));
+            Assert.Equal("Halvard", GameHost.Text(Log + "[1]/enemyItem/enemyName"));
+            GameHost.Find(Fight + "/logDetailPrefab(Clone)").SendMessage("closeDetail");
+
+            // a garrison under attack is not asked for; one with no star left is not attacked
+            GameHost.Find(Garrison(1)).SendMessage("tapGarrison");
+            Assert.Equal("[3CFFFF]Astrid[-] is attacking this garrison.", GameHost.Tip());
+            Assert.DoesNotContain("20003", host.Server.Log);
+            GameHost.Find(Garrison(2)).SendMessage("tapGarrison");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Fight + "/garrisonDetailPrefab(Clone)/labelPlayerName") == "Orm"));
+            Assert.Equal("Borin", GameHost.Text(Fight + "/garrisonDetailPrefab(Clone)/labelEnemyName"));
+            GameHost.Find(Fight + "/garrisonDetailPrefab(Clone)").SendMessage("fight");
+            Assert.Equal("This garrison has no stars left to take.", GameHost.Tip());
+            Assert.Equal(GameStateType.WorldMapState, Singleton<GameStateManager>.Instance.currentState);
+
+            // our own map: no attack from there
+            GameHost.Find(Fight + "/mapTab").SendMessage("chooseTab", "0");
+            Assert.Equal("Borin", GameHost.Text(Garrison(0) + "/labelFriend"));
+        }
+    }
+
+    [Fact]
+    public void AGarrisonIsAttackedToItsResultAndTheRewardShows()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenScore();
+            GameHost.Find(Garrison(0)).SendMessage("tapGarrison");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Fight + "/garrisonDetailPrefab(Clone)/labelPlayerName") == "Halvard"));
+            // his first attack took two stars from Astrid; his team is the garrison reply's two heroes
+            Assert.Equal("Astrid", GameHost.Text(Fight + "/garrisonDetailPrefab(Clone)/labelFirstName"));
+            Assert.Equal("3", GameHost.Text(Fight + "/garrisonDetailPrefab(Clone)/defenceHeroIcons0/labelLevel"));
+            GameHost.Find(Fight + "/garrisonDetailPrefab(Clone)").SendMessage("fight");
+
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_Score(Clone)") != null, 30));
+            GameHost.Settle(1);
+            FormationCell[] cells = GameHost.Find("FormationPanel_Score(Clone)").GetComponentsInChildren<FormationCell>();
+            cells[0].choose();
+            cells[1].choose();
+            GameHost.Find("FormationPanel_Score(Clone)").SendMessage("sure");
+            Answer(true);
+            // Ragnar and Lyra against the garrison's Ragnar and Sela
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getEnemies().Count == 2, 30));
+            Assert.Equal(new[] { 1001, 1004 }, Singleton<HeroManager>.Instance.getEnemies().Select(h => h.property.heroID).ToArray());
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("WinPanel(Clone)") != null, 90));
+            Assert.Contains("20005", host.Server.Log);
+
+            // the score battle comes back with the stars and contribution won
+            GameHost.Find("WinPanel(Clone)").SendMessage("exit");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipYesNo(Clone)/ContentLabel") == "You took [00FF00]3[-] stars and earned [00FF00]60[-] contribution.", 30));
+            Assert.NotNull(GameHost.Find(Fight + "/mapCom"));
+        }
+    }
+
+    static string Member(int i) { return Score + "/signUpPart/memberListView/scrollView/memberListCell(Clone)[" + i + "]"; }
+
+    [Fact]
+    public void TheChiefSignsMembersUpAndSetsTheDefenceTeam()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            // the sign-up time: two members to send, of three; Ulf has no defence team
+            DataManager.Instance.setData(ScoreBattleCheckData.parseScoreBattleCheckData(JSON.Parse(
+                "{\"state\": 0, \"time\": 600000, \"group\": 2, \"signup\": 0, \"lineup\": 0, \"memberList\": [" +
+                "{\"playerID\": 39021, \"playerName\": \"Borin\", \"playerLevel\": 15, \"battlePoint\": 6200}, " +
+                "{\"playerID\": 39022, \"playerName\": \"Astrid\", \"playerLevel\": 14, \"battlePoint\": 5400}, " +
+                "{\"playerID\": 39023, \"playerName\": \"Ulf\", \"playerLevel\": 11, \"battlePoint\": 0}]}")));
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 77);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Member(2) + "/labelName") == "Ulf"));
+            GameObject help = GameHost.Find("ScoreBattleHelpTip(Clone)");
+            if (help != null) help.SendMessage("OnCloseButton");
+
+            GameHost.Find(Member(2)).SendMessage("switchOn");
+            Assert.Equal("No defence team", GameHost.Tip());
+            GameHost.Find(Member(0)).SendMessage("switchOn");
+            Assert.Equal("Total power:6200", GameHost.Text(Score + "/signUpPart/labelTotalBattlePoint"));
+            GameHost.Find(Score + "/signUpPart").SendMessage("onSignUp");
+            Assert.Equal("Choose [FF0000]1[-] more members.", GameHost.Tip());
+            Assert.DoesNotContain("20002", host.Server.Log);
+            GameHost.Find(Member(1)).SendMessage("switchOn");
+            GameHost.Find(Score + "/signUpPart").SendMessage("onSignUp");
+            Assert.Equal("Sign the chosen members up for the score battle?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(true);
+            // signed up: the two members with their teams
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Score + "/signUpPart/donePart") != null && GameHost.Find(Member(2)) == null));
+            Assert.Equal("Chosen:2/2", GameHost.Text(Score + "/signUpPart/labelParticipants"));
+            Assert.Equal("Total power:11600", GameHost.Text(Score + "/signUpPart/labelTotalBattlePoint"));
+
+            // a member's team
+            GameHost.Find(Member(0)).SendMessage("chooseMember");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("memberDetailPrefab(Clone)/labelName") == "Borin"));
+            Assert.Equal("VIP 3", GameHost.Text("memberDetailPrefab(Clone)/labelVIP"));
+            Assert.Equal("14", GameHost.Text("memberDetailPrefab(Clone)/defenceHeroIcons1/labelLevel"));
+
+            // the player's own defence team; the battle's state is asked for again
+            GameHost.Find(Score + "/signUpPart").SendMessage("onSetDefence");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_ScoreDefence(Clone)") != null));
+            GameHost.Settle(1);
+            FormationCell[] cells = GameHost.Find("FormationPanel_ScoreDefence(Clone)").GetComponentsInChildren<FormationCell>();
+            cells[0].choose();
+            cells[2].choose();
+            GameHost.Find("FormationPanel_ScoreDefence(Clone)").SendMessage("sure");
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("20001") && GameHost.Find("FormationPanel_ScoreDefence(Clone)") == null));
+            Assert.Equal(3600, ScoreBattleCheckData.getCurrent().battlePoint);
+            Assert.Equal(new[] { 1001, 1003 }, ScoreBattleCheckData.getCurrent().defenceHeroes.Select(d => d.heroID).ToArray());
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("20000")));
+        }
+    }
 }
