@@ -11,6 +11,9 @@ public class GuildBattleJobTests
 {
     const string Boss = "SocialityBossBattlePanel(Clone)", Rank = "SocialityBossHarmRankPanel(Clone)";
 
+    /// <summary>Lets the requests still on their way come back before the stand-in stops (a connection it drops unread resets the game's socket).</summary>
+    static void Finish() { GameHost.Settle(1); }
+
     static void Answer(bool yes)
     {
         GameHost.Find("DlgTipYesNo(Clone)").SendMessage(yes ? "OnClickOKButton" : "OnClickCancelButton");
@@ -47,6 +50,8 @@ public class GuildBattleJobTests
     {
         using (GameHost host = new GameHost())
         {
+            // the game asks for the last result once a process; an earlier test's may have come back
+            GameCore.singleTon().hasCheckedBossResult = false;
             OpenBoss();
             // guild level 2 holds two slots: the troll and one refreshing, which the chief may refresh; the third is locked
             Assert.Equal("01:00:00", GameHost.Text(Boss + "/choosePart/bossSlots1/labelRefreshTime"));
@@ -84,6 +89,7 @@ public class GuildBattleJobTests
             // back to the slots
             GameHost.Find(Boss).SendMessage("closeBossBattle");
             Assert.NotNull(GameHost.Find(Boss + "/choosePart"));
+            Finish();
         }
     }
 
@@ -122,6 +128,7 @@ public class GuildBattleJobTests
             GameHost.Find("WinPanel(Clone)").SendMessage("exit");
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Boss + "/choosePart/bossSlots0/labelBossName") == "Frost Troll", 30));
             Assert.Equal(GameStateType.WorldMapState, Singleton<GameStateManager>.Instance.currentState);
+            Finish();
         }
     }
 
@@ -162,6 +169,7 @@ public class GuildBattleJobTests
             Assert.NotNull(GameHost.Find(Boss + "/fightPart/lockPart"));
             Assert.Null(GameHost.Find(Boss + "/fightPart/battlePart"));
             Assert.Null(GameHost.Find(Boss + "/fightPart/cdPart"));
+            Finish();
         }
     }
 
@@ -215,6 +223,7 @@ public class GuildBattleJobTests
             // our own map: no attack from there
             GameHost.Find(Fight + "/mapTab").SendMessage("chooseTab", "0");
             Assert.Equal("Borin", GameHost.Text(Garrison(0) + "/labelFriend"));
+            Finish();
         }
     }
 
@@ -248,6 +257,7 @@ public class GuildBattleJobTests
             GameHost.Find("WinPanel(Clone)").SendMessage("exit");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipYesNo(Clone)/ContentLabel") == "You took [00FF00]3[-] stars and earned [00FF00]60[-] contribution.", 30));
             Assert.NotNull(GameHost.Find(Fight + "/mapCom"));
+            Finish();
         }
     }
 
@@ -301,10 +311,58 @@ public class GuildBattleJobTests
             cells[2].choose();
             GameHost.Find("FormationPanel_ScoreDefence(Clone)").SendMessage("sure");
             Answer(true);
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("20001") && GameHost.Find("FormationPanel_ScoreDefence(Clone)") == null));
-            Assert.Equal(3600, ScoreBattleCheckData.getCurrent().battlePoint);
-            Assert.Equal(new[] { 1001, 1003 }, ScoreBattleCheckData.getCurrent().defenceHeroes.Select(d => d.heroID).ToArray());
-            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("20000")));
+            Assert.True(GameHost.RunUntil(() => DataManager.Instance.getData<ScoreBattleDefenceData>() != null));
+            Assert.Null(GameHost.Find("FormationPanel_ScoreDefence(Clone)"));
+            ScoreBattleDefenceData defence = DataManager.Instance.getData<ScoreBattleDefenceData>();
+            Assert.Equal(3600, defence.battlePoint);
+            Assert.Equal(new[] { 1001, 1003 }, defence.defenceHeroIDs.ToArray());
+            // the stand-in's battle is on by now, so the window turns to its fight
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Fight + "/labelEnemyName") == "Storm Riders"));
+            Finish();
+        }
+    }
+
+    [Fact]
+    public void TheMatchTheResultAndTheAllianceRankingAreShown()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenLobby();
+            // the match: the signed-up members and the guilds counted so far
+            DataManager.Instance.setData(ScoreBattleCheckData.parseScoreBattleCheckData(JSON.Parse(
+                "{\"state\": 1, \"time\": 300000, \"group\": 2, \"allianceCount\": 6, \"recoScore\": 40, \"memberList\": [" +
+                "{\"playerID\": 39021, \"playerName\": \"Borin\", \"playerLevel\": 15, \"battlePoint\": 6200, \"defenceHeroes\": [{\"heroID\": 1001, \"heroLevel\": 15}]}, " +
+                "{\"playerID\": 39022, \"playerName\": \"Astrid\", \"playerLevel\": 14, \"battlePoint\": 5400}]}")));
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 77);
+            const string Match = Score + "/matchPart";
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Match + "/memberListView/scrollView/memberListCell(Clone)[1]/labelName") == "Astrid"));
+            Assert.Equal(new[] { "6", "40", "2 against 2", "Total power:11600" }, new[] { "labelJoinedGuild", "labelCompasationScore", "labelTeamNumber", "labelTotalBattlePoint" }.Select(l => GameHost.Text(Match + "/" + l)));
+            GameHost.Find(Score).SendMessage("OnClickClose");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Score) == null));
+
+            // the battle over: won on stars, with the score it brings and the time to the next
+            DataManager.Instance.setData(ScoreBattleCheckData.parseScoreBattleCheckData(JSON.Parse(
+                "{\"state\": 3, \"time\": 3600000, \"gainStar\": 5, \"gainScore\": 30, \"battleInfo\": {\"friendCamp\": {\"guildName\": \"Iron Wolves\", \"totalStar\": 5}, \"enemyCamp\": {\"guildName\": \"Storm Riders\", \"totalStar\": 2}}}")));
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 77);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Fight + "/resultDetailPrefab(Clone)/labelScore") == "+30"));
+            Assert.NotNull(GameHost.Find(Fight + "/resultDetailPrefab(Clone)/winPart"));
+            Assert.Null(GameHost.Find(Fight + "/resultDetailPrefab(Clone)/losePart"));
+            Assert.Equal("The battle is over.", GameHost.Text(Fight + "/labelTime"));
+            Assert.StartsWith("Next battle in [FFFF00]", GameHost.Text(Fight + "/labelTimeToNext"));
+            GameHost.Find(Score).SendMessage("OnClickClose");
+
+            // the alliances' ranking, a board for each size of battle, in rank order
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 21);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankPanel(Clone)/mGrid/RankBase0/NameLabel") != null));
+            UICamera.Click(GameHost.Find("RankPanel(Clone)/mTableView/tabs3"));
+            const string Board = "mScoreBattleGroup/mGrid/RankBase";
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Board + "2/NameLabel") == "Ash Crows"));
+            Assert.Equal(new[] { "Storm Riders", "Iron Wolves" }, new[] { 0, 1 }.Select(i => GameHost.Text(Board + i + "/NameLabel")));
+            Assert.Equal("1200", GameHost.Text(Board + "1/ScoreLabel"));
+            UICamera.Click(GameHost.Find("mScoreBattleGroup/mTableView/tabs1"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Board + "0/NameLabel") == "Free Hearth"));
+            Assert.Null(GameHost.Find(Board + "1"));
+            Finish();
         }
     }
 }
