@@ -147,7 +147,11 @@ namespace GameServerStandIn
                 lock (done)
                 {
                     if (cmd == CmdGuideSubmit && request["guideIds"] is JsonArray submitted)
-                        foreach (JsonNode id in submitted) if (!done.Contains(int.Parse(id.ToString()))) done.Add(int.Parse(id.ToString()));
+                        foreach (JsonNode n in submitted)
+                        {
+                            int id = int.Parse(n.ToString());
+                            if (!done.Contains(id)) done.Add(id);
+                        }
                     if (cmd == CmdGuideList) reply["guideIds"] = new JsonArray(done.ConvertAll(id => (JsonNode)id).ToArray());
                 }
             }

@@ -424,13 +424,8 @@ namespace UnityEngine
         public float length { get; set; } = 1f;
         public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
-        readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
-        public AnimationEvent[] events
-        {
-            get { return eventList.ToArray(); }
-            set { eventList.Clear(); if (value != null) eventList.AddRange(value); }
-        }
-        public void AddEvent(AnimationEvent evt) { eventList.Add(evt); }
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        public void AddEvent(AnimationEvent evt) { events.Add(evt); }
     }
 
     /// <summary>A clip's event: at its time the function of that name is sent to the scripts beside the playing Animation.</summary>
@@ -438,11 +433,6 @@ namespace UnityEngine
     {
         public string functionName { get; set; }
         public float time { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
-        public SendMessageOptions messageOptions { get; set; }
     }
 
     public class AnimationState
@@ -536,8 +526,7 @@ namespace UnityEngine
                     ? Mathf.Floor((to - e.time) / length) > Mathf.Floor((from - e.time) / length) || (from == 0f && e.time == 0f)
                     : (e.time > from || (from == 0f && e.time == 0f)) && e.time <= to;
                 if (!passed || !this || !gameObject) continue;
-                if (e.stringParameter != null) gameObject.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.DontRequireReceiver);
-                else gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+                gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
             }
         }
     }
