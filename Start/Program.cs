@@ -31,16 +31,16 @@ namespace Start
             // a build that keeps its log: the day's file under the log folder
             if (Array.IndexOf(args, "--log-files") >= 0) Debugger.LogFiles = true;
             // the data server's address (the adverts' pictures, ADPic/<picture>_<language>.jpg, and the data stores configured to come from it)
-            int data = Array.IndexOf(args, "--data");
-            if (data >= 0 && data + 1 < args.Length) GameConfig.Instance.dataURL = args[data + 1];
-            int update = Array.IndexOf(args, "--update");
-            if (update >= 0 && update + 1 < args.Length)
+            string data = Option(args, "--data");
+            if (data != null) GameConfig.Instance.dataURL = data;
+            string update = Option(args, "--update");
+            if (update != null)
             {
                 // a build that takes its data from an update source: the package holds the first chapter, the
                 // version file at this address names the newer data and chapters
                 GameCore.singleTon().updateEnabled = true;
                 GameCore.singleTon().isFullPackage = false;
-                GameConfig.Instance.resourceURL = args[update + 1];
+                GameConfig.Instance.resourceURL = update;
             }
             try
             {
@@ -53,6 +53,13 @@ namespace Start
                 if (Server != null) Server.Dispose();
             }
             return 0;
+        }
+
+        /// <summary>The value given after this option, or null.</summary>
+        static string Option(string[] args, string name)
+        {
+            int at = Array.IndexOf(args, name);
+            return at >= 0 && at + 1 < args.Length ? args[at + 1] : null;
         }
 
         static GameServerStandIn.StandInServer StartServer(string home)
