@@ -40,15 +40,12 @@ public class FriendMainGroup : MonoNotifier
         AddEventHandler(FriendEvent.FriendRefuse.ToString(), FrienRefuseHandle);
     }
 
-    /// <summary>
-    /// The FriendSendItem handler is not removed here, so the subscription made in OnEnable stays
-    /// registered while the group is inactive.
-    /// </summary>
     void OnDisable()
     {
         RemoveEventHandler(FriendEvent.FriendGiveEnergy.ToString(), GiveEnergyHandle);
         RemoveEventHandler(FriendEvent.FriendGetEnergy.ToString(), GetEnergyHandle);
         RemoveEventHandler(FriendEvent.FriendAllGiveGetEnergy.ToString(), AllGiveGetHandle);
+        RemoveEventHandler(FriendEvent.FriendSendItem.ToString(), FriendSendItemHandle);
         RemoveEventHandler(FriendEvent.FriendAgree.ToString(), FriendAgreeHandle);
         RemoveEventHandler(FriendEvent.FriendRefuse.ToString(), FrienRefuseHandle);
     }

@@ -28,7 +28,7 @@ public class GameCore
     public bool bShowTh = false;
     public bool bShowVn = false;
     public bool isNormalTest = false;
-    public CurrencyType mCurrencyType = CurrencyType.RMB;
+    public CurrencyType mCurrencyType = CurrencyType.Dollar;
     /// <summary>
     /// Seconds a request may wait for its reply.
     /// </summary>

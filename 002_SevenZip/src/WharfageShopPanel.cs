@@ -15,6 +15,7 @@ public class WharfageShopPanel : UIWindow
     public UILabel TimesLabel;
 
     private int mDockId;
+    private int mNeedDaimond;
     private List<int> mPickedSlots = new List<int>();
 
     void OnEnable()
@@ -45,14 +46,68 @@ public class WharfageShopPanel : UIWindow
 
     public void OnLuckTavernBtn()
     {
-        mDockId = 1;
-        EnterLuckTavernData.RequestData();
+        EnterDock(1);
     }
 
     public void OnTreasuresBtn()
     {
-        mDockId = 2;
-        EnterTreasuresData.RequestData();
+        EnterDock(2);
+    }
+
+    /// <summary>
+    /// Enters as the treasury does with its row: above the dock's VIP level, for its token, or for
+    /// gems when the tokens are lacking.
+    /// </summary>
+    void EnterDock(int pDockId)
+    {
+        mDockId = pDockId;
+        DockMetadata metadata = DockDataStore.getDataByID(mDockId);
+        if (PlayerDetailData.getCurrent().vipLevel <= metadata.vipEnter)
+        {
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, new object[] { string.Format("Need VIP{0} Enter!", metadata.vipEnter) });
+            return;
+        }
+
+        ResourceData cost = ResourceData.FromString(metadata.dockCost[0]);
+        int lackCount = cost.Value2 - BagData.GetItemCount(cost.Value1);
+        if (lackCount > 0)
+        {
+            mNeedDaimond = lackCount * metadata.dockBuy;
+            string lackTip = string.Format("Lack {0} {1},Take {2} Diamonds Replace?", lackCount,
+                Localization.Get(ItemDataStore.getItemData(cost.Value1).itemNameID.ToString()), mNeedDaimond);
+            DlgYesNoUIData buyItemData = new DlgYesNoUIData(OnBuyItemHandle, Localization.Get("Sys_TipTitle"), lackTip, DlgYesNoType.YesNo, string.Empty, string.Empty);
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipYesNo, new object[] { buyItemData });
+            return;
+        }
+        RequestEnter();
+    }
+
+    void OnBuyItemHandle(int rResult)
+    {
+        if (rResult == 1)
+        {
+            // Too few diamonds open the VIP window instead of the request.
+            if (mNeedDaimond <= PlayerDetailData.getCurrent().diamond)
+            {
+                RequestEnter();
+            }
+            else
+            {
+                Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.VipSystem, new object[] { 1 });
+            }
+        }
+    }
+
+    void RequestEnter()
+    {
+        if (mDockId == 1)
+        {
+            EnterLuckTavernData.RequestData();
+        }
+        else
+        {
+            EnterTreasuresData.RequestData();
+        }
     }
 
     public void OnBuyTimeBtn()

@@ -92,6 +92,7 @@ public class WorldUI : MonoNotifier
             }
             
         Singleton<TimerManager>.Instance.StartCheckLimitTimer();
+        Singleton<TimerManager>.Instance.StartMarqueeTimer();
 	}
 
     //开启每周精选

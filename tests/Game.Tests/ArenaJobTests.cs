@@ -220,6 +220,9 @@ public class ArenaJobTests
             Assert.Null(GameHost.Find("PlayerFormationPanel(Clone)/heroList2"));
             Assert.True(GameHost.Find("PlayerFormationPanel(Clone)/FightBtn").GetComponent<UIButton>().isEnabled);
             Assert.False(GameHost.Find("PlayerFormationPanel(Clone)/ApplyFriendBtn").GetComponent<UIButton>().isEnabled);
+            // his Chat opens the world map's chat on a private talk with him
+            GameHost.Find("PlayerFormationPanel(Clone)").SendMessage("OnChatBtn");
+            Assert.Equal("To:Borin", GameHost.Text("mPrivateChatGroup/TargetNameLabel"));
             GameHost.Find("PlayerFormationPanel(Clone)").SendMessage("OnCloseButton");
             Assert.Null(GameHost.Find("PlayerFormationPanel(Clone)"));
             Assert.NotNull(GameHost.Find("RankPanel(Clone)"));

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Friends (the friend panel, function 56), the chat panel of the battle map and the friend fight (#18), against the server stand-in.</summary>
+/// <summary>Friends (the friend panel, function 56), the chat panel of the battle map and the world map, and the friend fight (#18), against the server stand-in.</summary>
 public class FriendChatJobTests
 {
     static string Friend(int i) { return "mMainGroup/mGrid/mFriendItemPref(Clone)[" + i + "]"; }
@@ -228,6 +228,27 @@ public class FriendChatJobTests
     }
 
     [Fact]
+    public void OnceTheFriendWindowIsOpenedAgainEachGiftAddsTwoFriendshipPoints()
+    {
+        using (new GameHost())
+        {
+            OpenFriendPanel();
+            GameHost.Find("FriendPanel(Clone)").SendMessage("OnCloseButton");
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 56);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Friend(2)) != null));
+            GameHost.Settle();
+            ViewBorin();
+            foreach (string points in new[] { "42", "44" })
+            {
+                GameHost.Find("mFriendInfoGroup/ItemList0").SendMessage("OnClickItem");
+                GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
+                Assert.True(GameHost.RunUntil(() => GameHost.Text("FriendNumLabel") == points));
+            }
+            Finish();
+        }
+    }
+
+    [Fact]
     public void AFriendsTeamIsFoughtFromTheFormationToTheWinPanel()
     {
         using (GameHost host = new GameHost())
@@ -304,6 +325,22 @@ public class FriendChatJobTests
             GameHost.Find("mPrivateChatGroup").SendMessage("OnSendBtn");
             Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("14001")));
             Assert.Equal("", GameHost.Find("mPrivateMsg").GetComponent<UIInput>().value);
+            Finish();
+        }
+    }
+
+    [Fact]
+    public void AFriendsCardOpensPrivateChatWithHimOnTheWorldMap()
+    {
+        using (GameHost host = new GameHost())
+        {
+            OpenFriendPanel();
+            ViewBorin();
+            GameHost.Find("mFriendInfoGroup").SendMessage("OnChatButton");
+            Assert.Equal("To:Borin", GameHost.Text("mPrivateChatGroup/TargetNameLabel"));
+            GameHost.Type("mPrivateMsg", "Thanks for the shield");
+            GameHost.Find("mPrivateChatGroup").SendMessage("OnSendBtn");
+            Assert.True(GameHost.RunUntil(() => host.Server.Log.Contains("14001")));
             Finish();
         }
     }

@@ -217,7 +217,7 @@ public class ShopJobTests
             GameHost.EnterWorldMap();
             Assert.Contains("17003", host.Server.Log);
             GameHost.Find("WorldUI").SendMessage("showWeekGoodsTipsPanel");
-            Assert.Equal("6yuan", GameHost.Text("DlgWeekyGoodsPanel(Clone)/PriceLabel"));
+            Assert.Equal("$6", GameHost.Text("DlgWeekyGoodsPanel(Clone)/PriceLabel"));
             Assert.Equal(new[] { "300", "50000", "2" }, Enumerable.Range(0, 3).Select(i => GameHost.Text("mRewardItemPrefab(Clone)[" + i + "]/CountLabel")));
 
             GameHost.Find("DlgWeekyGoodsPanel(Clone)").SendMessage("OnCloseButton");
@@ -269,6 +269,26 @@ public class ShopJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/mCards0/NameLabel") == "Iron Sword"));
             Assert.Equal(new[] { "Iron Sword", "Knight Shield", "Knight Boots", null }, Dealt());
             Assert.Equal("Plays left: 1", GameHost.Text(Wharfage + "/TimesLabel"));
+        }
+    }
+
+    [Fact]
+    public void WithoutATokenTheDockAsksForGemsAndWithTooFewItStaysShut()
+    {
+        using (GameHost host = new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 9);
+            BagData.RemoveItem(new BagItemData { itemId = 7002, itemCount = 2 });
+            PlayerDetailData.getCurrent().diamond = 10;
+
+            GameHost.Find(Wharfage).SendMessage("OnLuckTavernBtn");
+            Assert.Equal("Lack 1 Harbour Token,Take 20 Diamonds Replace?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("VIPSystem(Clone)") != null));
+            GameHost.Settle(0.5);
+            Assert.DoesNotContain("4100", host.Server.Log);
+            Assert.NotNull(GameHost.Find(Wharfage + "/mMainObj"));
         }
     }
 }

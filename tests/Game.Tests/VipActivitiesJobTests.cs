@@ -174,7 +174,7 @@ public class VipActivitiesJobTests
                 ("Daily login", "CommonLoginPanel(Clone)", "mActivitiesItem/mTips", "Day 1"),
                 ("Total recharge", "CommonRechargePanel(Clone)", "mActivitiesItem/mTips", "Recharge $5 in all"),
                 ("Total spending", "CommonConsumePanel(Clone)", "mActivitiesItem/mTips", "Spend 100 gems in all"),
-                ("Recharge today", "CommonDailyRechargePanel(Clone)", "mTodayRechargeLabel", "5yuan"),
+                ("Recharge today", "CommonDailyRechargePanel(Clone)", "mTodayRechargeLabel", "$5"),
                 ("First recharge today", "CommonFirstDailyRechargePanel(Clone)", "mActivitiesItem/mTips", "First recharge today"),
                 ("Recharge every day", "CommonTotalDailyRechargePanel(Clone)", "mActivitiesItem/mTips", "Recharge 1 day"),
             };
