@@ -15,7 +15,8 @@ namespace Start
     /// time, reading one command a line from standard input:
     ///   screen | click PATH | send PATH METHOD [ARG] | type PATH TEXT | swipe left|right|up|down | tap PATH | drag DX | drop | wait SECONDS | quit
     /// With --server it also runs the game server stand-in in-process, on the ports ServerHost.json names; with
-    /// --update URL the build checks the version file at URL and downloads the newer data it names.
+    /// --update URL the build checks the version file at URL and downloads the newer data it names; --replies DIR names a
+    /// folder of reply files that the server stand-in answers with before its own.
     /// </summary>
     public static class Program
     {
@@ -27,7 +28,7 @@ namespace Start
             string home = AppContext.BaseDirectory;
             Engine.AssetsPath = Path.Combine(home, "Assets");
             Engine.PersistentPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(home, "Persistent");
-            if (Array.IndexOf(args, "--server") >= 0) Server = StartServer(home);
+            if (Array.IndexOf(args, "--server") >= 0) Server = StartServer(home, Option(args, "--replies"));
             // a build that keeps its log: the day's file under the log folder
             if (Array.IndexOf(args, "--log-files") >= 0) Debugger.LogFiles = true;
             // the data server's address (the adverts' pictures, ADPic/<picture>_<language>.jpg, and the data stores configured to come from it)
@@ -62,11 +63,11 @@ namespace Start
             return at >= 0 && at + 1 < args.Length ? args[at + 1] : null;
         }
 
-        static GameServerStandIn.StandInServer StartServer(string home)
+        static GameServerStandIn.StandInServer StartServer(string home, string firstReplies)
         {
             string hosts = File.ReadAllText(Path.Combine(home, "Assets", "StreamingAssets", "ServerHost.json"));
             string login = System.Text.Json.JsonDocument.Parse(hosts).RootElement.GetProperty("LoginAction").GetString();
-            return new GameServerStandIn.StandInServer(Path.Combine(home, "replies"), new Uri(login).Port, 0);
+            return new GameServerStandIn.StandInServer(Path.Combine(home, "replies"), new Uri(login).Port, 0, firstReplies);
         }
 
         /// <summary>Runs frames and the commands read from input until quit or the end of the input.</summary>

@@ -4,7 +4,8 @@
 // CryptTools and CompressionHelper). Both listen on 127.0.0.1 only.
 // Each request is answered from the reply file for its action or cmd (replies/<action>.json, replies/<cmd>.json),
 // merged over the request's own fields, with codeState 0 unless the file sets it; a cmd with no reply file gets
-// codeState 1 and an errorInfo. In a reply file, "$PLAYER_NAME" stands for the name of the player the request names, "$GAME_PORT" for the game server's port and $HTTP_PORT for the login server's. The only state
+// codeState 1 and an errorInfo. A reply file in the first folder, if one is given (Start's --replies), answers before
+// the one in replies/. In a reply file, "$PLAYER_NAME" stands for the name of the player the request names, "$GAME_PORT" for the game server's port and $HTTP_PORT for the login server's. The only state
 // kept is what the login needs: the accounts registered, the player each account has created, and the players with
 // a session (a token, cmd 1006); a player's request without one gets the relogin reply, cmd 201. Besides, the guides
 // a player submits as finished (cmd 1008) are kept for that player and listed in its finished-guide list (cmd 1007).
@@ -26,7 +27,7 @@ namespace GameServerStandIn
         const string DesKey = "REPLACE_WITH_DES_KEY";
         const int CmdLogin = 100, CmdCreatePlayer = 1000, CmdToken = 1006, CmdRelogin = 201, CmdGuideList = 1007, CmdGuideSubmit = 1008;
 
-        readonly string repliesDir;
+        readonly string repliesDir, firstRepliesDir;
         readonly HttpListener http = new HttpListener();
         readonly TcpListener tcp;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
@@ -44,9 +45,10 @@ namespace GameServerStandIn
         /// <summary>Each request answered, "action" or cmd number, in order.</summary>
         public readonly ConcurrentQueue<string> Log = new ConcurrentQueue<string>();
 
-        public StandInServer(string repliesDir, int httpPort = 0, int gamePort = 0)
+        public StandInServer(string repliesDir, int httpPort = 0, int gamePort = 0, string firstRepliesDir = null)
         {
             this.repliesDir = repliesDir;
+            this.firstRepliesDir = firstRepliesDir;
             tcp = new TcpListener(IPAddress.Loopback, gamePort);
             tcp.Start();
             GamePort = ((IPEndPoint)tcp.LocalEndpoint).Port;
@@ -83,7 +85,8 @@ namespace GameServerStandIn
 
         JsonObject ReplyFile(string name)
         {
-            string file = Path.Combine(repliesDir, name + ".json");
+            string file = Path.Combine(firstRepliesDir ?? repliesDir, name + ".json");
+            if (!File.Exists(file)) file = Path.Combine(repliesDir, name + ".json");
             if (!File.Exists(file)) return null;
             string text = File.ReadAllText(file).Replace("\"$GAME_PORT\"", GamePort.ToString()).Replace("$HTTP_PORT", HttpPort.ToString());
             return (JsonObject)JsonNode.Parse(text);
