@@ -309,7 +309,7 @@ public class FormationPanel_ArenaDefence : FormationPanelBase, ListViewDelegate
             {
                 sureDelegate(choosedIDs);
             }
-            UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel);
+            UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel, true);
         }
     }
 
@@ -321,7 +321,7 @@ public class FormationPanel_ArenaDefence : FormationPanelBase, ListViewDelegate
 			{
 				exitDelegate();
 			}
-		UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel);
+		UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel, true);
 	}
 
 	public string getFormationName(int pIndex)

@@ -330,7 +330,7 @@ public class FormationPanel_ScoreDefence : FormationPanelBase, ListViewDelegate
         {
             exitDelegate();
         }
-        UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel);
+        UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel, true);
     }
 
 
@@ -340,7 +340,7 @@ public class FormationPanel_ScoreDefence : FormationPanelBase, ListViewDelegate
         // closed.
         base.reallyFight();
         SoundManager.Instance.playerUISound(UISoundType.BeginBattle);
-        UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel);
+        UIWindowManager.Instance.CloseWindow(WindowID.FormationPanel, true);
         if (sureDelegate != null)
         {
             sureDelegate(choosedIDs);

@@ -82,6 +82,9 @@ public class ArenaJobTests
             Assert.Equal(new System.Collections.Generic.List<int> { 1004, 1005, 1006 }, Singleton<DataManager>.Instance.getData<PlayerCompeteData>().DefendHeroList);
             Assert.Equal("5", GameHost.Text("mDefendGroup/HeroIconList0/labelLevel"));
             Assert.NotNull(GameHost.Find("mDefendGroup/HeroIconList2"));
+            // the next change opens the formation afresh
+            GameHost.Find("mDefendGroup").SendMessage("SelectHeroButton");
+            Assert.Equal(6, GameHost.Find("FormationPanel_ArenaDefence(Clone)").GetComponentsInChildren<FormationCell>().Length);
         }
     }
 
