@@ -92,12 +92,12 @@ public class RelicAttackShamanData : RelicAttackBaseData
     }
 
     /// <summary>
-    /// Reads from DataManager's cached shaman attack data, not from this instance. A hero that is
-    /// not found gives 0.
+    /// Reads from DataManager's cached monster attack data (its request goes out as a monster attack), not
+    /// from this instance. A hero that is not found gives 0.
     /// </summary>
     public override float EmeryHPRatio(int pHeroId)
     {
-        List<RelicHeroState> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackShamanData.TargetHeroStateList;
+        List<RelicHeroState> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackMonsterData.TargetHeroStateList;
         foreach (RelicHeroState heroData in heroList)
         {
             if (heroData.HeroId == pHeroId)
@@ -110,7 +110,7 @@ public class RelicAttackShamanData : RelicAttackBaseData
 
     public override float EmeryMPRatio(int pHeroId)
     {
-        List<RelicHeroState> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackShamanData.TargetHeroStateList;
+        List<RelicHeroState> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackMonsterData.TargetHeroStateList;
         foreach (RelicHeroState heroData in heroList)
         {
             if (heroData.HeroId == pHeroId)
@@ -123,7 +123,7 @@ public class RelicAttackShamanData : RelicAttackBaseData
 
     public override HeroCardUnitData GetEmeryHeroCardData(int pHeroId)
     {
-        List<HeroCardUnitData> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackShamanData.TargetHeroList;
+        List<HeroCardUnitData> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackMonsterData.TargetHeroList;
         if (heroList != null)
         {
             foreach (HeroCardUnitData heroData in heroList)
@@ -142,7 +142,7 @@ public class RelicAttackShamanData : RelicAttackBaseData
     /// </summary>
     public override HeroCardUnitData GetFriendHeroCardData(int pHeroId)
     {
-        List<HeroCardUnitData> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackShamanData.TargetHeroList;
+        List<HeroCardUnitData> heroList = Singleton<DataManager>.Instance.mRelicDefendData.mRelicAttackMonsterData.TargetHeroList;
         if (heroList != null)
         {
             foreach (HeroCardUnitData heroData in heroList)

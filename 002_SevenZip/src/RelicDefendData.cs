@@ -63,7 +63,6 @@ public class RelicDefendData
 
     public RelicAttackMonsterData mRelicAttackMonsterData;
     public RelicAttackMonsterResultData mRelicAttackMonsterResultData;
-    public RelicAttackShamanData mRelicAttackShamanData;
     /// <summary>
     /// 攻打肉山
     /// </summary>

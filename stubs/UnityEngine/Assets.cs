@@ -171,7 +171,10 @@ namespace UnityEngine
                 }
                 Serialization.FillFields(go, lengths);
                 foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+                {
                     if (inactive.Contains(t.name)) t.gameObject.SetActive(false);
+                    if (t.gameObject.placeholderLengths != null) t.gameObject.isPlaceholder = true;
+                }
                 return go;
             }
             finally { Engine.BuildingAsset = was; }
@@ -179,8 +182,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A named child a prefab saves ("+Parent/Child:Component:field=N@x,y,z"): the objects along the path, the
-        /// components on the last, its number or enum fields' values (field=method: an event list's call of that
-        /// method of the prefab's script) and its local position.
+        /// components on the last, its number, enum or string fields' values (field=method: an event list's call of
+        /// that method of the prefab's script) and its local position.
         /// </summary>
         static void BuildChild(GameObject root, string spec, string path)
         {
@@ -221,6 +224,7 @@ namespace UnityEngine
                     System.Reflection.FieldInfo f = c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                     if (f == null) continue;
                     if (int.TryParse(text, out int value)) f.SetValue(c, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
+                    else if (f.FieldType == typeof(string)) f.SetValue(c, text);
                     // an event list (a tween's onFinished) gets a call of that method of the prefab's script that has it
                     else if (f.GetValue(c) is System.Collections.IList calls && f.FieldType.IsGenericType)
                         foreach (Component script in root.components)

@@ -209,6 +209,9 @@ namespace UnityEngine
             Transform named = Named(parent.transform, name);
             if (named != null)
             {
+                // one with no component of its own is a nested prefab's saved part: it hands out what is asked of it
+                // as a blank child does (BuildPrefab marks it when the prefab is made)
+                if (t == typeof(GameObject) && Engine.BuildingAsset && named.gameObject.components.Count == 1) named.gameObject.placeholderLengths = lengths;
                 if (t == typeof(GameObject)) return named.gameObject;
                 if (t == typeof(Transform)) return named;
                 Component[] have = named.gameObject.GetComponents(t);

@@ -44,7 +44,7 @@ public class AltarJobTests
             Assert.Equal(new[] { "1000", "9000", "28", "250" }, Enumerable.Range(0, 4).Select(i => GameHost.Text(Group(i, "MoneyNum"))));
             Assert.Equal(new[] { "gold", "gold", "diamond", "diamond" }, Enumerable.Range(0, 4).Select(i => GameHost.Find(Group(i, "MoneyType")).GetComponent<UISprite>().spriteName));
             Assert.Equal("Draw ten heroes or items with gems; one hero is sure.", GameHost.Text(Group(3, "IntroduceLabel")));
-            Assert.Equal("Draw", GameHost.Text(Group(2, "ButtonLabel")));
+            Assert.Equal(new[] { "Draw", "Draw ten", "Draw ten" }, new[] { 2, 1, 3 }.Select(i => GameHost.Text(Group(i, "ButtonLabel"))));
             Assert.Equal(new[] { "30/100", "2/10" }, new[] { 2, 3 }.Select(i => GameHost.Text(Group(i, "LuckLabel"))));
             Assert.Equal("Free draws: 4/5", GameHost.Text(Panel + "/CoinFreeLabel"));
             Assert.StartsWith("Free in [FF0000]01:", GameHost.Text(Panel + "/DiamondFreeLabel"));

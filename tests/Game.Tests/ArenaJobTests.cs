@@ -192,15 +192,15 @@ public class ArenaJobTests
         {
             GameHost.EnterWorldMap();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 21);
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankPanel(Clone)/mGrid/RankBase0/NameLabel") == "Sigrun"));
-            Assert.Equal(3, Rows("RankPanel(Clone)/mGrid").Length);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankPanel(Clone)/mNormalRankObj/mScrollPanel/mGrid/RankBase0/NameLabel") == "Sigrun"));
+            Assert.Equal(3, Rows("RankPanel(Clone)/mNormalRankObj/mScrollPanel/mGrid").Length);
             Assert.Equal("2010", GameHost.Text("RankBase2/ScoreLabel"));
             Assert.Null(GameHost.Find("RankBase2/RankIcon"));
 
             UICamera.Click(GameHost.Find("mTableView/tabs1"));
             Assert.True(GameHost.RunUntil(() => GameHost.Text("RankBase0/NameLabel") == "Ylva"));
             Assert.Equal("Lv.35", GameHost.Text("RankBase0/LevelLabel"));
-            Assert.Equal(2, Rows("RankPanel(Clone)/mGrid").Length);
+            Assert.Equal(2, Rows("RankPanel(Clone)/mNormalRankObj/mScrollPanel/mGrid").Length);
             // the combat board comes sorted by rank
             UICamera.Click(GameHost.Find("mTableView/tabs2"));
             Assert.True(GameHost.RunUntil(() => GameHost.Text("RankBase0/CombatLabel") == "21000"));
@@ -212,7 +212,7 @@ public class ArenaJobTests
 
             // a row of the arena board shows that player's team in place of the board
             UICamera.Click(GameHost.Find("mTableView/tabs0"));
-            GameHost.Find("RankPanel(Clone)/mGrid/RankBase2").SendMessage("OnClickItem");
+            GameHost.Find("RankPanel(Clone)/mNormalRankObj/mScrollPanel/mGrid/RankBase2").SendMessage("OnClickItem");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerFormationPanel(Clone)/nameLabel") == "Borin"));
             Assert.Null(GameHost.Find("RankPanel(Clone)"));
             Assert.Equal("Ragnar", GameHost.Text("PlayerFormationPanel(Clone)/heroList0/labelName"));

@@ -199,6 +199,7 @@ public class CampaignJobTests
             Tools.ShopIconCount();
             Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgHiddenRewardPanel(Clone)/Item2Count") == "x5"));
             Assert.Equal("x10", GameHost.Text("DlgHiddenRewardPanel(Clone)/Item1Count"));
+            Assert.Null(GameHost.Find("DlgHiddenRewardPanel(Clone)/ItemIcon3"));
             Assert.Equal("The merchant likes a loyal customer and slips you a few extras.", GameHost.Text("DlgHiddenRewardPanel(Clone)/TipLabel"));
             Assert.Equal(potions + 10, BagData.GetItemCount(5001));
             GameHost.Find("DlgHiddenRewardPanel(Clone)").SendMessage("OnCloseButton");

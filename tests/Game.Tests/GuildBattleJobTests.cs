@@ -355,7 +355,7 @@ public class GuildBattleJobTests
 
             // the alliances' ranking, a board for each size of battle, in rank order
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 21);
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankPanel(Clone)/mGrid/RankBase0/NameLabel") != null));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankPanel(Clone)/mNormalRankObj/mScrollPanel/mGrid/RankBase0/NameLabel") != null));
             UICamera.Click(GameHost.Find("RankPanel(Clone)/mTableView/tabs3"));
             const string Board = "mScoreBattleGroup/mGrid/RankBase";
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Board + "2/NameLabel") == "Ash Crows"));

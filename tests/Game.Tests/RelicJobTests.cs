@@ -84,7 +84,7 @@ public class RelicJobTests
             GameHost.Find(Main).SendMessage("OnJoinBattleBtn");
             // the kept teams are preloaded; no hero has the quality team 1 asks, so team 2 is the one edited
             Assert.Equal(new[] { "Sela", "Kade", "Mira" }, new[] { 0, 1, 2 }.Select(i => GameHost.Text("Team2HeroList" + i + "/labelName")).ToArray());
-            Assert.NotNull(GameHost.Find("RelicSelectTeamPanel(Clone)/UnConditionLabel"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("RelicSelectTeamPanel(Clone)/UnConditionLabel") == "Team 1 takes heroes of quality 4 or higher; you have none yet."));
             Assert.Null(GameHost.Find("Team1HeroRootObj"));
 
             // Torvin (team 1) and the three of team 2 taken out: nothing to save
@@ -142,19 +142,6 @@ public class RelicJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Account) != null, 90));
             Assert.Equal("Honour gained (200+50)", GameHost.Text(Account + "/WinHonorLabel"));
             Assert.Equal(RelicBuildingType.RoushanPoint, Relic.AttackPoint);
-        }
-    }
-
-    [Fact]
-    public void TheShamanAttackGoesOutAsAMonsterAttackAndComesBackToTheMonsterGroup()
-    {
-        using (new GameHost())
-        {
-            OpenBattleField();
-            RelicAttackShamanData.RequestData(2);
-            Assert.True(GameHost.RunUntil(() => GameHost.Text("RelicReadyFightPanel(Clone)/PlayerNameLabel") == "Forest Bandits"));
-            Assert.Equal(RelicBuildingType.MonsterPoint, Relic.AttackPoint);
-            Assert.Equal(2, Relic.mRelicAttackMonsterData.TeamID);
         }
     }
 

@@ -232,9 +232,9 @@ public class ShopJobTests
 
     const string Wharfage = "WharfageShopPanel(Clone)";
 
-    static string[] Dealt() { return Enumerable.Range(0, 4).Select(i => GameHost.Text(Wharfage + "/mCards" + i + "/NameLabel")).ToArray(); }
+    static string[] Dealt() { return Enumerable.Range(0, 4).Select(i => GameHost.Text(Wharfage + "/mCardObj/mCards" + i + "/NameLabel")).ToArray(); }
 
-    static void Pick(int card) { GameHost.Find(Wharfage + "/mCards" + card).SendMessage("OnSelectItem"); }
+    static void Pick(int card) { GameHost.Find(Wharfage + "/mCardObj/mCards" + card).SendMessage("OnSelectItem"); }
 
     [Fact]
     public void TheTavernDealsItsCardsPicksAsManyAsThePlaysBoughtAndPaysThePickedSlots()
@@ -244,19 +244,19 @@ public class ShopJobTests
             GameHost.EnterWorldMap();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 9);
             GameHost.Find(Wharfage).SendMessage("OnLuckTavernBtn");
-            Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/TimesLabel") == "Plays left: 2"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/mCardObj/TimesLabel") == "Plays left: 2"));
             Assert.Equal(new[] { "Iron Helm", "Knight Boots", "Iron Mail", "Knight Shield" }, Dealt());
             Assert.Equal(1, BagData.GetItemCount(7002));
 
             Pick(0);
             Pick(2);
-            Assert.True(GameHost.RunUntil(() => GameHost.Find(Wharfage + "/mCards2") == null));
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Wharfage + "/mCardObj/mCards2") == null));
             Pick(1);
             Assert.Equal("No plays left. Buy more plays first.", GameHost.Tip());
-            Assert.NotNull(GameHost.Find(Wharfage + "/mCards1"));
+            Assert.NotNull(GameHost.Find(Wharfage + "/mCardObj/mCards1"));
 
             GameHost.Find(Wharfage).SendMessage("OnBuyTimeBtn");
-            Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/TimesLabel") == "Plays left: 1"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/mCardObj/TimesLabel") == "Plays left: 1"));
             Assert.Equal("300", GameHost.Text("PlayerInformation/labelGem"));
             Pick(1);
             GameHost.Find(Wharfage).SendMessage("OnRewardBtn");
@@ -266,9 +266,9 @@ public class ShopJobTests
             // the treasure bowl deals its three cards anew
             GameHost.Find(Wharfage).SendMessage("OnQuitBtn");
             GameHost.Find(Wharfage).SendMessage("OnTreasuresBtn");
-            Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/mCards0/NameLabel") == "Iron Sword"));
+            Assert.True(GameHost.RunUntil(() => GameHost.Text(Wharfage + "/mCardObj/mCards0/NameLabel") == "Iron Sword"));
             Assert.Equal(new[] { "Iron Sword", "Knight Shield", "Knight Boots", null }, Dealt());
-            Assert.Equal("Plays left: 1", GameHost.Text(Wharfage + "/TimesLabel"));
+            Assert.Equal("Plays left: 1", GameHost.Text(Wharfage + "/mCardObj/TimesLabel"));
         }
     }
 }

@@ -44,6 +44,7 @@ public class VipActivitiesJobTests
             Assert.Equal("Recharge 450 more to reach VIP 3", GameHost.Text(Vip + "/noteLabel"));
             Assert.Equal("VIP 2 privileges", GameHost.Text("VIPPrivilegeItem(Clone)/TitleLabel"));
             Assert.Equal("3 free sweeps a day; reset levels twice.", GameHost.Text("VIPPrivilegeItem(Clone)/ContentLabel"));
+            Assert.Null(GameHost.Find("VIPPrivilegeItem(Clone)/pActivitesItem"));
 
             // the next page is the highest level, where the right arrow goes
             GameHost.Settle(0.5);
@@ -64,6 +65,8 @@ public class VipActivitiesJobTests
             Assert.Equal(new[] { "60 gems", "300 gems" }, new[] { 0, 1 }.Select(i => GameHost.Text(Cell(i) + "/title")));
             Assert.Equal("First purchase: 60 bonus gems", GameHost.Text(Cell(0) + "/description"));
             Assert.Null(GameHost.Find(Cell(1) + "/description"));
+            Assert.Null(GameHost.Find(Cell(0) + "/extraLabel"));
+            Assert.Equal("Double", GameHost.Text(Cell(1) + "/doubleSign/extraLabel"));
             Assert.Equal(new[] { "$0.99", "$4.99" }, new[] { 0, 1 }.Select(i => GameHost.Text(Cell(i) + "/price")));
             Assert.True(GameHost.Find(Vip + "/mTabView/tabs1").GetComponent<UIToggle>().value);
 
