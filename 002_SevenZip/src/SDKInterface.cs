@@ -6,7 +6,8 @@ using UnityEngine;
 /// The game's side of the platform SDK: the channel's login logic, the SDK account, and the login,
 /// logout and buy results that the SDK hands back as tables ("result" "1" on success, else "error").
 /// This build carries no platform SDK: there is never an SDK account, so players sign in through the
-/// game's own account login, and a purchase always comes back unpaid.
+/// game's own account login, a purchase always comes back unpaid, and a share always comes back
+/// done.
 /// </summary>
 public class SDKInterface : MonoBehaviour
 {
@@ -111,8 +112,13 @@ public class SDKInterface : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// No share SDK is linked: the share comes back done at once, and its callback asks the
+    /// server for the share reward (cmd 19001).
+    /// </summary>
     public void showShare(cn.sharesdk.unity3d.PlatformType pPlatform, Hashtable pContent)
     {
+        ShareData.requestShareData();
     }
 
     public void enterServer(RoleDetailData pRole)

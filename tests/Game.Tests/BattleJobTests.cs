@@ -47,7 +47,11 @@ public class BattleJobTests
             Assert.Equal(3, Singleton<HeroManager>.Instance.getFriends().Count);
             // the panel rolls its numbers in after the end reply
             Assert.True(GameHost.RunUntil(() => GameHost.Text("WinPanel(Clone)/labelGold") == "+420", 60));
-            Assert.Equal("+30", GameHost.Text("WinPanel(Clone)/labelExpAdd"));
+            Assert.Equal("+100", GameHost.Text("WinPanel(Clone)/labelExpAdd"));
+            // the exp lifts the team to level 13, and the end reply keeps the player's progress (2-1)
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("DlgTipTeamUpdate(Clone)/NowLevel") == "Lv.13", 10));
+            Assert.Equal(3011, Singleton<DataManager>.Instance.getData<StageData>().currentNormalFightId);
+            GameHost.Find("DlgTipTeamUpdate(Clone)").SendMessage("OnCloseButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Text("labelCount") == "2", 10));
             Assert.NotNull(GameHost.Find("WinPanel(Clone)/finalStars0"));
             Assert.Empty(Singleton<HeroManager>.Instance.getEnemies().FindAll(h => h.property.hp > 0));

@@ -124,7 +124,7 @@ public class HeroUpgradeTests
             Assert.Equal("Level 11: a new skill opens!", GameHost.Text("DlgSkillOpen(Clone)/TitleLabel"));
             Assert.Equal("Frost Nova", GameHost.Text("DlgSkillOpen(Clone)/SkillName"));
             Assert.Equal("Freezes the enemies in front", GameHost.Text("DlgSkillOpen(Clone)/SkillDescrible"));
-            Assert.Equal("Lv.11/20", GameHost.Text("mUpExpGroup/LevelLabel"));
+            Assert.Equal("Lv.11/41", GameHost.Text("mUpExpGroup/LevelLabel"));
             Assert.Equal(2, BagData.GetItemCount(20000270));
         }
     }
@@ -143,7 +143,7 @@ public class HeroUpgradeTests
             Assert.Equal("Lv.11", GameHost.Text("DlgTipTeamUpdate(Clone)/BeforeLevel"));
             Assert.Equal("Lv.12", GameHost.Text("DlgTipTeamUpdate(Clone)/NowLevel"));
             Assert.Equal("500", GameHost.Text("DlgTipTeamUpdate(Clone)/GainCoin"));
-            Assert.Equal("20", GameHost.Text("DlgTipTeamUpdate(Clone)/GainDiamond"));
+            Assert.Equal("20", GameHost.Text("DlgTipTeamUpdate(Clone)/DiamondObj/GainDiamond"));
             Assert.Equal("30", GameHost.Text("DlgTipTeamUpdate(Clone)/GainEnergy"));
             Assert.Equal("New at this level: the shop and the altar.", GameHost.Text("DlgTipTeamUpdate(Clone)/DescribleLabel"));
         }

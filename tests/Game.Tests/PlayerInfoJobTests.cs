@@ -101,9 +101,6 @@ public class PlayerInfoJobTests
         using (GameHost host = new GameHost())
         {
             OpenInfo();
-            // no hero of the stand-in's list is of gold quality: two are raised to it, as a quality upgrade would
-            HeroCardData.getHeroCardUnitData(1005).heroBaseData.quality = (int)Quality.Gold;
-            HeroCardData.getHeroCardUnitData(1006).heroBaseData.quality = (int)Quality.Gold;
             // confirming with nothing picked only closes the window
             GameHost.Find(Info).SendMessage("ModifyIconButton");
             GameHost.Settle(0.2);
@@ -195,9 +192,10 @@ public class PlayerInfoJobTests
             Assert.Equal("Share for the first time to get energy.", GameHost.Text("DlgTipShare(Clone)/shareLabel"));
             GameHost.Find("DlgTipShare(Clone)").SendMessage("shareToFacebook");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgTipShare(Clone)") == null));
-            // the sharing SDK answers nothing here, so no share reward is asked for
-            GameHost.Settle(0.5);
-            Assert.DoesNotContain("19001", host.Server.Log);
+            // the sharing SDK reports the share done, and the first share's energy is asked for
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("JumpItem(Clone)/container/mRewardItemPref(Clone)/CountLabel") == "10"));
+            Assert.True(PlayerDetailData.getCurrent().hasShared);
+            Assert.Contains("19001", host.Server.Log);
         }
     }
 
@@ -285,7 +283,7 @@ public class PlayerInfoJobTests
         using (new GameHost())
         {
             GameHost.EnterWorldMap();
-            // no window sends the share request: the sharing SDK's answer would, and it has none here
+            // a share that the server rewards with no energy
             new ShareDataHandler().handleData("{\"cmd\":19001,\"codeState\":0,\"tiLi\":0}");
             Assert.False(PlayerDetailData.getCurrent().hasShared);
             Assert.Null(GameHost.Find("DlgGetReward(Clone)"));

@@ -219,6 +219,9 @@ public class ShopJobTests
             GameHost.Find("WorldUI").SendMessage("showWeekGoodsTipsPanel");
             Assert.Equal("6yuan", GameHost.Text("DlgWeekyGoodsPanel(Clone)/PriceLabel"));
             Assert.Equal(new[] { "300", "50000", "2" }, Enumerable.Range(0, 3).Select(i => GameHost.Text("mRewardItemPrefab(Clone)[" + i + "]/CountLabel")));
+            // its deal is on the server's list, and buying stops at the purchase tip
+            GameHost.Find("DlgWeekyGoodsPanel(Clone)").SendMessage("OnBuyButton");
+            Assert.Equal("Purchases are not open in this version.", GameHost.Tip());
 
             GameHost.Find("DlgWeekyGoodsPanel(Clone)").SendMessage("OnCloseButton");
             Answer(false);
