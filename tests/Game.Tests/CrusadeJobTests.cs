@@ -177,6 +177,7 @@ public class CrusadeJobTests
             GameHost.Find(Detail).SendMessage("swept");
             // player exp, gold and the extra gold, each an entry
             Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgGetReward(Clone)/container/JumpItem(Clone)[2]") != null));
+            Assert.Equal("player exp", GameHost.Text("JumpItem(Clone)[0]/container/mRewardItemPref(Clone)/NameLabel"));
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Detail) == null));
             Assert.Contains("11007", host.Server.Log);
             // the player's diamonds and gold come back from the server
@@ -190,6 +191,8 @@ public class CrusadeJobTests
         using (new GameHost())
         {
             OpenCrusade();
+            // VIP 2 resets twice a day
+            Assert.Equal("Resets left today: 2", GameHost.Text(Panel + "/labelResetCount"));
             GameHost.Find(Panel).SendMessage("resetTime");
             Assert.Equal("Start the crusade again from the first enemy, with every hero restored?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
@@ -197,6 +200,7 @@ public class CrusadeJobTests
             Assert.Equal("guanqiadituyangshi_background_touxiang", Sprite("enemyPrefab(Clone)[0]/frame"));
             Assert.False(Current("chestPrefab(Clone)[0]"));
             Assert.Equal(1, CrusadeCheckData.getCurrent().resetCount);
+            Assert.Equal("Resets left today: 1", GameHost.Text(Panel + "/labelResetCount"));
             Assert.Empty(CrusadeCheckData.getCurrent().crusadeHeroes);
         }
     }

@@ -79,7 +79,7 @@ public class DownloadJobTests
                 Assert.Contains("\"Ver\": 2", File.ReadAllText(DownloadManager.DocumentPath + "version.txt"));
                 // the data loaded is the downloaded one
                 GameHost.Find("WorldUI").SendMessage("openFunctionID", 0);
-                Assert.EndsWith("opens at level 99.", GameHost.Tip());
+                Assert.Equal("[FFFF00]Heroes[-] opens at level 99.", GameHost.Tip());
 
                 // chapter 2 is not in the package: its window downloads it, and the map pages on to it
                 GameHost.FreshMapPages();

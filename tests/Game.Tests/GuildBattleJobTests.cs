@@ -252,6 +252,8 @@ public class GuildBattleJobTests
             // Ragnar and Lyra against the garrison's Ragnar and Sela
             Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getEnemies().Count == 2, 30));
             Assert.Equal(new[] { 1001, 1004 }, Singleton<HeroManager>.Instance.getEnemies().Select(h => h.property.heroID).ToArray());
+            // the guild's learnt Shield Wall (36101) works in the guild's attacks: its buff is on our heroes
+            Assert.All(Singleton<HeroManager>.Instance.getFriends(), h => Assert.True(h.buffManager.hasBuff(30002)));
             Assert.True(GameHost.RunUntil(() => GameHost.Find("WinPanel(Clone)") != null, 90));
             Assert.Contains("20005", host.Server.Log);
 

@@ -72,6 +72,11 @@ public class RelicJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text("PlayerInformation/labelName") == "alice", 30));
             // the battle field is opened again over the world map
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Main + "/OwnHonourLabel") == "120/600", 30));
+
+            // the bottom fight goes for the Scourge's bottom tower (6), fought to its result as well
+            GameHost.Find(Main).SendMessage("OnBottomFight");
+            FightToTheResult("Borin");
+            Assert.Equal(RelicBuildingType.ScourgeDownTower, Relic.AttackPoint);
         }
     }
 

@@ -171,6 +171,8 @@ public class TaskMailJobTests
         {
             GameHost.EnterWorldMap();
             GameHost.Find("WorldUI").SendMessage("openFunctionID", 22);
+            // function 61 is open: the panel shows the announcements' button
+            Assert.NotNull(GameHost.Find("PlayerInfoPanel(Clone)/announceButton"));
             GameHost.Find("PlayerInfoPanel(Clone)").SendMessage("OnAnnounceButton");
             Assert.Equal(new[] { "Welcome", "Double drops" }, new[] { 0, 1 }.Select(i => GameHost.Text("AnnounceItem(Clone)[" + i + "]/TitleLabel")));
             Assert.Equal("img_hot", GameHost.Find("AnnounceItem(Clone)[1]/StageSprite").GetComponent<UISprite>().spriteName);

@@ -31,11 +31,15 @@ public class TimeCrackJobTests
         {
             GameHost.EnterWorldMap();
             GameObject panel = OpenTimeCrack();
-            // the check reply's last cleared wave 4: wave 5 is next, of the best 12; no attempts at VIP 2, two star dust
+            // the check reply's last cleared wave 4: wave 5 is next, of the best 12; two of VIP 2's three attempts used, two star dust
             Assert.Equal("5/100", GameHost.Text("TodayCurrentWaveLabel"));
             Assert.Equal("[FFFF00]12[-]/100", GameHost.Text("HistoryMaxWaveLabel"));
-            Assert.Equal("[FF0000]0/0[-]", GameHost.Text("LeftTimeLabel"));
+            Assert.Equal("[00FF00]1/3[-]", GameHost.Text("LeftTimeLabel"));
             Assert.Equal("[00FF00]x2[-]", GameHost.Text("OwnCardLabel"));
+            panel.SendMessage("OnRuleButton");
+            Assert.StartsWith("Time crack rules\n1. Fight wave after wave", GameHost.Text("RulePanel(Clone)/mContent").Replace("\r", ""));
+            GameHost.Find("RulePanel(Clone)").SendMessage("OnCloseButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("RulePanel(Clone)") == null));
 
             // a run under way goes on without attempts: the saved heroes fight at once, with the HP and MP they had
             panel.SendMessage("OnWorldBattleButton");
@@ -81,10 +85,8 @@ public class TimeCrackJobTests
             Assert.True(GameHost.RunUntil(() => GameHost.Text("TodayCurrentWaveLabel") == "1/100"));
             Assert.Empty(InfiniteRoadCheckData.getCurrent().allFriendHeroList);
 
-            // at wave 1 with no attempts a fight costs star dust, asked first
+            // at wave 1 the attempt left today starts the fight
             panel.SendMessage("OnWorldBattleButton");
-            Assert.Equal("No attempts left today. Spend 1 star dust (you have 2) to fight?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
-            GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_InfiniteRoad(Clone)") != null, 30));
             GameHost.Settle(2);
             // at level 12 six heroes may go: the seventh slot on is locked
@@ -165,7 +167,7 @@ public class TimeCrackJobTests
 
             // back at wave 1 with no attempts and no star dust, neither a fight nor a sweep may start
             Singleton<DataManager>.Instance.setData<InfiniteRoadCheckData>(InfiniteRoadCheckData.parseInfiniteRoadCheckData(SimpleJSON.JSONNode.Parse(
-                "{\"maxWave\": 12, \"wave\": 0, \"sweepWave\": 0, \"maxSweepWave\": 10, \"endlessCount\": 0, \"itemCount\": 0}")));
+                "{\"maxWave\": 12, \"wave\": 0, \"sweepWave\": 0, \"maxSweepWave\": 10, \"endlessCount\": 3, \"itemCount\": 0}")));
             NotifyManager.RaiseEvent(InfiniteRoadEvent.InfiniteRoadCheck.ToString());
             Assert.Equal("[FF0000]x0[-]", GameHost.Text("OwnCardLabel"));
             GameHost.Find("DlgTipNormal(Clone)").SendMessage("OnClickOKButton");
