@@ -76,7 +76,7 @@ public sealed class GameHost : IDisposable
         PlayerPrefs.SetString(Singleton<DataManager>.Instance.getIdentityKey() + ":guide_data", done);
     }
 
-    /// <summary>Registers a new account and starts the game with it, as a new player does.</summary>
+    /// <summary>Registers a new account, closes the announcements and starts the game with it, as a new player does.</summary>
     public static void Login(string account)
     {
         Engine.LoadScene("loginScene");
@@ -87,6 +87,9 @@ public sealed class GameHost : IDisposable
         Type("registerPanel/repassInput", "secret");
         Find("LoginScene").SendMessage("RegisterEvent");
         if (!RunUntil(() => (Text("currentServer/nameLabel") ?? "").Contains("Stand-in"))) throw new TimeoutException("no server list");
+        // the announcements show with the list (function 61): the player closes them
+        if (!RunUntil(() => Find("AnnouncePanel(Clone)") != null)) throw new TimeoutException("no announcements");
+        Find("AnnouncePanel(Clone)").SendMessage("OnCloseButton");
         Find("LoginScene").SendMessage("StartGame");
     }
 
