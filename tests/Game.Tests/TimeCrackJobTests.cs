@@ -165,6 +165,14 @@ public class TimeCrackJobTests
             panel.SendMessage("OnWorldBattleButton");
             Assert.Equal("Every wave is cleared.", GameHost.Tip());
 
+            // at wave 1 with no attempts a fight costs star dust, asked first
+            Singleton<DataManager>.Instance.setData<InfiniteRoadCheckData>(InfiniteRoadCheckData.parseInfiniteRoadCheckData(SimpleJSON.JSONNode.Parse(
+                "{\"maxWave\": 12, \"wave\": 0, \"sweepWave\": 0, \"maxSweepWave\": 10, \"endlessCount\": 3, \"itemCount\": 2}")));
+            NotifyManager.RaiseEvent(InfiniteRoadEvent.InfiniteRoadCheck.ToString());
+            panel.SendMessage("OnWorldBattleButton");
+            Assert.Equal("No attempts left today. Spend 1 star dust (you have 2) to fight?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
+            GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickCancelButton");
+
             // back at wave 1 with no attempts and no star dust, neither a fight nor a sweep may start
             Singleton<DataManager>.Instance.setData<InfiniteRoadCheckData>(InfiniteRoadCheckData.parseInfiniteRoadCheckData(SimpleJSON.JSONNode.Parse(
                 "{\"maxWave\": 12, \"wave\": 0, \"sweepWave\": 0, \"maxSweepWave\": 10, \"endlessCount\": 3, \"itemCount\": 0}")));
