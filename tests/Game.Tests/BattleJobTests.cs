@@ -61,6 +61,24 @@ public class BattleJobTests
         }
     }
 
+    /// <summary>The formation's power is the chosen heroes' battle points: positive, and more for the same hero ten levels up.</summary>
+    [Fact]
+    public void TheFormationsPowerIsPositiveAndGrowsWithTheHerosLevel()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameObject formation = OpenFormationOfLevelOneOne();
+            formation.SendMessage("chooseHeroWithStr", "3");
+            int power = int.Parse(GameHost.Text("FormationPanel_MainLine(Clone)/labelPower").Substring("Power ".Length));
+            Assert.True(power > 0);
+            HeroCardData.getHeroCardUnitData(1004).heroBaseData.heroLevel += 10;
+            formation.SendMessage("chooseHeroWithStr", "3");
+            formation.SendMessage("chooseHeroWithStr", "3");
+            Assert.True(int.Parse(GameHost.Text("FormationPanel_MainLine(Clone)/labelPower").Substring("Power ".Length)) > power);
+        }
+    }
+
     /// <summary>The last wave's first fallen monster drops the level's gold and item (#26): a tap collects the coin, which the battle's gold counts.</summary>
     [Fact]
     public void ATappedTreasureIsCollectedAndItsGoldCounts()
