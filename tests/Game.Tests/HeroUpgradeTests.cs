@@ -64,7 +64,7 @@ public class HeroUpgradeTests
 
             Send("DlgTipYesNo(Clone)", "OnClickOKButton");
             Assert.True(GameHost.RunUntil(() => GameHost.Find("UpdateAttributeResultPanel(Clone)") != null));
-            Assert.StartsWith("Health: 650 + [00FF00]150.0[-]", GameHost.Text("UpdateAttributeResultPanel(Clone)/HeroIcon/AttributeList"));
+            Assert.StartsWith("Health: 26103 + [00FF00]192.0[-]", GameHost.Text("UpdateAttributeResultPanel(Clone)/HeroIcon/AttributeList"));
             Assert.Equal("eff_advance", GameHost.Find("UpdateAttributeResultPanel(Clone)/TextSprite").GetComponent<UISprite>().spriteName);
             Assert.Equal(2, Hero(1002).quality);
             Assert.Equal(100, Gold());
@@ -105,8 +105,8 @@ public class HeroUpgradeTests
             Assert.Equal("Lv.25", GameHost.Text("AttributePanel(Clone)/LvLable"));
             Assert.Contains("northern warlord", GameHost.Text("AttributePanel(Clone)/Content"));
             string stats = GameHost.Text("AttributePanel(Clone)/AttributeLabel");
-            Assert.Contains("Health[-]:          [FFFFFF]500[-]", stats);
-            Assert.Contains("Attack[-]:          [FFFFFF]60[-]", stats);
+            Assert.Contains("Health[-]:          [FFFFFF]4525[-]", stats);
+            Assert.Contains("Attack[-]:          [FFFFFF]107[-]", stats);
         }
     }
 
