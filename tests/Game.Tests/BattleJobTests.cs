@@ -257,6 +257,8 @@ public class BattleJobTests
             Hero lyra = MakeHero(HeroGroup.Enemy, 1002);
             Skill skill = Singleton<SkillManager>.Instance.createSkill(10012, ragnar.property.heroModelID);
             skill.master = ragnar;
+            // with no level gap neither hero's hits are critical
+            ragnar.property.heroLevel = lyra.property.heroLevel;
 
             // Poison: 20 plus half Ragnar's magical attack as a magical hit through Lyra's armour, once at once and then each second of its 3.5.
             float matk = ragnar.property.getProperty(HeroAttributeType.MagicalAttack);
