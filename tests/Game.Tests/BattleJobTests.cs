@@ -226,8 +226,8 @@ public class BattleJobTests
         using (new GameHost())
         {
             GameHost.EnterWorldMap();
-            Fight(OpenFormationOfLevelOneOne(), "3", "4", "5");
-            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 5));
+            Fight(OpenFormationOfLevelOneOne(), "3");
+            Assert.True(GameHost.RunUntil(() => Singleton<HeroManager>.Instance.getAllHeroes().Count == 3));
             Hero sela = Friends()[0];
             List<float> strikes = new List<float>();
             sela.animationTrigger.skillAniActiveEvent += () => strikes.Add(Time.time);
