@@ -275,7 +275,8 @@ public class BattleJobTests
             Play(5f);
             Assert.False(lyra.buffManager.hasBuff(30001));
             Assert.InRange(hp - lyra.property.hp, 4 * 0.95f * tick, 4 * 1.05f * tick);
-            Assert.Equal(hp - lyra.property.hp, ragnar.property.magicalDamage, 2);
+            // to a tenth: Lyra's float health of some 26000 holds no finer difference
+            Assert.Equal(hp - lyra.property.hp, ragnar.property.magicalDamage, 1);
 
             // Might: 10 more physical attack while it lasts; cast again it takes the place of the first, not adding to it.
             float atk = ragnar.property.getProperty(HeroAttributeType.PhysicalAttack);
