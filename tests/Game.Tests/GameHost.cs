@@ -40,14 +40,19 @@ public sealed class GameHost : IDisposable
         foreach (string d in Directory.GetDirectories(from)) CopyDirectory(d, Path.Combine(to, Path.GetFileName(d)));
     }
 
-    /// <summary>Runs frames until the condition holds or the (real) seconds run out.</summary>
+    /// <summary>
+    /// Runs frames until the condition holds, or until both the seconds of real time and as many seconds of game
+    /// time have run out, so that a slow machine's fewer frames do not end the wait early.
+    /// </summary>
     public static bool RunUntil(Func<bool> condition, double seconds = 10)
     {
         Stopwatch clock = Stopwatch.StartNew();
+        double played = 0;
         while (!condition())
         {
-            if (clock.Elapsed.TotalSeconds > seconds) return false;
+            if (clock.Elapsed.TotalSeconds > seconds && played > seconds) return false;
             Engine.Frame(0.05f);
+            played += 0.05;
             Thread.Sleep(2);
         }
         return true;

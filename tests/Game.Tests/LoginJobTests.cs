@@ -24,6 +24,7 @@ public class LoginJobTests
             GameHost.Type("registerPanel/repassInput", "secret");
             GameHost.Find("LoginScene").SendMessage("RegisterEvent");
             Assert.True(GameHost.RunUntil(() => (GameHost.Text("currentServer/nameLabel") ?? "").Contains("Stand-in")));
+            Assert.Equal("Normal", GameHost.Text("currentServer/statusLabel"));
 
             GameHost.Find("LoginScene").SendMessage("StartGame");
             GameHost.GuidesFinished();
