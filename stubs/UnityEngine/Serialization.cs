@@ -222,7 +222,7 @@ namespace UnityEngine
             }
             if (component && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
             GameObject child = new GameObject(name, parent.isAsset);
-            child.isPlaceholder = true;
+            child.isPlaceholder = t != typeof(Transform);
             child.placeholderLengths = lengths;
             child.transform.SetParent(parent.transform, false);
             if (t == typeof(GameObject)) return child;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -78,6 +79,8 @@ public class BattleJobTests
             Assert.True(power > 0);
             HeroCardData.getHeroCardUnitData(1004).heroBaseData.heroLevel += 10;
             formation.SendMessage("chooseHeroWithStr", "3");
+            // taken out again, the hero no longer counts
+            Assert.Equal("Power 0", GameHost.Text("FormationPanel_MainLine(Clone)/labelPower"));
             formation.SendMessage("chooseHeroWithStr", "3");
             Assert.True(int.Parse(GameHost.Text("FormationPanel_MainLine(Clone)/labelPower").Substring("Power ".Length)) > power);
         }
@@ -115,6 +118,9 @@ public class BattleJobTests
             Assert.Equal(1004, guest.property.heroID);
             Assert.True(guest.isAuto);
             Assert.Equal(3, Singleton<HeroManager>.Instance.getFriends().Count);
+            // the fight's one round holds the two monsters its row lists (3002 and 3004: Lyra and Sela)
+            Assert.Equal("1/1", GameHost.Text("BattleUI/labelRound"));
+            Assert.Equal(new[] { 1002, 1004 }, Enemies().Select(h => h.property.heroID).OrderBy(i => i));
         }
     }
 
