@@ -175,6 +175,7 @@ public class ActivitiesTipPanel : UIWindow, PageTableViewDelegate
         }
         else
         {
+            mIndex = 0;
             CloseWindow();
         }
     }
