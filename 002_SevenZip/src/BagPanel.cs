@@ -156,6 +156,8 @@ public class BagPanel : UIDialog
     {
         List<BagItemData> tCurrentItemList = GetItemList(pIndex);
         RefreshPageList(tCurrentItemList);
+        if (mCurrentPageNum >= mPageList.Count)
+            mCurrentPageNum = Mathf.Max(0, mPageList.Count - 1);
         ShowPage(mCurrentPageNum);
     }
 
