@@ -592,9 +592,9 @@ public class BattleLogic : MonoNotifier
 		{
 			return;
 		}
-		// -1 marks a slot that is empty or already used, so each rune fires once. pIndex must be
-		// within runeIDs, which holds only as many IDs as fillRuneIDs was given.
-		if (runeIDs[pIndex] == -1)
+		// -1 marks a slot that is empty or already used, so each rune fires once. An index past
+		// the end of runeIDs is also an empty slot, as it holds only as many IDs as fillRuneIDs was given.
+		if (pIndex >= runeIDs.Count || runeIDs[pIndex] == -1)
 		{
 			return;
 		}
