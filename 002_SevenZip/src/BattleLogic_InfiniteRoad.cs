@@ -538,6 +538,7 @@ public class BattleLogic_InfiniteRoad : BattleLogic
         {
             List<HeroBattlePointData> tPoints = Singleton<HeroManager>.Instance.getHeroBattlePoints(HeroGroup.Friend, false, false);
             friendsBPList = new List<HeroBattlePointData>();
+            allFriendBPList = new List<InfiniteHeroBPData>();
 
             HeroBattlePointData tPoint;
             foreach (int tID in friendIDList)
@@ -598,6 +599,7 @@ public class BattleLogic_InfiniteRoad : BattleLogic
     {
         // Unclaimed drops are collected before the final report.
         Singleton<TreasureManager>.Instance.collectAll();
+        allFriendBPList = new List<InfiniteHeroBPData>();
 
         List<HeroBattlePointData> tPoints = Singleton<HeroManager>.Instance.getHeroBattlePoints(HeroGroup.Friend, false, false);
         friendsBPList = new List<HeroBattlePointData>();
@@ -1227,7 +1229,7 @@ public class BattleLogic_InfiniteRoad : BattleLogic
 
     private void infiniteDataError(params object[] arg1)
     {
-        Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait, new object[] { });
+        Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.DlgTipWait, false);
         UIWindow pWindow = Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipYesNo, new object[]{
             new DlgYesNoUIData(chooseResult, 
                 Localization.Get("Stage_NetError"),
