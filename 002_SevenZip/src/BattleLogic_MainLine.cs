@@ -861,7 +861,7 @@ public class BattleLogic_MainLine : BattleLogic
     //返回数据出错
     void resultDataError(params object[] arg1)
     {
-        Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait);
+        Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.DlgTipWait, false);
         // isWin decides which success handler is still attached and must be removed.
         if (isWin)
         {
