@@ -34,14 +34,15 @@ public class BossBattleCheckData : BaseData
 		if(pNode["bossIds"] is JSONArray)
 		{
 			JSONArray bossIDArray = (JSONArray)pNode["bossIds"];
-			// The array is sized by the entry count, so slots must run from 0 to count-1, or the
-			// write below throws. For example, 3 entries allow slots 0, 1 and 2 only.
+			// The array starts at the entry count and grows to fit the highest slot, so
+			// slots the reply leaves out stay 0.
 			int[] tempJsonIDs = new int[bossIDArray.Count];
 			
 			// init id;
 			foreach (JSONNode jNode in bossIDArray)
 			{
 				int index = (int)jNode["slot"];
+				if(index >= tempJsonIDs.Length) System.Array.Resize(ref tempJsonIDs, index + 1);
 				tempJsonIDs[index] = (int)jNode["bossId"];
 			}
 			
@@ -218,7 +219,7 @@ public class BossBattleResultData : BaseData
 				}
 				data.harmList.Sort(PlayerHarm.comparePlayer);
 			}
-			JSONArray bArray = (JSONArray)pNode["item"];			
+			JSONArray bArray = pNode["item"] as JSONArray;			
 			data.itemList = new List<ResourceData>();
 			// This null check only guards the loop below; itemList is created either way.
 			if(bArray != null)
