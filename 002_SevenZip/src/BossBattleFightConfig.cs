@@ -81,7 +81,7 @@ public class BossBattleFightConfig
 		result.isInCD = pData.challengeCD > 0;
 		result.fightCD = pData.challengeCD;
 		result.cdConst = bossDetailData.timeDiamond;
-		result.isDiamondEnough = PlayerDetailData.hasEnoughDiamond(result.cdConst);
+		result.isDiamondEnough = PlayerDetailData.hasEnoughDiamond(result.cdConst * ((result.fightCD + 29) / 30));
 		
 		return result;
 	}
