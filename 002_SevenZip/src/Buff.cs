@@ -16,6 +16,7 @@ public class Buff : Unit
     private GameObject buffPersistEffect;
     private Hero master;
     private float bornTime;
+    private float totalPersistTime;
     private Skill attackSkill;
     private SkillEffect attackSkillEffect;
 
@@ -58,6 +59,7 @@ public class Buff : Unit
     public void activeBuff()
     {
         bornTime = master.timeManager.existingTime;
+        totalPersistTime = attribute.persistTime;
 
         if (attribute.buffPrefab != null)
         {
@@ -114,7 +116,8 @@ public class Buff : Unit
         consumableValue += pValue;
         consumableValue = Mathf.Clamp(consumableValue, 0, attribute.nestificationLimit);
 
-        float tLeave = attribute.persistTime - (master.timeManager.existingTime - bornTime);
+        float tLeave = totalPersistTime - (master.timeManager.existingTime - bornTime);
+        totalPersistTime += pTime;
         TimedDelayCall.startCalling(gameObject, tLeave + pTime, finishBuff);
     }
 
