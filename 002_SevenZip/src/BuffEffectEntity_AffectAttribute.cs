@@ -21,6 +21,11 @@ public class BuffEffectEntity_AffectAttribute : BuffEffectEntity
     {
         base.activeLogic();
 
+        if (affectDic != null)
+        {
+            return;
+        }
+
         affectDic = new Dictionary<HeroAttributeType, float>();
 
         // A negative current value adds nothing to the scaled part, so only effectValue counts
@@ -86,5 +91,7 @@ public class BuffEffectEntity_AffectAttribute : BuffEffectEntity
         {
             master.property.changeProperty(t, -affectDic[t]);
         }
+
+        affectDic = null;
     }
 }
