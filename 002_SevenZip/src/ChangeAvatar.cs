@@ -93,7 +93,7 @@ public class ChangeAvatar : MonoNotifier
                                   HeroCardData.doesHeroOwnAvatar(heroMeta.heroID, i),
                                   i == heroCard.heroBaseData.avatarIndex);
 
-            if (i >= 1)
+            if (i >= 1 && i < heroMeta.avatarList.Length + 1)
             {
                 var avatarMeta = HeroAvatarDataStore.getDataByAvatarID(heroMeta.avatarList[0]);
                 cell.configAvatarCell(i,
