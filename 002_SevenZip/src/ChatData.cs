@@ -39,7 +39,7 @@ public class ChatData : BaseData
     
     /// <summary>
     /// Adds each incoming message to its channel's shared list in DataManager. When a list passes
-    /// MaxChatCount, the entry at index 0 is dropped, and that happens before the sort below.
+    /// MaxChatCount, it is sorted newest first and its last, oldest entry is dropped.
     /// </summary>
     public static ChatData parseChatData(SimpleJSON.JSONNode pJsonNode)
     {
@@ -57,7 +57,8 @@ public class ChatData : BaseData
                         Singleton<DataManager>.Instance.worldChatList.Add(info);
                         if (Singleton<DataManager>.Instance.worldChatList.Count > MaxChatCount)
                         {
-                            Singleton<DataManager>.Instance.worldChatList.RemoveAt(0);
+                            Singleton<DataManager>.Instance.worldChatList.Sort(SortChat);
+                            Singleton<DataManager>.Instance.worldChatList.RemoveAt(Singleton<DataManager>.Instance.worldChatList.Count - 1);
                         }
                         break;
                     case ChatChannel.SOCIETYMSG:
@@ -65,7 +66,8 @@ public class ChatData : BaseData
                         Singleton<DataManager>.Instance.sociatyChatList.Add(info);
                         if (Singleton<DataManager>.Instance.sociatyChatList.Count > MaxChatCount)
                         {
-                            Singleton<DataManager>.Instance.sociatyChatList.RemoveAt(0);
+                            Singleton<DataManager>.Instance.sociatyChatList.Sort(SortChat);
+                            Singleton<DataManager>.Instance.sociatyChatList.RemoveAt(Singleton<DataManager>.Instance.sociatyChatList.Count - 1);
                         }
                         break;
                     case ChatChannel.CAMPMSG:
@@ -73,7 +75,8 @@ public class ChatData : BaseData
                         Singleton<DataManager>.Instance.stateChatList.Add(info);
                         if (Singleton<DataManager>.Instance.stateChatList.Count > MaxChatCount)
                         {
-                            Singleton<DataManager>.Instance.stateChatList.RemoveAt(0);
+                            Singleton<DataManager>.Instance.stateChatList.Sort(SortChat);
+                            Singleton<DataManager>.Instance.stateChatList.RemoveAt(Singleton<DataManager>.Instance.stateChatList.Count - 1);
                         }
                         break;
                     case ChatChannel.PRIVATEMSG:
@@ -81,7 +84,8 @@ public class ChatData : BaseData
                         Singleton<DataManager>.Instance.privateChatList.Add(info);
                         if (Singleton<DataManager>.Instance.privateChatList.Count > MaxChatCount)
                         {
-                            Singleton<DataManager>.Instance.privateChatList.RemoveAt(0);
+                            Singleton<DataManager>.Instance.privateChatList.Sort(SortChat);
+                            Singleton<DataManager>.Instance.privateChatList.RemoveAt(Singleton<DataManager>.Instance.privateChatList.Count - 1);
                         }
                         break;
                     // Messages on other channels are parsed and then dropped.
@@ -91,8 +95,7 @@ public class ChatData : BaseData
             }
         }
 
-		// The lists are sorted newest first, so after this index 0 holds the newest message. The
-		// next parse's trimming then removes a newer entry instead of the oldest one.
+		// The lists are sorted newest first, so after this index 0 holds the newest message.
 		Singleton<DataManager>.Instance.worldChatList.Sort(SortChat);
 		Singleton<DataManager>.Instance.sociatyChatList.Sort(SortChat);
 		Singleton<DataManager>.Instance.stateChatList.Sort(SortChat);
