@@ -22,6 +22,8 @@ public class CompeteRankPanel : UIWindow {
 
     Dictionary<int, List<RankData>> pageRankMap = new Dictionary<int, List<RankData>>();
 
+    Queue<int> mPendingPages = new Queue<int>();
+
     CompeteRankData mCompeteRankData;
     UIScrollView mScrollView;
     PlayerCompeteData mCompeteData;
@@ -56,13 +58,17 @@ public class CompeteRankPanel : UIWindow {
     void CompeteRankDataHandle(params object[] args)
     {
         mCompeteRankData = Singleton<DataManager>.Instance.getData<CompeteRankData>();
-        // The response is filed under mCurrenPage, so mCurrenPage must already be set to the
-        // requested page before the reply arrives.
-        if (!pageRankMap.ContainsKey(mCurrenPage))
+        // The response is filed under the page of the oldest pending request, and shown only if
+        // that page is still the current one.
+        int page = mPendingPages.Count > 0 ? mPendingPages.Dequeue() : mCurrenPage;
+        if (!pageRankMap.ContainsKey(page))
         {
-            pageRankMap.Add(mCurrenPage,mCompeteRankData.RankDataList);
+            pageRankMap.Add(page,mCompeteRankData.RankDataList);
         }
-        RefreshPanel(mCurrenPage);
+        if (page == mCurrenPage)
+        {
+            RefreshPanel(mCurrenPage);
+        }
     }
 
     void RefreshPanel(int page)
@@ -222,6 +228,8 @@ public class CompeteRankPanel : UIWindow {
         }
         else
         {
+            mCurrenPage = page;
+            mPendingPages.Enqueue(page);
             CompeteRankData.RequestRankData(page, 10);
         }
     }
