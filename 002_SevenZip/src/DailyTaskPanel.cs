@@ -72,11 +72,12 @@ public class DailyTaskPanel : UIDialog {
         DailyTaskData dailyTaskData = Singleton<DataManager>.Instance.getData<DailyTaskData>();
         // Sorts before the rows are filled, so the row order follows the sorted list.
         DailyTaskData.TaskDataListSort();
-        // Grows the pool when the list is longer. The growing branch never reactivates rows hidden
+        // Grows the pool when the list is longer. The growing branch also reactivates rows hidden
         // by an earlier, shorter refresh.
         if (dailyTaskData.TaskDataList.Count > m_taskInstances.Count) {
             for (int i = 0; i < dailyTaskData.TaskDataList.Count; i++) {
                 if (i < m_taskInstances.Count) {
+                    m_taskInstances[i].gameObject.SetActive(true);
                     TaskItem taskObj = m_taskInstances[i].GetComponent<TaskItem>();
                     taskObj.Init(dailyTaskData.TaskDataList[i], TaskType.DailyTask);
                 }
