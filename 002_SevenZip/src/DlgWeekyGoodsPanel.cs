@@ -44,6 +44,12 @@ public class DlgWeekyGoodsPanel : UIWindow
                 PriceLabel.text = Localization.Get("Dollor") + uiData.Money.ToString();
             }
 
+            for (int i = mGrid.transform.childCount - 1; i >= 0; --i)
+            {
+                Transform oldChild = mGrid.transform.GetChild(i);
+                oldChild.parent = null;
+                GameObject.Destroy(oldChild.gameObject);
+            }
             foreach (ResourceData oneResouce in uiData.EarnItemList)
             {
                 // Reward items are added under the grid on each open.
