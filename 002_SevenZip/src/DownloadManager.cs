@@ -157,7 +157,7 @@ public class DownloadManager : Singleton<DownloadManager>
     }
     private void unzipFileSuccess()
     {
-        checkVersion();
+        StartCoroutine(checkVersion());
     }
     /// <summary>
     /// Runs as a chain of nested coroutines; each step finishes before the next, so mAppVersion is
@@ -606,6 +606,7 @@ public class DownloadManager : Singleton<DownloadManager>
     public void CancelDownloadChapter()
     {
         StopAllCoroutines();
+        sDownLoadMapIndex = 0;
     }
 
     public void DownLoadMapChapterByID(int mapID)
@@ -632,6 +633,7 @@ public class DownloadManager : Singleton<DownloadManager>
         {
             if (!CheckNetworkSatisify())
             {
+                sDownLoadMapIndex = 0;
                 yield break;
             }
             string pChapterFile = DocumentPath + "Chapter" + idx + ".txt";
@@ -643,6 +645,7 @@ public class DownloadManager : Singleton<DownloadManager>
             }
             idx++;
         }
+        sDownLoadMapIndex = 0;
     }
 
     /// <summary>
