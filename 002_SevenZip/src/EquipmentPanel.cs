@@ -397,11 +397,10 @@ public class EquipmentPanel : MonoNotifier {
 
     private void HeroDataChangeHandle(params object[] args)
     {
-        if (this.gameObject.activeSelf == true)
+        // The event carries the changed hero; only the hero on display replaces m_unitCard.
+        HeroCardUnitData heroData = (HeroCardUnitData)args[0];
+        if (this.gameObject.activeSelf == true && heroData.heroBaseData.heroId == m_heroId)
         {
-            // The event carries the changed hero, but it replaces m_unitCard without checking that
-            // it is the hero on display.
-            HeroCardUnitData heroData = (HeroCardUnitData)args[0];
             m_unitCard = heroData;
             RefreshPanel();
         }
