@@ -351,8 +351,8 @@ public class FormationPanel : UIWindow, ListViewDelegate
 		
 		heroIDs = new List<int>();
 		foreach(int i in allHeroIDs){
-			// Tab 0 is "all", so tab n matches heroPosition n-1; heroPosition 0 means no role and
-			// is never matched by a tab.
+			// Tab 0 is "all", so tab n matches heroPosition n-1 (HeroPosition: 0 front, 1 centre,
+			// 2 back).
 			if(HeroDataStore.getDataByHeroID(i).heroPosition == pIndex - 1)	//因为数据存着0是无定位的，所以要-1
 			{
 				heroIDs.Add(i);
@@ -399,7 +399,7 @@ public class FormationPanel : UIWindow, ListViewDelegate
 	//选择英雄【其他界面都是对队伍选择，而这里是对英雄选择】
 	private void chooseHero(int pIndex)
 	{
-		if(pIndex >= currentListView().getCells().Count)
+		if(pIndex < 0 || pIndex >= currentListView().getCells().Count)
             return;
 
 		if (formationType == BattleFormationType.InfiniteRoad) {
