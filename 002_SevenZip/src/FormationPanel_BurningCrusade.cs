@@ -95,14 +95,14 @@ public class FormationPanel_BurningCrusade : FormationPanelBase, ListViewDelegat
 
     /// <summary>
     /// Runs when the server confirms the revive. A tab change since the request can leave the
-    /// stored index out of range, in which case everything is skipped, including closing the wait
-    /// dialog.
+    /// stored index out of range, in which case everything after closing the wait dialog is
+    /// skipped.
     /// </summary>
     private void resurgeFinish(params object[] pArgs) {
+        Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.DlgTipWait);
         if (currentResurgeIndex >= HeroList.getCells().Count) {
             return;
         }
-        Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.DlgTipWait);
         // The list is rebuilt so the revived hero's new HP and MP show; the effect then plays on
         // the rebuilt cell at the same index.
         HeroList.reloadData();
