@@ -153,6 +153,7 @@ public class FormationPanel_InfiniteRoad : FormationPanelBase , ListViewDelegate
 			}
 		}
 		HeroList.reloadData();
+		loadTimeCrackList();
 	}
 
 	public void removeHero(string pIndexStr){
@@ -172,7 +173,7 @@ public class FormationPanel_InfiniteRoad : FormationPanelBase , ListViewDelegate
 	}
 
 	private void chooseHero(int pIndex){
-        if (pIndex >= HeroList.getCells().Count)
+        if (pIndex < 0 || pIndex >= HeroList.getCells().Count)
 		{
 			return;
 		}
