@@ -138,7 +138,7 @@ public class FriendPanel : UIWindow
 	}
 
 	/// <summary>
-	/// Unsubscribes only five of the seven handlers added in OnOpen.
+	/// Unsubscribes all seven handlers added in OnOpen.
 	/// </summary>
 	public void OnCloseButton()
 	{
@@ -150,6 +150,8 @@ public class FriendPanel : UIWindow
 		RemoveEventHandler(FriendEvent.FriendListInfo.ToString(), new NotifyManager.StandardDelegate(FriendListHandle));
 		RemoveEventHandler(FriendEvent.FriendView.ToString(), new NotifyManager.StandardDelegate(FriendViewInfoHandle));
 		RemoveEventHandler(FriendEvent.FriendDelete.ToString(), new NotifyManager.StandardDelegate(FriendDeleteHandle));
+		RemoveEventHandler(FriendEvent.FriendViewClaim.ToString(), new NotifyManager.StandardDelegate(FriendViewClaimHandle));
+		RemoveEventHandler(FriendEvent.FriendViewFriendClaim.ToString(), new NotifyManager.StandardDelegate(FirendViewFriendClaimHandle));
 	}
 
 	public void FriendRecommendListHandle(params object[] args)
