@@ -134,6 +134,7 @@ public class HeroActionManager : MonoBehaviour
             }
             else
             {
+                TimedDelayCall.stopCalling(gameObject, stand);
                 if (master.animationCom.isPlaying)
                 {
                     master.animationCom.Stop();
