@@ -58,9 +58,9 @@ public class HeroDataStore : BaseDataStore<HeroMetadata>
                 }
                 else if(ViewHandBookData.ShowRedPoint(left.heroID) && ViewHandBookData.ShowRedPoint(right.heroID))
                 {
-                    if(left.heroID == 11)
+                    if(left.heroID == 11 && right.heroID != 11)
                         return -1;
-                    else if(right.heroID == 11)
+                    else if(right.heroID == 11 && left.heroID != 11)
                         return 1;                     
                 }
                 // After that, higher rarity first, then ascending heroID.
