@@ -17,7 +17,7 @@ public class HeroItemCell : ListCell {
         HeroMetadata metaData = HeroDataStore.getDataByHeroID(data.heroId);
 		heroIcon.configHeroIconItem(HeroDataStore.getIconOfAvatarIndex(metaData, heroData.avatarIndex), data.star, data.quality, heroData.heroLevel);
 		// Zero duration sets the bar at once instead of animating.
-		levelBar.slideTo(data.heroExp / levelData.heroEXP, 0f, 0f);
+		levelBar.slideTo(levelData != null ? data.heroExp / levelData.heroEXP : 1f, 0f, 0f);
     }
     public void OnClick() {
         if (chooseHero != null) {
