@@ -14,6 +14,8 @@ public class HeroListItemUpdateMgr : UIWrapContent
     
     private List<HeroView> mHeroViewList = new List<HeroView>();
 
+    private Dictionary<HeroView, int> mViewHeroIndex = new Dictionary<HeroView, int>();
+
     private bool bUpdate = false;
 
     private int mListCount;
@@ -35,26 +37,31 @@ public class HeroListItemUpdateMgr : UIWrapContent
         mShowHeroCardList = heroList;
         mHeroViewList = ViewList;
         mListCount = heroList.Count;
+        mViewHeroIndex.Clear();
         for (int i = 0;i< ViewList.Count;i++)
         {
             if (i < heroList.Count)
             {
                 ViewList[i].gameObject.SetActive(true);
                 ViewList[i].Init(heroList[i].heroBaseData.heroId);
+                mViewHeroIndex[ViewList[i]] = i;
                 ViewList[i].OnClickDelegate = OnHeroClick;
             }
         }
     }
 
     /// <summary>
-    /// This expects at least as many heroes as views, because it indexes the hero list by view
-    /// index.
+    /// Each view is refreshed with the hero it last showed; views that show no hero are skipped.
     /// </summary>
     public void RefreshHeroViewList()
     {
         for (int i = 0; i < mHeroViewList.Count; i++)
         {
-            mHeroViewList[i].Init(mShowHeroCardList[i].heroBaseData.heroId);
+            int heroIndex;
+            if (mViewHeroIndex.TryGetValue(mHeroViewList[i], out heroIndex) && heroIndex < mShowHeroCardList.Count)
+            {
+                mHeroViewList[i].Init(mShowHeroCardList[heroIndex].heroBaseData.heroId);
+            }
         }
     }
 
@@ -79,6 +86,7 @@ public class HeroListItemUpdateMgr : UIWrapContent
         realIndexInList = realIndexInList % mListCount;
         HeroView view = go.GetComponent<HeroView>();
         view.Init( mShowHeroCardList[realIndexInList].heroBaseData.heroId);
+        mViewHeroIndex[view] = realIndexInList;
         mHeroViewList[wrapIndex] = view;
         Debug.Log("WarpIndex:   " + wrapIndex);
     }
