@@ -61,6 +61,7 @@ public class HeroListPanel : UIWindow
         {
            
             tabView.setChoosedTab(HeroMainPanelMark.GetInstance().HeroListPos);
+            mCurrentPage = HeroMainPanelMark.GetInstance().Page;
             chooseTab(HeroMainPanelMark.GetInstance().HeroListPos);
             // Restores the page saved from the last visit; SetPageList writes the current page
             // back to the same saved state.
