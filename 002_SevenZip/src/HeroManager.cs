@@ -286,6 +286,7 @@ public class HeroManager : Singleton<HeroManager> {
             allheroes.Remove(hero);
             hero.clear();
             hero.StopAllCoroutines();
+            TimedDelayCall.stopAll(hero.gameObject);
             Destroy(hero.gameObject);
         }
         enemies.Clear();
