@@ -313,7 +313,7 @@ public class HeroProperty : UnityEngine.MonoBehaviour
 
         if (pAttrType == HeroAttributeType.AttackInterval)
         {
-            attackInterval = pValue;
+            attackInterval = Formulas.getAttackInterval(pValue, getProperty(HeroAttributeType.AttackSpeedAddition));
             if (master != null && master.actionManager != null)
             {
                 master.actionManager.changeAttackTime(attackInterval, attackInterval / HeroDataStore.getDataByHeroID(heroID).attckInterval);
