@@ -81,8 +81,8 @@ public class HeroSkillEntity : MonoBehaviour
 		skillMaxCount = data.numberOfUse <= 0 ? Int32.MaxValue : data.numberOfUse;
 		
 		cdTime = SkillDataStore.getDataByLevelAndPrototypeID(skillLevel, skillPrototypeID).initialCDTime;
-		// The CD timer exists only when the initial CD time is greater than zero. reset and
-		// finishCD use cdTimer without a null check.
+		// The CD timer exists only when the initial CD time is greater than zero. reset,
+		// finishCD and startCD check cdTimer for null.
 		if(cdTime > 0)
 		{			
 			// 添加cd计时器
@@ -98,7 +98,8 @@ public class HeroSkillEntity : MonoBehaviour
 	/// </summary>
 	public void reset()
 	{
-		cdTimer.stopCounting();
+		if(cdTimer != null)
+			cdTimer.stopCounting();
 		cdTime = SkillDataStore.getDataByLevelAndPrototypeID(skillLevel, skillPrototypeID).initialCDTime;
 		
 		// 开启cd
@@ -155,7 +156,8 @@ public class HeroSkillEntity : MonoBehaviour
 	/// </summary>
 	public void finishCD()
 	{
-		cdTimer.stopCounting();
+		if(cdTimer != null)
+			cdTimer.stopCounting();
 		cdFinish(0L);
 	}
 	
@@ -164,7 +166,7 @@ public class HeroSkillEntity : MonoBehaviour
 	/// </summary>
 	private void startCD()
 	{
-		if(cdTime > 0)
+		if(cdTime > 0 && cdTimer != null)
 		{
 			// Seconds are converted to milliseconds for TimerCounter. For example, 1.5 s becomes
 			// 1500.
