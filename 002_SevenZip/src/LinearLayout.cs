@@ -39,7 +39,7 @@ public class LinearLayout : UIView {
 				// 200, so a pixel can be left over at the end.
 				int subWidth = visualWidth * uiView.Weight / totalWeight;
 				uiView.OnLayout (
-					(int)curPoint.x + Width / 2 - subWidth / 2,
+					(int)curPoint.x - Width / 2 + subWidth / 2,
 					(int)curPoint.y - Height / 2 + visualHeight / 2,
 					subWidth,
 					visualHeight);
