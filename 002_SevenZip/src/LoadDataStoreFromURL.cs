@@ -59,6 +59,7 @@ public class LoadDataStoreFromURL : LoadBase
                 Debug.LogWarning("Type : " + tDataStoreType + " doesn't have datastore!");
             }
             notifyProgress();
+            tryCount = 0;
             currentIndex++;
             // Each file starts a new coroutine, so the downloads run one after another, never in
             // parallel.
@@ -79,11 +80,12 @@ public class LoadDataStoreFromURL : LoadBase
     }
 
     /// <summary>
-    /// tryCount is never reset, so the three retries are shared by all files. After that the loader
+    /// tryCount is reset after each successful file, so each file gets three retries. After that the loader
     /// reports finished with the remaining stores not loaded.
     /// </summary>
     private void handleNetworkError(string pErrorMsg)
     {
+        Debug.LogError("Download of data store " + currentIndex + " failed: " + pErrorMsg);
         if (tryCount < 3)
         {
             tryCount++;
