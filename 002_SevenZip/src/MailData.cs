@@ -48,12 +48,15 @@ public class MailData
         data.AfterReaded = tJsonNode["afterReaded"];
         data.AfterReceived = tJsonNode["afterReceived"];
 
-        // A missing earnResourceList gives null, and the foreach over it then throws.
+        // A missing earnResourceList gives null, which leaves the attachment list empty.
         SimpleJSON.JSONArray arr = tJsonNode["earnResourceList"] as SimpleJSON.JSONArray;
 
-        foreach (SimpleJSON.JSONNode node in arr)
+        if (arr != null)
         {
-            data.Attachments.Add(ResourceData.ParseJson(node));
+            foreach (SimpleJSON.JSONNode node in arr)
+            {
+                data.Attachments.Add(ResourceData.ParseJson(node));
+            }
         }
 
         return data;
