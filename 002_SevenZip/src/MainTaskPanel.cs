@@ -71,11 +71,12 @@ public class MainTaskPanel : UIDialog {
 
         MainTaskData mainTaskData = Singleton<DataManager>.Instance.getData<MainTaskData>();
         MainTaskData.MainTaskDataSort();
-        // Grows the pool when the list is longer. The growing branch never reactivates rows hidden
+        // Grows the pool when the list is longer. The growing branch also reactivates rows hidden
         // by an earlier, shorter refresh.
         if (mainTaskData.TaskDataList.Count > m_taskInstances.Count) {
             for (int i = 0; i < mainTaskData.TaskDataList.Count; i++) {
                 if (i < m_taskInstances.Count) {
+                    m_taskInstances[i].gameObject.SetActive(true);
                     TaskItem taskObj = m_taskInstances[i].GetComponent<TaskItem>();
                     taskObj.Init(mainTaskData.TaskDataList[i], TaskType.MainTask);
                 }
