@@ -18,6 +18,7 @@ public class MatExpItem : MonoBehaviour {
     private int mHeroId;
     private UpExpGroup mExpGroup;
     private bool bSendFlag = false;
+    private bool bAllSentFlag = false;
     private HeroCardUnitData mHeroCardUnitData;
     /// <summary>
     /// Local copy of the hero that the hold preview advances, so the shared hero card data changes
@@ -99,6 +100,7 @@ public class MatExpItem : MonoBehaviour {
     /// </summary>
     void OnEndHandle(int mSelectCount)
     {
+        bAllSentFlag = false;
         if(bSendFlag && mSelectCount <= BagData.GetItemCount(mMetadata.itemID) && mSelectCount>0)
         {
             UseHeroItemData.RequestUseBagItemForHero(mItemId, mHeroId, mSelectCount);
@@ -142,7 +144,7 @@ public class MatExpItem : MonoBehaviour {
             return;
         }
 
-        if(Limitlvl <= mHeroCardUnitData.heroBaseData.heroLevel)
+        if(Limitlvl <= pCurrentUnitData.heroBaseData.heroLevel)
         {
             bSendFlag = false;
             Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, Localization.Get("HeroLevelLimit"));
@@ -154,7 +156,11 @@ public class MatExpItem : MonoBehaviour {
         if(mSelectCount >= BagData.GetItemCount(mItemId))
         {
             bSendFlag = false;
-            UseHeroItemData.RequestUseBagItemForHero(mItemId, mHeroId, BagData.GetItemCount(mItemId));
+            if(!bAllSentFlag)
+            {
+                bAllSentFlag = true;
+                UseHeroItemData.RequestUseBagItemForHero(mItemId, mHeroId, BagData.GetItemCount(mItemId));
+            }
         }
         else
         {
