@@ -14,11 +14,11 @@ public class ModelDynamicCard : MonoBehaviour
 
     public void Init( Camera pCamera )
     {
-        // The camera from two calls back is released only if it still draws into this texture, so
+        // The previous camera is released only if it still draws into this texture, so
         // a camera now owned by another card is left alone.
-        if( mLastCamera != null &&   mLastCamera.targetTexture == mRenderTexture )
+        if( mNowCamera != null && mNowCamera != pCamera && mNowCamera.targetTexture == mRenderTexture )
         {
-            mLastCamera.targetTexture = null;
+            mNowCamera.targetTexture = null;
         }
         mLastCamera = mNowCamera;
         mNowCamera = pCamera;
