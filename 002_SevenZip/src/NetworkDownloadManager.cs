@@ -181,7 +181,7 @@ public class NetworkDownloadManager : Singleton<NetworkDownloadManager>
 
 	private void unzipFileSuccess()
 	{
-		checkVersion();
+		StartCoroutine(checkVersion());
 	}
 
 	/// <summary>
@@ -647,6 +647,7 @@ public class NetworkDownloadManager : Singleton<NetworkDownloadManager>
 	public void CancelDownloadChapter()
 	{
 		StopAllCoroutines();
+		sDownLoadMapIndex = 0;
 	}
 
 	public void DownLoadMapChapterByID(int mapID)
@@ -679,6 +680,7 @@ public class NetworkDownloadManager : Singleton<NetworkDownloadManager>
 			{
 				sDownLoadMapIndex = idx;
 				yield return StartCoroutine(LoadMapConfigFile(idx));
+				sDownLoadMapIndex = 0;
 			}
 		}
 	}
@@ -749,6 +751,7 @@ public class NetworkDownloadManager : Singleton<NetworkDownloadManager>
 		else
 		{
 			checkSuccess(false);
+			yield break;
 		}
 		if (data.Count > 0)
 		{
