@@ -74,7 +74,9 @@ public class NetworkManager : Singleton<NetworkManager>, SocketClassListener {
 			}
 			tJsonData["_token"] = Singleton<DataManager>.Instance.accountPlayerData.token;
 		}
-		allSendSocket.Add(socket, tJsonData);
+		lock (allSendSocket) {
+			allSendSocket.Add(socket, tJsonData);
+		}
 		socket.connect(Singleton<DataManager>.Instance.serverInfo.ipAddress, Singleton<DataManager>.Instance.serverInfo.port);
 	}
 
@@ -107,11 +109,13 @@ public class NetworkManager : Singleton<NetworkManager>, SocketClassListener {
 	public void receiveJSON(SocketClass socket, int cmd, string jsonData) {
 		// Sockets that already timed out or failed are no longer in the map, so late replies are
 		// dropped.
-		if (!allSendSocket.ContainsKey(socket)) {
-			return;
+		lock (jsonDataList) lock (allSendSocket) {
+			if (!allSendSocket.ContainsKey(socket)) {
+				return;
+			}
+			jsonDataList.Add(jsonData);
+			allSendSocket.Remove(socket);
 		}
-		jsonDataList.Add(jsonData);
-		allSendSocket.Remove(socket);
 	}
 	
 	public void finishConnection(SocketClass socket) {
@@ -123,38 +127,44 @@ public class NetworkManager : Singleton<NetworkManager>, SocketClassListener {
 	}
 	
 	public void failedConnection(SocketClass socket) {
-		if (!allSendSocket.ContainsKey(socket)) {
-			return;
+		lock (jsonDataList) lock (allSendSocket) {
+			if (!allSendSocket.ContainsKey(socket)) {
+				return;
+			}
+			JSONNode jsonObj = allSendSocket[socket];
+			int cmd = jsonObj["cmd"];
+			// Connection failures become ordinary replies with codeState -8, so the command's handler
+			// shows the error.
+			string response = "{\"cmd\":" + cmd + ",\"codeState\":" + (-8) + ",\"errorInfo\":\"" + Localization.Get("NetWorkError_Retry") + "\"}";
+			jsonDataList.Add(response);
+			allSendSocket.Remove(socket);
 		}
-		JSONNode jsonObj = allSendSocket[socket];
-		int cmd = jsonObj["cmd"];
-		// Connection failures become ordinary replies with codeState -8, so the command's handler
-		// shows the error.
-		string response = "{\"cmd\":" + cmd + ",\"codeState\":" + (-8) + ",\"errorInfo\":\"" + Localization.Get("NetWorkError_Retry") + "\"}";
-		jsonDataList.Add(response);
-		allSendSocket.Remove(socket);
 	}
 	
 	public void faileReadData(SocketClass socket) {
-		if (!allSendSocket.ContainsKey(socket)) {
-			return;
+		lock (jsonDataList) lock (allSendSocket) {
+			if (!allSendSocket.ContainsKey(socket)) {
+				return;
+			}
+			JSONNode jsonObj = allSendSocket[socket];
+			int cmd = jsonObj["cmd"];
+			string response = "{\"cmd\":" + cmd + ",\"codeState\":" + (-8) + ",\"errorInfo\":\"" + Localization.Get("NetWorkError_Relogin") + "\"}";
+			jsonDataList.Add(response);
+			allSendSocket.Remove(socket);
 		}
-		JSONNode jsonObj = allSendSocket[socket];
-		int cmd = jsonObj["cmd"];
-		string response = "{\"cmd\":" + cmd + ",\"codeState\":" + (-8) + ",\"errorInfo\":\"" + Localization.Get("NetWorkError_Relogin") + "\"}";
-		jsonDataList.Add(response);
-		allSendSocket.Remove(socket);
 	}
 	
 	public void disconnect(SocketClass socket) {
-		if (!allSendSocket.ContainsKey(socket)) {
-			return;
+		lock (jsonDataList) lock (allSendSocket) {
+			if (!allSendSocket.ContainsKey(socket)) {
+				return;
+			}
+			JSONNode jsonObj = allSendSocket[socket];
+			int cmd = jsonObj["cmd"];
+			string response = "{\"cmd\":" + cmd + ",\"codeState\":" + (-8) + ",\"errorInfo\":\"" + Localization.Get("NetWorkError_ServerError") + "\"}";
+			jsonDataList.Add(response);
+			allSendSocket.Remove(socket);
 		}
-		JSONNode jsonObj = allSendSocket[socket];
-		int cmd = jsonObj["cmd"];
-		string response = "{\"cmd\":" + cmd + ",\"codeState\":" + (-8) + ",\"errorInfo\":\"" + Localization.Get("NetWorkError_ServerError") + "\"}";
-		jsonDataList.Add(response);
-		allSendSocket.Remove(socket);
 	}
 	
 	public void timeOut(SocketClass socket) {
