@@ -19,6 +19,8 @@ public class PageTableView : MonoBehaviour
 
 	private bool isTurning;
 
+	private bool neighboursPending;
+
 	private Page front;
 	private Page middle;
 	private Page back;
@@ -136,15 +138,17 @@ public class PageTableView : MonoBehaviour
 			
 			loadPage(currentPageIndex, middle);
 
+			neighboursPending = true;
 			if (gameObject.activeInHierarchy)
 			{
 				// Neighbour pages are loaded later by a coroutine. When the object is inactive
-				// they are not built, isTurning stays set and finishLoad is not called.
+				// they are built once it is enabled again.
 				StartCoroutine("delayReloadInvisable");
 			}
 		}
 		else
 		{
+			neighboursPending = false;
 			currentPageIndex = 1;
 			middle = newPage("Middle");
 			if (nullCell != null)
@@ -193,6 +197,7 @@ public class PageTableView : MonoBehaviour
 			loadPage(currentPageIndex + 1, back);
 		}
 
+		neighboursPending = false;
 		isTurning = false;
 		
 		
@@ -211,6 +216,15 @@ public class PageTableView : MonoBehaviour
 		pageDelegate.finishLoad(this, 0);
 	}
 	
+	private void OnEnable()
+	{
+		if (neighboursPending)
+		{
+			isTurning = true;
+			StartCoroutine("delayReloadInvisable");
+		}
+	}
+
 	private Page newPage(string pName)
 	{
 		GameObject go = new GameObject(pName);
