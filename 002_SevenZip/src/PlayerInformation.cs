@@ -136,6 +136,10 @@ public class PlayerInformation : MonoNotifier
 
         // tDetail is null until the first data arrives, so the recovery time line depends on that
         // data.
+        if (tDetail == null)
+        {
+            return;
+        }
         if (!PlayerDetailData.isEnergyFull())
         {
             TipsLabel.text = string.Format(Localization.Get("EnergyBuy_RecoveryTime"), UsefulMath.getMinuteTime(tDetail.leftRecoverTime));
