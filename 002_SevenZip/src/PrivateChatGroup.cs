@@ -81,6 +81,9 @@ public class PrivateChatGroup : MonoNotifier {
         }
         else {
             mPrivateTips.gameObject.SetActive(true);
+            for (int i = 0; i < m_PrivateChatItems.Count; ++i) {
+                m_PrivateChatItems[i].gameObject.SetActive(false);
+            }
         }
 
         // Once a target is chosen, the tips label is hidden even when there are no messages yet.
