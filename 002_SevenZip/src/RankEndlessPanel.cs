@@ -195,9 +195,9 @@ public class RankEndlessPanel : UIWindow
 		mScrollPanel.depth = myPanel.depth + 1;
 		mTweenScale.onFinished.Clear();
 		mTweenScale.PlayForward();
-		// Integer division drops a partial last page, so 25 entries give 2 pages and ranks 21 to
-		// 25 can never be paged to.
-		totalPageCount = Singleton<DataManager>.Instance.getData<RankEndlessData>().rankList.Count / 10;
+		// The division rounds up so a partial last page counts, so 25 entries give 3 pages and
+		// ranks 21 to 25 are on the last one.
+		totalPageCount = (Singleton<DataManager>.Instance.getData<RankEndlessData>().rankList.Count + 9) / 10;
 		RefreshPanel(0);
 	}
 	
