@@ -41,9 +41,9 @@ public class RankRelicPanel : UIWindow
 		mScrollPanel.depth = myPanel.depth + 1;
 		mTweenScale.onFinished.Clear();
 		mTweenScale.PlayForward();
-		// Integer division drops a trailing partial page; 15 entries give 1 page, so rank 11 and
-		// below cannot be reached by dragging.
-		totalPageCount = Singleton<DataManager>.Instance.getData<RankRelicData>().rankList.Count / 10;
+		// A trailing partial page is counted; 15 entries give 2 pages, so rank 11 and
+		// below can be reached by dragging.
+		totalPageCount = (Singleton<DataManager>.Instance.getData<RankRelicData>().rankList.Count + 9) / 10;
 		RefreshPanel(0);
 	}
 	
@@ -154,8 +154,8 @@ public class RankRelicPanel : UIWindow
 		{
 			bMyPosition = true;
 			int rank = GetMyRank();
-			// Rank 20 gives page 1; a jump bypasses totalPageCount, so it can reach a partial page
-			// that dragging cannot.
+			// Rank 20 gives page 1; a jump bypasses totalPageCount and goes straight to the
+			// player's page.
 			int page = (rank - 1) / 10;
 			RefreshPanel(page);
 		}
