@@ -49,6 +49,10 @@ public class RankScoreBattleGroup : MonoBehaviour
 
     public void ChooseSingleGroup(int index)
     {
+        if (!this.bMyPostion)
+        {
+            mCurrenPage = 0;
+        }
         RefreshGroup();
         mScrollView.ResetPosition();
         mGrid.Reposition();
@@ -152,6 +156,10 @@ public class RankScoreBattleGroup : MonoBehaviour
             if (nValue > 9)
             {
                 Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, Localization.Get("MaxRank"));
+            }
+            else if (nValue * this.pageCount >= this.mRankDataList.Count)
+            {
+                Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, Localization.Get("LastPage"));
             }
             else
             {
