@@ -104,8 +104,10 @@ public class RelicAttackRoushanData : RelicAttackBaseData
     /// </summary>
     public override float EmeryHPRatio(int pHeroId)
     {
-        // TargetHeroStateList is null in mode 0, so this loop throws if called then.
+        // TargetHeroStateList is null in mode 0, so 0 is returned then.
         List<RelicHeroState> tHeroList = DataManager.Instance.mRelicDefendData.mRelicAttackRoushanData.TargetHeroStateList;
+        if (tHeroList == null)
+            return 0;
         foreach (RelicHeroState tHero in tHeroList)
         {
             if (tHero.HeroId == pHeroId)
@@ -117,6 +119,8 @@ public class RelicAttackRoushanData : RelicAttackBaseData
     public override float EmeryMPRatio(int pHeroId)
     {
         List<RelicHeroState> tHeroList = DataManager.Instance.mRelicDefendData.mRelicAttackRoushanData.TargetHeroStateList;
+        if (tHeroList == null)
+            return 0;
         foreach (RelicHeroState tHero in tHeroList)
         {
             if (tHero.HeroId == pHeroId)
