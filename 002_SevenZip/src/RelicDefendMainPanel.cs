@@ -208,8 +208,8 @@ public class RelicDefendMainPanel : UIWindow
 	}
 
 	/// <summary>
-	/// Rebuilds the panel from the cached battle info. The joined-only block returns early when no
-	/// join data is cached yet, which skips the score, tower and rebirth updates as well.
+	/// Rebuilds the panel from the cached battle info. The joined-only block is skipped when no
+	/// join data is cached yet; the score, tower and rebirth updates still run.
 	/// </summary>
 	private void RefreshPanel()
 	{
@@ -217,12 +217,8 @@ public class RelicDefendMainPanel : UIWindow
 		bool flag = mBattleInfoData.bInBattle == 1;
 		NoJoinObj.SetActive(!flag);
 		InBattleObj.SetActive(flag);
-		if (flag)
+		if (flag && Singleton<DataManager>.Instance.mRelicDefendData.mJoinRelicDefendData != null)
 		{
-			if (Singleton<DataManager>.Instance.mRelicDefendData.mJoinRelicDefendData == null)
-			{
-				return;
-			}
 			int campId = Singleton<DataManager>.Instance.mRelicDefendData.mJoinRelicDefendData.CampId;
 			BelongCastle.spriteName = ((campId != 0) ? "yijibaoweizhan_tianzai" : "yijibaoweizhan_jinwei");
 			myCampId = Singleton<DataManager>.Instance.mRelicDefendData.mJoinRelicDefendData.CampId;
