@@ -45,6 +45,7 @@ public class RelicKillRankPanel : UIWindow
             if (i < scourgeInstanceList.Count)
             {
                 RelicKillRankItem item = scourgeInstanceList[i];
+                item.gameObject.SetActive(true);
                 item.InitItem(mRankData.ScourgeRankList[i]); 
             }
             else
@@ -72,6 +73,7 @@ public class RelicKillRankPanel : UIWindow
             if (i < sentinelInstanceList.Count)
             {
                 RelicKillRankItem item = sentinelInstanceList[i];
+                item.gameObject.SetActive(true);
                 item.InitItem(mRankData.SentinelRankList[i]);
             }
             else
