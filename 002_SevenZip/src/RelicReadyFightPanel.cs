@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Countdown shown before a fight, listing the opponent's heroes for the building type passed as
@@ -69,9 +70,9 @@ public class RelicReadyFightPanel : UIWindow
                     if (mAttackType == RelicBuildingType.RoushanPoint)
                     {
                         RelicAttackRoushanData data1 = mAttackBaseData as RelicAttackRoushanData;
-                        // Each state in the list reconfigures the same cell, so only the last
-                        // entry's HP and MP ratios remain on screen.
-                        foreach (var item in data1.RoushanStateList)
+                        // Each cell takes the HP and MP ratios of the state at its own position
+                        // in the list.
+                        foreach (var item in data1.RoushanStateList.Skip(i).Take(1))
                         {                                           
                             CellList[i].configFormationAdvanceCell(HeroDataStore.getNameOfAvatarIndex(heroInfo, monsterInfo.avatarIndex),
                                 HeroDataStore.getIconOfAvatarIndex(heroInfo, monsterInfo.avatarIndex),
