@@ -350,6 +350,7 @@ public class RelicSelectTeamPanel : UIWindow
             SaveTeamBtn.gameObject.SetActive(false);
             EnterTipLabel.gameObject.SetActive(true);
             CountColliderPanel.gameObject.SetActive(true);
+            mCountDown = 5;
             // First tick runs at once; mCountDown starts at 5, so saving fires on the sixth call,
             // about five seconds later, and the label shows 0.
             InvokeRepeating("SaveTeam", 0, 1f);
