@@ -236,8 +236,8 @@ public class RelicShopPanel : UIWindow, PageTableViewDelegate
         {
             LeftButton.SetActive(true);
         }
-        // Integer division by six: with 12 goods the last page is 2, with 13 the value is still 2.
-        if (pPageTable.currentPageIndex >= mOpenShopData.shopData.goodsDataList.Count / 6)
+        // Rounded-up division by six: with 12 goods the last page is 2, with 13 it is 3.
+        if (pPageTable.currentPageIndex >= (mOpenShopData.shopData.goodsDataList.Count + 5) / 6)
         {
             RightButton.SetActive(false);
         }
@@ -245,7 +245,7 @@ public class RelicShopPanel : UIWindow, PageTableViewDelegate
         {
             RightButton.SetActive(true);
         }
-        mPagePoint.SetPageTip(pPageTable.currentPageIndex - 1, mOpenShopData.shopData.goodsDataList.Count / 6);
+        mPagePoint.SetPageTip(pPageTable.currentPageIndex - 1, (mOpenShopData.shopData.goodsDataList.Count + 5) / 6);
     }
 
     public void Next()
