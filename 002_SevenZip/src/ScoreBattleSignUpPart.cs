@@ -250,11 +250,13 @@ public class ScoreBattleSignUpPart : MonoNotifier, ListViewDelegate {
         }
         else {
             config.totalBattlePoint = 0;
-            // Before registration the total counts only chosen IDs; it relies on each ID still
-            // being in memberInfos.
+            // Before registration the total counts only chosen IDs; IDs no longer in memberInfos
+            // are skipped.
             foreach (long id in choosedIDs) {
                 GuildMember member = config.getMemberByID(id);
-                config.totalBattlePoint += member.battlePoint;
+                if (member != null) {
+                    config.totalBattlePoint += member.battlePoint;
+                }
             }
             labelTotalBattlePoint.text = Localization.Get("ScoreBattle_TotalBP") + config.totalBattlePoint;
             labelParticipants.text = Localization.Get("ScoreBattle_ChoosedMember") + choosedMember + "/" + config.participants;
