@@ -144,9 +144,8 @@ public class SettingPanel : UIWindow
 
     void SetOppositeValue(PlayerPrefType type)
     {
-        // A missing key reads as 0 here and flips to 1, while the Refresh methods treat a missing
-        // key as 1 (on).
-        int tNum = PlayerPrefs.GetInt(type.ToString());
+        // A missing key reads as 1 (on) here, matching the Refresh methods.
+        int tNum = PlayerPrefs.GetInt(type.ToString(), 1);
         PlayerPrefs.SetInt(type.ToString(), GetOppositeNum(tNum));
     }
 
