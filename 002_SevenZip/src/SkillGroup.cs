@@ -34,9 +34,12 @@ public class SkillGroup : MonoNotifier
 
     public void HeroDataChangeHandle(params  object[] args)
     {
-        // args[0] must be a HeroCardUnitData; the tiles are redrawn from it without checking it is
-        // the hero this group shows.
+        // Only a change of the hero this group shows redraws the tiles.
         HeroCardUnitData unitCard = (HeroCardUnitData) args[0];
+        if (unitCard.heroBaseData.heroId != m_heroId)
+        {
+            return;
+        }
         SkillList[0].InitItem(unitCard, 1);
         SkillList[1].InitItem(unitCard, 2);
         SkillList[2].InitItem(unitCard, 3);
