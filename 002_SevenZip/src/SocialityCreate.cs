@@ -28,8 +28,8 @@ public class SocialityCreate : MonoBehaviour
 	{
 		gameObject.SetActive(true);
 
-		// The level condition is reset to 0 on every show, and mMinLevel is what gets sent,
-		// whatever the player types.
+		// The level condition is reset to 0 on every show; the typed value is read on create
+		// into mMinLevel, which is what gets sent.
 		mMinLevel = 0;
 
 		mLevCondition.value = mMinLevel.ToString();
@@ -71,6 +71,8 @@ public class SocialityCreate : MonoBehaviour
 		// An empty name sends nothing and gives no feedback.
 		if(mName.value != string.Empty)
 		{
+			int.TryParse(mLevCondition.value, out mMinLevel);
+
 			// The check box state is sent as the second flag of the create request.
 			SocialityInfoData.RequestCreateSociality(mName.value,mCheckImg.activeSelf, mMinLevel);
 
