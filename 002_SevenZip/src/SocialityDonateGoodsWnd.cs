@@ -89,8 +89,13 @@ public class SocialityDonateGoodsWnd : MonoBehaviour {
 
 	public void OnSubmit()
 	{
-		// The typed count is taken as is, with no bound to min or max.
-		int num = int.Parse(mInput.value);
+		// The typed count is kept between min and max; unreadable input keeps the current count.
+		int num;
+		if(!int.TryParse(mInput.value, out num))
+		{
+			num = curCount;
+		}
+		num = Mathf.Clamp(num, minCount, maxCount);
 
 		if(curCount != num)
 		{
