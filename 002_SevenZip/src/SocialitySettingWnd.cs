@@ -85,8 +85,14 @@ public class SocialitySettingWnd : MonoNotifier
 
 	public void OnClickOk()
 	{
-		// The level field must hold integer text; int.Parse throws on empty or non-numeric text.
-		this.mMinLevel = int.Parse(this.mLevCondition.value);
+		// Empty or non-numeric level text is not sent; the field is reset to the last valid level.
+		int tLevel;
+		if (!int.TryParse(this.mLevCondition.value, out tLevel))
+		{
+			this.mLevCondition.value = this.mMinLevel.ToString();
+			return;
+		}
+		this.mMinLevel = tLevel;
 		SocialityEnterConditionData.RequestModifyCondition(this.mCheckImg.activeSelf, this.mMinLevel);
 		Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipWait, new object[0]);
 	}
