@@ -17,6 +17,7 @@ public class SocialityShop : UIWindow, PageTableViewDelegate
     SocialityShopData mOpenShopData;
     DateTime mRefreshTime;
     DateTime mNowTime;
+    DateTime mSoldOutRefreshTime;
     public PagePoint mPagePoint;
     public PageTableView stagePageControll;
     public GameObject LeftButton;
@@ -84,9 +85,10 @@ public class SocialityShop : UIWindow, PageTableViewDelegate
             // Once every item is bought, the shop is requested again.
             request &= info.isBuy == 1;
         }
-        if (request)
+        if (request && mRefreshTime != mSoldOutRefreshTime)
         {
-            // request social shop
+            // request social shop once per refresh period
+            mSoldOutRefreshTime = mRefreshTime;
             SocialityShopData.RequestSocialityShop();
         }
 
