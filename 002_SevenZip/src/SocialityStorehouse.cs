@@ -75,6 +75,7 @@ public class SocialityStorehouse : MonoNotifier
             }
 
             SocialityPropertyItem propertyItem = mPropertyItems[i];
+            propertyItem.gameObject.SetActive(true);
             // Only the first contribution entry of each donate item sets what the row shows.
             ResourceData donateData = ResourceData.FromString(mDonateMetaList[i].contributionList[0]);
 
