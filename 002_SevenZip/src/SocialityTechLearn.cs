@@ -37,10 +37,11 @@ public class SocialityTechLearn : MonoBehaviour
         for (int i = 0; i < needSociatyAssts.Length; ++i)
         {
             ResourceData id = ResourceData.FromString(needSociatyAssts[i]);
-            // Icons are reused across openings; this loop never hides surplus icons from an
-            // earlier, longer list.
+            // Icons are reused across openings; surplus icons from an earlier, longer list are
+            // hidden after this loop.
             if (i < mInstance.Count)
             {              
+                mInstance[i].gameObject.SetActive(true);
                 mInstance[i].InitGuildAssetItem(id.Value1, id.Value2, true);
             }
             else
@@ -55,6 +56,8 @@ public class SocialityTechLearn : MonoBehaviour
             // follows after the loop.
             allSatisity &= SocialityAssetsData.GetAssetCount(id.Value1) >= id.Value2;
         }
+        for (int i = needSociatyAssts.Length; i < mInstance.Count; ++i)
+            mInstance[i].gameObject.SetActive(false);
         allSatisity &= SocialityInfoData.getCurrent().level >= tech.techUnLtGLevel;
         Learn.isEnabled = allSatisity;
         mGrid.Reposition();
