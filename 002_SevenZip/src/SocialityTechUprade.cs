@@ -51,6 +51,7 @@ public class SocialityTechUprade : MonoBehaviour
             ResourceData id = ResourceData.FromString(needSociatyAssts[i]);
             if (i < mInstance.Count)
             {                
+                mInstance[i].gameObject.SetActive(true);
                 mInstance[i].InitGuildAssetItem(id.Value1, id.Value2, true);
             }
             else
@@ -62,6 +63,10 @@ public class SocialityTechUprade : MonoBehaviour
             }
 
             allSatisity &= SocialityAssetsData.GetAssetCount(id.Value1) >= id.Value2;
+        }
+        for (int i = needSociatyAssts.Length; i < mInstance.Count; ++i)
+        {
+            mInstance[i].gameObject.SetActive(false);
         }
         // Guild funds, guild exp and guild level must all be met, as well as every item cost, for
         // the button to be enabled.
