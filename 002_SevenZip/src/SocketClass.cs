@@ -176,7 +176,13 @@ public class SocketClass {
 	/// </summary>
 	public  void reconnect() {
 		if (mSocket != null) {
-			mSocket.Disconnect (true);
+			try {
+				mSocket.Disconnect (true);
+			} catch (Exception disconnectErr) {
+				Debugger.print(this + " Reconnect->Disconnect :: " + disconnectErr.Message);
+				mSocket.Close();
+				mSocket = null;
+			}
 		}
 		if(mSocket == null) {
 			mSocket = new Socket(AddressFamily.InterNetwork, 
@@ -226,6 +232,8 @@ public class SocketClass {
 	
 	private  void reconnectFinish(System.IAsyncResult ar) {
 		if(isConnected) {
+			reReadSet ();
+			isReceive = true;
 			state = SocketState.SocketStateSleeping;
 			mcl.finishReconnection (this);
 			
@@ -430,7 +438,14 @@ public class SocketClass {
 	/// </summary>
 	private void readCallback(System.IAsyncResult wait) {
 		Socket s = (Socket) wait.AsyncState;
-		int byteREAD = s.EndReceive(wait);
+		int byteREAD;
+		try {
+			byteREAD = s.EndReceive(wait);
+		} catch (Exception e) {
+			Debugger.print(this + " receive error :: " + e.Message);
+			mcl.faileReadData(this);
+			return;
+		}
 		if(byteREAD > 0){
 			//保存数据
 			setCallByteArray(mReceiveData, byteREAD);
