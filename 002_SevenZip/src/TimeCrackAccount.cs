@@ -58,8 +58,7 @@ public class TimeCrackAccount : UIWindow
     public event EventWithNoArgs exitEvent;
     public event EventWithNoArgs againEvent;
     /// <summary>
-    /// This is never cleared, so a second OnOpen on the same instance adds its counts to the
-    /// earlier ones.
+    /// This is cleared at the start of each OnOpen, so each run shows only its own counts.
     /// </summary>
     private Dictionary<int, int> mGetWaveItems = new Dictionary<int, int>();
 
@@ -71,6 +70,11 @@ public class TimeCrackAccount : UIWindow
     protected override void OnOpen(params object[] args)
     {
         mUIData = (TimeCrackAccoutUIData)args[0];
+        mGetWaveItems.Clear();
+        for (int i = WaveRewardGrid.transform.childCount - 1; i >= 0; i--)
+        {
+            DestroyImmediate(WaveRewardGrid.transform.GetChild(i).gameObject);
+        }
 
         // On failure the wave in progress is not counted, e.g. failing on wave 5 of 10 shows
         // "4/10".
