@@ -72,10 +72,10 @@ public class UICommonFirstDailyRechargePanel : UIActivitiesRefreshPanel
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as CommonFirstDailyRechargeData;
 
         
-        if (pData != null)
+        if (pData != null && pData.mGiftList.Count > 0)
         {
-            // The selection resets to the first gift on each refresh, so mGiftList must hold at
-            // least one entry.
+            // The selection resets to the first gift on each refresh; an empty mGiftList leaves
+            // the panel as it is.
             mGiftId = pData.mGiftList[0].nGiftId;
             RefreshItemData();
 
