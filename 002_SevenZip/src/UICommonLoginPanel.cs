@@ -115,9 +115,17 @@ public class UICommonLoginPanel : UIActivitiesRefreshPanel
 
         if (pData.mGiftList.Count > 0)
         {
-            // The button state comes from the first gift in the list, not from the gift picked as
-            // mGiftId.
+            // The button state comes from the gift picked as mGiftId, or from the first gift in
+            // the list if none matches.
             mCurrentGiftData = pData.mGiftList[0];
+            for (int i = 0; i < pData.mGiftList.Count; i++)
+            {
+                if (pData.mGiftList[i].nGiftId == mGiftId)
+                {
+                    mCurrentGiftData = pData.mGiftList[i];
+                    break;
+                }
+            }
 
             mActivitiesItem.SetButtonState((GiftState)mCurrentGiftData.nGiftState, true);
         }
