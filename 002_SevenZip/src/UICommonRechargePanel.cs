@@ -78,8 +78,8 @@ public class UICommonRechargePanel : UIActivitiesRefreshPanel
             mGiftId = pData.mGiftList[0].nGiftId;
             RefreshItemData();
 
-            // The total always uses the Dollar prefix, whatever the currency setting.
-            mConsumeText.text = Localization.Get("Dollor") + " " + pData.mRechargeValue.ToString();
+            // The total uses the Dollar prefix only when the currency setting is Dollar.
+            mConsumeText.text = (GameCore.singleTon().mCurrencyType == CurrencyType.Dollar ? Localization.Get("Dollor") + " " : "") + pData.mRechargeValue.ToString();
 
             //特殊处理Top Icon的状态
             RefreshTopIconState();
