@@ -50,7 +50,7 @@ public class UIConsumeLimitPanel : UIActivitiesRefreshPanel
 	{
 		pData = ActivitiesInfoData.GetActiviesData(mActivityID) as ConsumeLimitRewardData;
 		// If no data has arrived yet, nothing is shown and the first tier is not selected.
-		if (pData != null)
+		if (pData != null && pData.mGiftList.Count > 0)
 		{
 			// Resets the selection to the first gift in the server list on every refresh.
 			mGiftId = pData.mGiftList [0].nGiftId;
