@@ -140,8 +140,9 @@ public class UIGuideLayer : UIGuide
                     Singleton<GuideManager>.Instance.worldMap.rollTo(stepMetadata.pointerTargetID);
                     break;
                 case GuidePointerType.Swipe:
-                    // Added each time a Swipe step is shown and removed only on a dialogue, so a
-                    // handler can be attached twice.
+                    // Removed first so the handler is attached only once however many Swipe
+                    // steps follow each other.
+                    FingerGestures.OnSwipe -= FingerGestures_OnSwipe;
                     FingerGestures.OnSwipe += FingerGestures_OnSwipe;
                     Singleton<GuideManager>.Instance.worldMap.setRotateEnabled(true);
                     break;
@@ -232,6 +233,7 @@ public class UIGuideLayer : UIGuide
     /// </summary>
     protected override void OnClose()
     {
+        FingerGestures.OnSwipe -= FingerGestures_OnSwipe;
         if (Singleton<GuideManager>.Instance.worldMap != null)
         {
             Singleton<GuideManager>.Instance.worldMap.setFocus(false);
