@@ -58,10 +58,13 @@ public class UIInviteCodePanel : UIActivitiesRefreshPanel
 			}
 		}
 		mGrid.Reposition();
-		InviteFriendsLabel.text = pData.mInvitedFriends.ToString();
-		InviteCodeLabel.text = pData.mCodeStr.ToString();
-		// The invite button is disabled once bSendCode is set.
-		InviteButton.isEnabled = !pData.bSendCode;
+		if (pData != null)
+		{
+			InviteFriendsLabel.text = pData.mInvitedFriends.ToString();
+			InviteCodeLabel.text = pData.mCodeStr.ToString();
+			// The invite button is disabled once bSendCode is set.
+			InviteButton.isEnabled = !pData.bSendCode;
+		}
 		// The share button appears only when function 57 is open.
 		ShareButton.gameObject.SetActive (FunctionDataStore.isFunctionOpen(57));
 	}
