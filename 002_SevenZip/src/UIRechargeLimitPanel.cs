@@ -48,11 +48,14 @@ public class UIRechargeLimitPanel : UIActivitiesRefreshPanel
     public override void RefreshPanel()
     {
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as RechargeLimitRewardData;
-        //默认初始赠送项目
-        mGiftId = pData.mGiftList[0].nGiftId;
-        RefreshItemData();
         if (pData != null)
         {
+            if (pData.mGiftList.Count > 0)
+            {
+                //默认初始赠送项目
+                mGiftId = pData.mGiftList[0].nGiftId;
+                RefreshItemData();
+            }
             mConsumeText.text = Localization.Get("Dollor") + " " + pData.nCycleRecharge.ToString();
             RefreshTopIconState();
         }
