@@ -166,7 +166,12 @@ public class UIStageMap : UIWindow, PageTableViewDelegate {
                     BattleChapterMetadata chapter = dataStore.GetChapterMetadataWithIndex(currrentPageIndex, isElite);
                     if (chapter == null) {
                         Debug.Log("Chapter is Null");
+                        if (currrentPageIndex <= 0) {
+                            currrentPageIndex = 0;
+                            break;
+                        }
                         currrentPageIndex--;
+                        continue;
                     }
                     if (PlayerDetailData.getCurrent().level >= chapter.openLevel) {
                         openChapter = true;
@@ -197,7 +202,12 @@ public class UIStageMap : UIWindow, PageTableViewDelegate {
 					BattleChapterMetadata chapter = dataStore.GetChapterMetadataWithIndex(currrentPageIndex, isElite);
 					if (chapter == null) {
 						Debug.Log("Chapter is Null");
+						if (currrentPageIndex <= 0) {
+							currrentPageIndex = 0;
+							break;
+						}
 						currrentPageIndex--;
+						continue;
 					}
 					if (PlayerDetailData.getCurrent().level >= chapter.openLevel) {
 						openChapter = true;
