@@ -84,7 +84,7 @@ public class UIView : MonoBehaviour, System.IComparable<UIView>{
 			if(widget){
 				return widget.width;
 			}
-			return Mathf.CeilToInt(transform.localEulerAngles.x);
+			return Mathf.CeilToInt(transform.localScale.x);
 		}
 	}
 	public int Height{
@@ -93,7 +93,7 @@ public class UIView : MonoBehaviour, System.IComparable<UIView>{
 			if(widget){
 				return widget.height;
 			}
-			return Mathf.CeilToInt(transform.localEulerAngles.y);
+			return Mathf.CeilToInt(transform.localScale.y);
 		}
 	}
 	public int Gravity{
