@@ -119,8 +119,23 @@ public class UIWindowManager : Singleton<UIWindowManager>
     /// <param name="window"></param>
     private void PopWindow(UIWindow window)
     {
-        // Pops without checking that window is on top; it assumes windows close in reverse order
-        // of opening.
+        // A window closed while not on top only takes its own entries out; the top stays shown.
+        if (windowStack.Count == 0 || windowStack.Peek() != window)
+        {
+            UIWindow[] tWins = windowStack.ToArray();
+            object[][] tArgs = windowDataStack.ToArray();
+            windowStack.Clear();
+            windowDataStack.Clear();
+            for (int i = tWins.Length - 1; i >= 0; i--)
+            {
+                if (tWins[i] != window)
+                {
+                    windowStack.Push(tWins[i]);
+                    windowDataStack.Push(tArgs[i]);
+                }
+            }
+            return;
+        }
         windowStack.Pop();
         windowDataStack.Pop();
 
@@ -282,8 +297,8 @@ public class UIWindowManager : Singleton<UIWindowManager>
         {
             win.windowLayer = tLayer;
             win.myPanel.depth = tDepth;
-            // Only pop windows opened on the world map join the back stack. Reopening a cached
-            // window adds another closeEvent handler each time.
+            // Only pop windows opened on the world map join the back stack, each entry with its
+            // own closeEvent handler, which the window drops when it closes.
             if (win.windowLayer == WindowLayer.EPop
             && Singleton<GameStateManager>.Instance.currentState == GameStateType.WorldMapState)
             {
@@ -361,9 +376,8 @@ public class UIWindowManager : Singleton<UIWindowManager>
         {
             if (window == null || window.gameObject == null)
             {
-                // A destroyed entry ends the whole loop, not just this item, so later windows stay
-                // open; the map is still cleared below.
-                return;
+                // A destroyed entry is skipped; the map is still cleared below.
+                continue;
             }
             // The loading screen stays open across the clear-down, though its entry is dropped
             // from the map.
