@@ -310,9 +310,8 @@ public class UpdateSkillPanel : MonoNotifier
             }
         }
 
-        // Reads goldCost outside the null check above, so a level with no cost row is not handled
-        // here.
-        bool bMoenyEnough = (mSkillUpCostMetadata.goldCost <= Singleton<DataManager>.Instance.getData<PlayerDetailData>().gold);
+        // A level with no cost row counts as not enough gold, so the button stays disabled.
+        bool bMoenyEnough = (mSkillUpCostMetadata != null && mSkillUpCostMetadata.goldCost <= Singleton<DataManager>.Instance.getData<PlayerDetailData>().gold);
         bool bLevelEnough = (tNextUnlockLevel <= mHeroCardUnitData.heroBaseData.heroLevel);
 
         UpdateButton.isEnabled = bMoenyEnough && bLevelEnough && itemEnough;
