@@ -196,4 +196,21 @@ public class TimeCrackJobTests
             Assert.Null(GameHost.Find("TimeCrackAccount(Clone)/ExtraRewardObject"));
         }
     }
+
+    [Fact]
+    public void AnAccountOpenedAgainShowsOnlyItsOwnRunsDrops()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            TimeCrackAccoutUIData account = new TimeCrackAccoutUIData { bSuccess = false, CurrentWave = 7, TotalWave = 100 };
+            account.WaveRewardList.Add(new ResourceData { Type = ResourceType.Item, Value1 = 5001, Value2 = 3 });
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.TimeCrackAccount, account);
+            Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.TimeCrackAccount);
+            // the next run's account on the same window: its 3 alone, in one cell
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.TimeCrackAccount, account);
+            Assert.Equal("3", GameHost.Text("TimeCrackAccount(Clone)/WaveRewardGrid/itemPref(Clone)/labelCount"));
+            Assert.Equal(1, GameHost.Find("TimeCrackAccount(Clone)/WaveRewardGrid").transform.childCount);
+        }
+    }
 }
