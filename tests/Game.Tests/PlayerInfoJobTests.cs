@@ -171,6 +171,20 @@ public class PlayerInfoJobTests
     }
 
     [Fact]
+    public void TheEnergyNoticeSwitchShownOnTurnsOffAtTheFirstTap()
+    {
+        using (new GameHost())
+        {
+            OpenInfo();
+            GameHost.Find(Info).SendMessage("OnSetButton");
+            const string Set = "SettingPanel(Clone)";
+            Assert.True(GameHost.Find(Set + "/GainEnergyToggle").GetComponent<UIToggle>().value);
+            GameHost.Find(Set).SendMessage("OnGainEngeyButton");
+            Assert.False(GameHost.Find(Set + "/GainEnergyToggle").GetComponent<UIToggle>().value);
+        }
+    }
+
+    [Fact]
     public void TheAltarsResultIsSharedThroughTheSDK()
     {
         using (GameHost host = new GameHost())
