@@ -55,6 +55,7 @@ public class LoadAdPicFromURL : LoadBase
             }
             Singleton<DataManager>.Instance.adPicDic[adData[currentIndex].advertPicture] = (Texture)dataRequester.texture;
             notifyProgress();
+            tryCount = 0;
             currentIndex++;
             if (currentIndex < adData.Count)
             {
@@ -73,9 +74,8 @@ public class LoadAdPicFromURL : LoadBase
     }
 
     /// <summary>
-    /// tryCount is shared by all pictures, so the whole loader gets three retries in total, not
-    /// three per picture. After that it stops and reports finished, and the remaining pictures are
-    /// skipped.
+    /// tryCount is reset after each picture, so each picture gets three retries. After that it
+    /// stops and reports finished, and the remaining pictures are skipped.
     /// </summary>
     private void handleNetworkError(string pErrorMsg)
     {
