@@ -109,6 +109,25 @@ public class RelicJobTests
     }
 
     [Fact]
+    public void ASecondJoinCountsDownAgainBeforeSaving()
+    {
+        using (new GameHost())
+        {
+            OpenBattleField();
+            foreach (int round in new[] { 1, 2 })
+            {
+                GameHost.Find(Main).SendMessage("OnJoinBattleBtn");
+                GameHost.Find("RelicSelectTeamPanel(Clone)").SendMessage("OnSaveTeamButton");
+                Answer();
+                for (int i = 0; i < 10; i++) Engine.Frame(0.05f);
+                // half a second in, the window still counts down, each time
+                Assert.Equal("Joining in 4s", GameHost.Text("RelicSelectTeamPanel(Clone)/CountDownLabel"));
+                Assert.True(GameHost.RunUntil(() => GameHost.Find("RelicSelectTeamPanel(Clone)") == null, 15));
+            }
+        }
+    }
+
+    [Fact]
     public void AMonsterGroupIsFoughtAndItsDroppedRuneIsShown()
     {
         using (new GameHost())

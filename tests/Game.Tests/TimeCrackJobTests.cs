@@ -108,6 +108,28 @@ public class TimeCrackJobTests
     }
 
     [Fact]
+    public void AReadySlotTakesItsHeroOffAfterTheRoleTabChanges()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameObject panel = OpenTimeCrack();
+            panel.SendMessage("OnResetButton");
+            GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("TodayCurrentWaveLabel") == "1/100"));
+            panel.SendMessage("OnWorldBattleButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_InfiniteRoad(Clone)") != null, 30));
+            GameHost.Settle(2);
+
+            // the fifth hero (centre) is chosen from all, then the centre tab (2) is shown
+            GameHost.Find("cellPrefab(Clone)[4]").SendMessage("choose");
+            GameHost.Find("FormationPanel_InfiniteRoad(Clone)").SendMessage("chooseType", 2);
+            GameHost.Find("ReadyHeroList0").SendMessage("choose");
+            Assert.Null(GameHost.Find("ReadyHeroList0"));
+        }
+    }
+
+    [Fact]
     public void SweepingOnceAndAllMovesTheWaveOnAndShowsTheEarningsAndAResetAtTheFirstWaveIsRefused()
     {
         using (new GameHost())
