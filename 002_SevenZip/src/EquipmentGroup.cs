@@ -147,9 +147,11 @@ public class EquipmentGroup : MonoNotifier
 
     void HeroCardDataChangeHandle(params object[] args)
     {
-        // The event payload replaces the cached hero, so args[0] must be a HeroCardUnitData.
-        m_unitData = (HeroCardUnitData)args[0];
-        RefreshGroup(m_unitData.heroBaseData.heroId);
+        // Only a change of the hero on display refreshes the group.
+        if (((HeroCardUnitData)args[0]).heroBaseData.heroId == m_unitData.heroBaseData.heroId)
+        {
+            RefreshGroup(m_unitData.heroBaseData.heroId);
+        }
     }
     void BagItemChangeHandel(params object[] args)
     {
