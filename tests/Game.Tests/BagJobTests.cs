@@ -89,6 +89,34 @@ public class BagJobTests
     }
 
     [Fact]
+    public void SellingAllOfTheLastPagesOnlyItemTurnsBackToThePageBefore()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // 26 items, the last of them the five of 6005 that the stand-in's sale takes
+            foreach (int id in new[] { 6002, 6003, 6004 }) BagData.RemoveItem(new BagItemData { itemId = id, itemCount = BagData.GetItemCount(id) });
+            BagData.RemoveItem(new BagItemData { itemId = 6005, itemCount = 20 });
+            foreach (int id in new[] { 2005, 2006, 2011, 2012, 2013, 2014 }) BagData.AddItem(new BagItemData { itemId = id, itemCount = 1 });
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 15);
+            GameHost.Settle(0.2);
+            // dragged past the end: the second page holds one item, which is shown
+            BagPanel bag = GameHost.Find("BagPanel(Clone)").GetComponent<BagPanel>();
+            bag.mScrollPanel.transform.localPosition = new Vector3(0, 400, 0);
+            bag.mScrollView.onDragFinished();
+            Assert.Equal(6005, Assert.Single(Cells()).data.itemId);
+
+            GameHost.Find("itemInfo").SendMessage("SellEvent");
+            GameHost.Type("sellPanel/inputField", "5");
+            GameHost.Find("sellPanel").SendMessage("OnInputSubmit");
+            GameHost.Find("sellPanel").SendMessage("SellEvent");
+            Assert.True(GameHost.RunUntil(() => BagData.GetItemCount(6005) == 0));
+            Assert.Equal(25, Cells().Length);
+            Assert.DoesNotContain(6005, Shown());
+        }
+    }
+
+    [Fact]
     public void AnItemIsComposedFromItsMaterials()
     {
         using (new GameHost())

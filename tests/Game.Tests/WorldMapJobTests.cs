@@ -55,6 +55,23 @@ public class WorldMapJobTests
     }
 
     [Fact]
+    public void AWindowClosedUnderAnotherLeavesTheTopOneShownAndStaysClosed()
+    {
+        using (new GameHost())
+        {
+            GameHost.OpenHero("MiddlePage/mGrid/000");
+            UIWindowManager.Instance.CloseWindow(WindowID.HeroListPanel);
+            Assert.Null(GameHost.Find("HeroListPanel(Clone)"));
+            Assert.Equal(WindowID.HeroInfoPanel, UIWindowManager.Instance.FocusWindow.ID);
+
+            GameHost.Find("HeroInfoPanel(Clone)").SendMessage("OnCloseButton");
+            GameHost.Settle(0.2);
+            Assert.Null(GameHost.Find("HeroListPanel(Clone)"));
+            Assert.Null(UIWindowManager.Instance.FocusWindow);
+        }
+    }
+
+    [Fact]
     public void AfterADroppedSessionTheServersReloginBringsTheTokenBackAndTheNextRequestIsAnswered()
     {
         using (GameHost host = new GameHost())
