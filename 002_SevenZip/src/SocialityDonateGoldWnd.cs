@@ -111,13 +111,14 @@ public class SocialityDonateGoldWnd : MonoNotifier
 
 	public void OnSubmit()
 	{
-		// int.Parse throws on empty or non-numeric input.
-		int num = int.Parse(mInput.value);
+		// Unreadable input counts as 0, which is then kept to one step.
+		int num;
+		int.TryParse(mInput.value, out num);
         if (num != mMultipleCount * mCurChangeCnt)
 		{
-            // Typed amounts are rounded down to a whole step. For example, 2500 with a step of
-            // 1000 becomes 2 steps, shown as 2000.
-            mCurChangeCnt = num / mMultipleCount;
+            // Typed amounts are rounded down to a whole step and kept between 1 and the step cap.
+            // For example, 2500 with a step of 1000 becomes 2 steps, shown as 2000.
+            mCurChangeCnt = Mathf.Clamp(num / mMultipleCount, 1, mChangeCountCnt);
             SetGold(mMultipleCount * mCurChangeCnt);
 		}
 
