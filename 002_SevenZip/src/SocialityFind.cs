@@ -29,16 +29,14 @@ public class SocialityFind : MonoBehaviour
 	
 	public void OnClickFind()
 	{
-		if(string.IsNullOrEmpty(mName.value))
+		// Empty or non-numeric text asks for a guild id.
+		int id;
+		if(!int.TryParse(mName.value, out id))
 		{
 			Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, new object[]{Localization.Get("InputSociatyID")});
 			
 			return;
 		}
-		
-		// Non-numeric or out-of-range text makes int.Parse throw. Only empty input is checked
-		// above.
-		int id = int.Parse(mName.value);
 		
 		SocialityListData.RequesstSocialityFind(id);
 		
