@@ -56,7 +56,7 @@ public class UIRechargeLimitPanel : UIActivitiesRefreshPanel
                 mGiftId = pData.mGiftList[0].nGiftId;
                 RefreshItemData();
             }
-            mConsumeText.text = Localization.Get("Dollor") + " " + pData.nCycleRecharge.ToString();
+            mConsumeText.text = (GameCore.singleTon().mCurrencyType == CurrencyType.Dollar ? Localization.Get("Dollor") + " " : "") + pData.nCycleRecharge.ToString();
             RefreshTopIconState();
         }
         // Called here so the countdown text is drawn right away instead of waiting for the next
