@@ -67,6 +67,11 @@ public class UICommonTotalDialyRechargePanel : UIActivitiesRefreshPanel
 	public override void RefreshPanel()
 	{
 		pData = ActivitiesInfoData.GetActiviesData(mActivityID) as CommonTotalDialyRechargeData;
+		// Before the data or any gift has arrived, nothing is shown.
+		if (pData == null || pData.mGiftList.Count == 0)
+		{
+			return;
+		}
 		// The first gift in the list is selected again on every refresh, which drops any tier the
 		// user picked earlier.
 		mGiftId = pData.mGiftList [0].nGiftId;
