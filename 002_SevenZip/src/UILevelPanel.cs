@@ -45,9 +45,13 @@ public class UILevelPanel : UIActivitiesRefreshPanel
 
 	public override void RefreshPanel()
 	{
-		// The cast gives null for a missing entry or another data type, and the lines below read
-		// it without checking.
+		// The cast gives null for a missing entry or another data type; then, or with no gift,
+		// nothing is shown.
 		pData = ActivitiesInfoData.GetActiviesData(mActivityID) as LevelRewardData;
+		if (pData == null || pData.mGiftList.Count == 0)
+		{
+			return;
+		}
 		mLevText.text = pData.nPlayerLevel .ToString();
 		// Each refresh selects the first gift in the server list again.
 		mGiftId = pData.mGiftList [0].nGiftId;
