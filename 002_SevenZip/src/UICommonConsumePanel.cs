@@ -73,10 +73,10 @@ public class UICommonConsumePanel : UIActivitiesRefreshPanel
     {
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as CommonTotalConsumeData;
 
-        if (pData!= null)
+        if (pData!= null && pData.mGiftList.Count > 0)
         {
-            // Each refresh resets the selection to the first gift, which requires mGiftList to be
-            // non-empty.
+            // Each refresh resets the selection to the first gift; an empty mGiftList leaves the
+            // panel as it is.
             mGiftId = pData.mGiftList[0].nGiftId;
             RefreshItemData();
 
