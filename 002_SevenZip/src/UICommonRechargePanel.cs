@@ -72,9 +72,9 @@ public class UICommonRechargePanel : UIActivitiesRefreshPanel
     {
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as CommonTotalRechargeData;
 
-        if (pData != null)
+        if (pData != null && pData.mGiftList.Count > 0)
         {
-            // Each refresh goes back to the first gift, so the list must not be empty.
+            // Each refresh goes back to the first gift; an empty list leaves the panel as it is.
             mGiftId = pData.mGiftList[0].nGiftId;
             RefreshItemData();
 
