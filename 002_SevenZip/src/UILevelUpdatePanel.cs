@@ -42,7 +42,12 @@ public class UILevelUpdatePanel : UIActivitiesRefreshPanel
     public override void RefreshPanel()
     {
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as LevelUpdateData;
-        // Selects the first gift in the server list, so the list must not be empty.
+        // Selects the first gift in the server list; before the data or any gift has arrived,
+        // nothing is shown.
+        if (pData == null || pData.mGiftList.Count == 0)
+        {
+            return;
+        }
         mGiftId = pData.mGiftList[0].nGiftId;
         RefreshItemData();
         RefreshTopIconState();
