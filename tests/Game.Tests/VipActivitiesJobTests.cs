@@ -197,6 +197,23 @@ public class VipActivitiesJobTests
     }
 
     [Fact]
+    public void TheAdvertsShownAgainStartFromTheFirst()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("showActivitesTipsPanel");
+            for (int i = 0; i < 3; i++) GameHost.Find("ActivitiesTipPanel(Clone)").SendMessage("OnCloseButton");
+            Assert.Null(GameHost.Find("ActivitiesTipPanel(Clone)"));
+
+            // the second showing closes, as the first, only after its third advert
+            GameHost.Find("WorldUI").SendMessage("showActivitesTipsPanel");
+            GameHost.Find("ActivitiesTipPanel(Clone)").SendMessage("OnCloseButton");
+            Assert.NotNull(GameHost.Find("ActivitiesTipPanel(Clone)"));
+        }
+    }
+
+    [Fact]
     public void TheWheelThatAnAdvertLeadsToStopsOnTheDrawnSlotAndAddsItsRecord()
     {
         using (new GameHost())
