@@ -233,6 +233,22 @@ public class ShopJobTests
         }
     }
 
+    [Fact]
+    public void TheWeeklyPackShownAgainListsItsRewardsOnce()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameHost.Find("WorldUI").SendMessage("showWeekGoodsTipsPanel");
+            GameHost.Find("DlgWeekyGoodsPanel(Clone)").SendMessage("OnCloseButton");
+            Answer(true);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("DlgWeekyGoodsPanel(Clone)") == null));
+            GameHost.Find("WorldUI").SendMessage("showWeekGoodsTipsPanel");
+            Assert.Equal(new[] { "300", "50000", "2" }, Enumerable.Range(0, 3).Select(i => GameHost.Text("mRewardItemPrefab(Clone)[" + i + "]/CountLabel")));
+            Assert.Null(GameHost.Find("mRewardItemPrefab(Clone)[3]"));
+        }
+    }
+
     const string Wharfage = "WharfageShopPanel(Clone)";
 
     static string[] Dealt() { return Enumerable.Range(0, 4).Select(i => GameHost.Text(Wharfage + "/mCardObj/mCards" + i + "/NameLabel")).ToArray(); }
