@@ -19,6 +19,7 @@ public class NormalShopPanel : UIWindow , PageTableViewDelegate
 
     private DateTime mRefreshTime;
     private DateTime mNowTime;
+    private DateTime mSoldOutRefreshTime;
 
     public PagePoint mPagePoint;
     public PageTableView stagePageControll;
@@ -79,8 +80,10 @@ public class NormalShopPanel : UIWindow , PageTableViewDelegate
             IsAllBuy &= (g.isBuy == 1);
         }
 
-        if (IsAllBuy)
+        if (IsAllBuy && mRefreshTime != mSoldOutRefreshTime)
         {
+            // once per refresh period
+            mSoldOutRefreshTime = mRefreshTime;
             OpenShopData.requestOpenShop(ShopType.RandomShop);
         }
 
