@@ -19,6 +19,7 @@ public class RelicShopPanel : UIWindow, PageTableViewDelegate
     private OpenShopData mOpenShopData;
     private System.DateTime mRefreshTime;
     private System.DateTime mNowTime;
+    private System.DateTime mSoldOutRefreshTime;
     public PagePoint mPagePoint;
     public PageTableView stagePageControll;
     public GameObject LeftButton;
@@ -89,8 +90,10 @@ public class RelicShopPanel : UIWindow, PageTableViewDelegate
         {
             tIsAllBuy &= (goodsData.isBuy == 1);
         }
-        if (tIsAllBuy)
+        if (tIsAllBuy && mRefreshTime != mSoldOutRefreshTime)
         {
+            // once per refresh period
+            mSoldOutRefreshTime = mRefreshTime;
             OpenShopData.requestOpenShop(ShopType.HonourShop);
         }
 
