@@ -303,6 +303,27 @@ public class FriendChatJobTests
     }
 
     [Fact]
+    public void AFullWorldChannelDropsItsOldestLinesForNewOnes()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            OpenChat();
+            // 48 older lines fill the channel's history to its 50
+            Singleton<DataManager>.Instance.worldChatList.AddRange(Enumerable.Range(0, 48).Select(i => new ChatInfo
+                { channel = ChatChannel.WORLDMSG, chatMsg = "Line " + i, chatSendTime = "11:00", createTime = 900 - i, playerID = 32003, playerName = "Hakon" }));
+            BagData.AddItem(new BagItemData { itemId = 20000302, itemCount = 1 });
+            GameHost.Type("m_worldMsg", "Hello");
+            GameHost.Find("mWorldChatGroup").SendMessage("OnSendBtn");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("mWorldChatGroup/mTable/mItemPrefab(Clone)[0]/oContent") == "Same to you."));
+            Assert.Equal("Good luck, all!", GameHost.Text("mWorldChatGroup/mTable/mItemPrefab(Clone)[1]/oContent"));
+            Assert.Equal("Anyone for the arena?", GameHost.Text("mWorldChatGroup/mTable/mItemPrefab(Clone)[3]/oContent"));
+            Assert.Equal("Line 45", GameHost.Text("mWorldChatGroup/mTable/mItemPrefab(Clone)[49]/oContent"));
+            Finish();
+        }
+    }
+
+    [Fact]
     public void AFriendIsChosenFromTheWorldChannelAndAPrivateMessageIsSentToHim()
     {
         using (GameHost host = new GameHost())
