@@ -105,6 +105,10 @@ public class RankSocialityGroup : MonoBehaviour
             {
                 Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, Localization.Get("MaxRank"));
             }
+            else if (nValue * this.pageCount >= this.mRankListData.rankDataList.Count)
+            {
+                Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal, Localization.Get("LastPage"));
+            }
             else
             {
                 mCurrenPage = nValue;
