@@ -232,14 +232,21 @@ public class RankPanel : UIWindow
 		// This threshold is 380, lower than the 570 used by the endless and relic panels.
 		if(mScrollPanel.transform.localPosition.y > 380)
 		{
-			// Unlike the other panels, the page count is not checked here, so paging past the data
-			// shows an empty page; only the cap at index 9 stops it.
+			// As in the other panels, paging stops at the end of the board's data and at index 9.
 			int index = mCurrenPage + 1;
 			
 			index = Mathf.Max(index,0);
 			if(index > 9)
 			{
 				Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal,Localization.Get("MaxRank"));
+				return;
+			}
+			int count = mCurrentRankType == RankType.Compete ? Singleton<DataManager>.Instance.getData<RankCompeteData>().rankList.Count
+				: mCurrentRankType == RankType.PlayerLevel ? Singleton<DataManager>.Instance.getData<RankPlayerLevelData>().rankList.Count
+				: Singleton<DataManager>.Instance.getData<RankCombatData>().rankList.Count;
+			if(index * pageCount >= count)
+			{
+				Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.DlgTipNomal,Localization.Get("LastPage"));
 				return;
 			}
 			
