@@ -260,6 +260,24 @@ public class ArenaJobTests
     }
 
     [Fact]
+    public void TheRelicRankingsShortLastPageIsPagedTo()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            // fifteen ranks: ten on the first page, five on the last
+            Singleton<DataManager>.Instance.setData(new RankRelicData { rankList = Enumerable.Range(1, 15)
+                .Select(r => new BaseRankRelicData { rank = r, playerId = 20000 + r, name = "Player " + r, Icon = "hero1002", TotalHonor = 4000 - r * 100 }).ToList() });
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.RelicRankPanel);
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("RankRelicPanel(Clone)/mGrid/Rank0/NameLabel") == "Player 1"));
+            GameHost.Find("RankRelicPanel(Clone)/mScrollPanel").transform.localPosition = new Vector3(0, 600, 0);
+            GameHost.Find("RankRelicPanel(Clone)").SendMessage("OnScrollDragOver");
+            Assert.Equal("Player 11", GameHost.Text("RankRelicPanel(Clone)/mGrid/Rank0/NameLabel"));
+            Assert.Null(GameHost.Find("RankRelicPanel(Clone)/mGrid/Rank5"));
+        }
+    }
+
+    [Fact]
     public void WithoutADefenceTeamTheArenaAsksForOneFirst()
     {
         using (new GameHost())
