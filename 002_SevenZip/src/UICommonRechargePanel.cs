@@ -72,14 +72,14 @@ public class UICommonRechargePanel : UIActivitiesRefreshPanel
     {
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as CommonTotalRechargeData;
 
-        if (pData != null)
+        if (pData != null && pData.mGiftList.Count > 0)
         {
-            // Each refresh goes back to the first gift, so the list must not be empty.
+            // Each refresh goes back to the first gift; an empty list leaves the panel as it is.
             mGiftId = pData.mGiftList[0].nGiftId;
             RefreshItemData();
 
-            // The total always uses the Dollar prefix, whatever the currency setting.
-            mConsumeText.text = Localization.Get("Dollor") + " " + pData.mRechargeValue.ToString();
+            // The total uses the Dollar prefix only when the currency setting is Dollar.
+            mConsumeText.text = (GameCore.singleTon().mCurrencyType == CurrencyType.Dollar ? Localization.Get("Dollor") + " " : "") + pData.mRechargeValue.ToString();
 
             //特殊处理Top Icon的状态
             RefreshTopIconState();

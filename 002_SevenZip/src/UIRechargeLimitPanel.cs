@@ -48,12 +48,15 @@ public class UIRechargeLimitPanel : UIActivitiesRefreshPanel
     public override void RefreshPanel()
     {
         pData = ActivitiesInfoData.GetActiviesData(mActivityID) as RechargeLimitRewardData;
-        //默认初始赠送项目
-        mGiftId = pData.mGiftList[0].nGiftId;
-        RefreshItemData();
         if (pData != null)
         {
-            mConsumeText.text = Localization.Get("Dollor") + " " + pData.nCycleRecharge.ToString();
+            if (pData.mGiftList.Count > 0)
+            {
+                //默认初始赠送项目
+                mGiftId = pData.mGiftList[0].nGiftId;
+                RefreshItemData();
+            }
+            mConsumeText.text = (GameCore.singleTon().mCurrencyType == CurrencyType.Dollar ? Localization.Get("Dollor") + " " : "") + pData.nCycleRecharge.ToString();
             RefreshTopIconState();
         }
         // Called here so the countdown text is drawn right away instead of waiting for the next

@@ -108,6 +108,28 @@ public class TimeCrackJobTests
     }
 
     [Fact]
+    public void AReadySlotTakesItsHeroOffAfterTheRoleTabChanges()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            GameObject panel = OpenTimeCrack();
+            panel.SendMessage("OnResetButton");
+            GameHost.Find("DlgTipYesNo(Clone)").SendMessage("OnClickOKButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("TodayCurrentWaveLabel") == "1/100"));
+            panel.SendMessage("OnWorldBattleButton");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find("FormationPanel_InfiniteRoad(Clone)") != null, 30));
+            GameHost.Settle(2);
+
+            // the fifth hero (centre) is chosen from all, then the centre tab (2) is shown
+            GameHost.Find("cellPrefab(Clone)[4]").SendMessage("choose");
+            GameHost.Find("FormationPanel_InfiniteRoad(Clone)").SendMessage("chooseType", 2);
+            GameHost.Find("ReadyHeroList0").SendMessage("choose");
+            Assert.Null(GameHost.Find("ReadyHeroList0"));
+        }
+    }
+
+    [Fact]
     public void SweepingOnceAndAllMovesTheWaveOnAndShowsTheEarningsAndAResetAtTheFirstWaveIsRefused()
     {
         using (new GameHost())
@@ -194,6 +216,23 @@ public class TimeCrackJobTests
             Assert.Equal("x500", GameHost.Text("TimeCrackAccount(Clone)/NormalEarnCoinLabel"));
             Assert.Equal("5", GameHost.Text("TimeCrackAccount(Clone)/WaveRewardGrid/itemPref(Clone)/labelCount"));
             Assert.Null(GameHost.Find("TimeCrackAccount(Clone)/ExtraRewardObject"));
+        }
+    }
+
+    [Fact]
+    public void AnAccountOpenedAgainShowsOnlyItsOwnRunsDrops()
+    {
+        using (new GameHost())
+        {
+            GameHost.EnterWorldMap();
+            TimeCrackAccoutUIData account = new TimeCrackAccoutUIData { bSuccess = false, CurrentWave = 7, TotalWave = 100 };
+            account.WaveRewardList.Add(new ResourceData { Type = ResourceType.Item, Value1 = 5001, Value2 = 3 });
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.TimeCrackAccount, account);
+            Singleton<UIWindowManager>.Instance.CloseWindow(WindowID.TimeCrackAccount);
+            // the next run's account on the same window: its 3 alone, in one cell
+            Singleton<UIWindowManager>.Instance.OpenWindow(WindowID.TimeCrackAccount, account);
+            Assert.Equal("3", GameHost.Text("TimeCrackAccount(Clone)/WaveRewardGrid/itemPref(Clone)/labelCount"));
+            Assert.Equal(1, GameHost.Find("TimeCrackAccount(Clone)/WaveRewardGrid").transform.childCount);
         }
     }
 }
