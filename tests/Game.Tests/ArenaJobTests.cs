@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The arena and the rankings (#17): the arena window (function 6) with its defence team, competitors, challenges and
+/// The arena and the rankings: the arena window (function 6) with its defence team, competitors, challenges and
 /// revenges fought to their result, fight log, ranking and rewards; RankPanel's boards (function 21) and a player's team
 /// seen from them; the endless and relic rankings.
 /// </summary>

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main-line battle (#16): from a level's fight button through the formation and the battle to the result and back.</summary>
+/// <summary>The main-line battle: from a level's fight button through the formation and the battle to the result and back.</summary>
 public class BattleJobTests
 {
     const string Cell = "stageMapCell(Clone)";
@@ -86,7 +86,7 @@ public class BattleJobTests
         }
     }
 
-    /// <summary>The last wave's first fallen monster drops the level's gold and item (#26): a tap collects the coin, which the battle's gold counts.</summary>
+    /// <summary>The last wave's first fallen monster drops the level's gold and item: a tap collects the coin, which the battle's gold counts.</summary>
     [Fact]
     public void ATappedTreasureIsCollectedAndItsGoldCounts()
     {

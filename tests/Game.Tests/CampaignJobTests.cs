@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The campaign jobs (#15), run from the world map against the server stand-in.</summary>
+/// <summary>The campaign jobs, run from the world map against the server stand-in.</summary>
 public class CampaignJobTests
 {
     const string Cell = "stageMapCell(Clone)";

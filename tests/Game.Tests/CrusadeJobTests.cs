@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The burning crusade (#20), from the world map's function 14 against the server stand-in: its progress
+/// The burning crusade, from the world map's function 14 against the server stand-in: its progress
 /// (cmd 11000) has the first enemy beaten and its chest waiting; Sela comes back at 60 % health, Lyra and
 /// Mira have fallen; the next enemy, Borin, brings Ragnar at 30 %, Lyra fallen and Torvin fresh.
 /// </summary>

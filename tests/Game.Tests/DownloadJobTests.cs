@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The version check and the downloads (#26): a build with updates on takes the newer data that the version
+/// The version check and the downloads: a build with updates on takes the newer data that the version
 /// file at its resource address names, a chapter the package lacks is downloaded from its window, and the
 /// adverts' pictures come from the data address.
 /// </summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Friends (the friend panel, function 56), the chat panel of the battle map and the world map, and the friend fight (#18), against the server stand-in.</summary>
+/// <summary>Friends (the friend panel, function 56), the chat panel of the battle map and the world map, and the friend fight, against the server stand-in.</summary>
 public class FriendChatJobTests
 {
     static string Friend(int i) { return "mMainGroup/mGrid/mFriendItemPref(Clone)[" + i + "]"; }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The guide, its conversations and the world stories (#25): a new player watches the intro story battle, is led by
+/// The guide, its conversations and the world stories: a new player watches the intro story battle, is led by
 /// the guide's first steps on the world map, and a finished guide is not shown again.
 /// </summary>
 public class GuideJobTests

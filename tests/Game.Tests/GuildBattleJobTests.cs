@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The guild battles (#23): the guild boss (function 78, or the lobby's campaign group) with its slots, refresh, opening,
+/// The guild battles: the guild boss (function 78, or the lobby's campaign group) with its slots, refresh, opening,
 /// cool-down, fight and harm ranking; the score battle (function 77, or the lobby) with its sign-up, defence team, match,
 /// map of garrisons, attack, log and result, and the alliances' ranking. The stand-in answers each state request alike
 /// (no boss fight, the score battle's fight under way), so the other states are the handlers' parse of a state reply.

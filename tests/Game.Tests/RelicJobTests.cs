@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The relic defend (#21): its entrance, teams, attacks to their results, the castle, logs, ranks and shop.</summary>
+/// <summary>The relic defend: its entrance, teams, attacks to their results, the castle, logs, ranks and shop.</summary>
 public class RelicJobTests
 {
     const string Entrance = "RelicDefendEntrancePanel(Clone)";

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The time crack (#19): the panel, the infinite-road battle from the resumed heroes or the formation, the accounts, sweeps and reset.</summary>
+/// <summary>The time crack: the panel, the infinite-road battle from the resumed heroes or the formation, the accounts, sweeps and reset.</summary>
 public class TimeCrackJobTests
 {
     /// <summary>Opens the time crack from the world map (function 12) and waits for the check reply.</summary>

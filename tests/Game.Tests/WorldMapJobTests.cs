@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The world map's own parts (#26): its buildings open their functions, the map turns, the resource bar follows
+/// The world map's own parts: its buildings open their functions, the map turns, the resource bar follows
 /// the windows; and a dropped session logs in again.
 /// </summary>
 public class WorldMapJobTests
