@@ -197,7 +197,7 @@ public class RankEndlessPanel : UIWindow
 		mTweenScale.PlayForward();
 		// The division rounds up so a partial last page counts, so 25 entries give 3 pages and
 		// ranks 21 to 25 are on the last one.
-		totalPageCount = (Singleton<DataManager>.Instance.getData<RankEndlessData>().rankList.Count + 9) / 10;
+		totalPageCount = (Singleton<DataManager>.Instance.getData<RankEndlessData>().rankList.Count + pageCount - 1) / pageCount;
 		RefreshPanel(0);
 	}
 	

@@ -43,7 +43,7 @@ public class RankRelicPanel : UIWindow
 		mTweenScale.PlayForward();
 		// A trailing partial page is counted; 15 entries give 2 pages, so rank 11 and
 		// below can be reached by dragging.
-		totalPageCount = (Singleton<DataManager>.Instance.getData<RankRelicData>().rankList.Count + 9) / 10;
+		totalPageCount = (Singleton<DataManager>.Instance.getData<RankRelicData>().rankList.Count + pageCount - 1) / pageCount;
 		RefreshPanel(0);
 	}
 	
