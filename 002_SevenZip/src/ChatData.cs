@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 
@@ -38,8 +39,8 @@ public class ChatData : BaseData
     }
     
     /// <summary>
-    /// Adds each incoming message to its channel's shared list in DataManager. When a list passes
-    /// MaxChatCount, it is sorted newest first and its last, oldest entry is dropped.
+    /// Adds each incoming message to its channel's shared list in DataManager. Each list is then
+    /// sorted newest first, and the entries past MaxChatCount, the oldest, are dropped.
     /// </summary>
     public static ChatData parseChatData(SimpleJSON.JSONNode pJsonNode)
     {
@@ -55,38 +56,18 @@ public class ChatData : BaseData
                 {
                     case ChatChannel.WORLDMSG:
                         Singleton<DataManager>.Instance.worldChatList.Add(info);
-                        if (Singleton<DataManager>.Instance.worldChatList.Count > MaxChatCount)
-                        {
-                            Singleton<DataManager>.Instance.worldChatList.Sort(SortChat);
-                            Singleton<DataManager>.Instance.worldChatList.RemoveAt(Singleton<DataManager>.Instance.worldChatList.Count - 1);
-                        }
                         break;
                     case ChatChannel.SOCIETYMSG:
                         SociliatyChatFlag = true;
                         Singleton<DataManager>.Instance.sociatyChatList.Add(info);
-                        if (Singleton<DataManager>.Instance.sociatyChatList.Count > MaxChatCount)
-                        {
-                            Singleton<DataManager>.Instance.sociatyChatList.Sort(SortChat);
-                            Singleton<DataManager>.Instance.sociatyChatList.RemoveAt(Singleton<DataManager>.Instance.sociatyChatList.Count - 1);
-                        }
                         break;
                     case ChatChannel.CAMPMSG:
                         BattleChatFlag = true;
                         Singleton<DataManager>.Instance.stateChatList.Add(info);
-                        if (Singleton<DataManager>.Instance.stateChatList.Count > MaxChatCount)
-                        {
-                            Singleton<DataManager>.Instance.stateChatList.Sort(SortChat);
-                            Singleton<DataManager>.Instance.stateChatList.RemoveAt(Singleton<DataManager>.Instance.stateChatList.Count - 1);
-                        }
                         break;
                     case ChatChannel.PRIVATEMSG:
                         PrivateChatFlag = true;
                         Singleton<DataManager>.Instance.privateChatList.Add(info);
-                        if (Singleton<DataManager>.Instance.privateChatList.Count > MaxChatCount)
-                        {
-                            Singleton<DataManager>.Instance.privateChatList.Sort(SortChat);
-                            Singleton<DataManager>.Instance.privateChatList.RemoveAt(Singleton<DataManager>.Instance.privateChatList.Count - 1);
-                        }
                         break;
                     // Messages on other channels are parsed and then dropped.
                     default:
@@ -100,6 +81,11 @@ public class ChatData : BaseData
 		Singleton<DataManager>.Instance.sociatyChatList.Sort(SortChat);
 		Singleton<DataManager>.Instance.stateChatList.Sort(SortChat);
 		Singleton<DataManager>.Instance.privateChatList.Sort(SortChat);
+
+		TrimChat(Singleton<DataManager>.Instance.worldChatList);
+		TrimChat(Singleton<DataManager>.Instance.sociatyChatList);
+		TrimChat(Singleton<DataManager>.Instance.stateChatList);
+		TrimChat(Singleton<DataManager>.Instance.privateChatList);
 
         return tData;
     }
@@ -165,6 +151,14 @@ public class ChatData : BaseData
             // refresh.
             NotifyManager.RaiseEvent(PlayerDataEvent.PlayerDetailEvent.ToString());
         }
+	}
+
+	private static void TrimChat(List<ChatInfo> pList)
+	{
+		if (pList.Count > MaxChatCount)
+		{
+			pList.RemoveRange(MaxChatCount, pList.Count - MaxChatCount);
+		}
 	}
 
 	/// <summary>
