@@ -168,15 +168,14 @@ public class ResetShopDataHandle:BaseDataHandler
 	{
 		ResetShopData pResetShopData = ResetShopData.parseResetShopData(pJsonNode);
 		OpenShopData.UpdateGoodsDataList(pResetShopData.shopData.goodsDataList);
-		ResourceData.UpdatePlayerResource(PlayerAttributeType.Diamond, pResetShopData.Diamond);
 
 		PlayerDetailData data = PlayerDetailData.getCurrent();
 		foreach (ResourceData pResData in pResetShopData.costResource)
 		{
 			if (pResData.Type == ResourceType.Diamond)
 			{
-				// Unlike the diamond overwrite above, these lines subtract the costs from the
-				// cached totals. Diamonds are therefore both set and then reduced.
+				// The costs come off the cached totals; the diamond total from the server is set
+				// after this loop, so it is what stays.
 				data.diamond = data.diamond - pResData.Value1;
 			}
 			else if(pResData.Type == ResourceType.Gold)
@@ -189,6 +188,7 @@ public class ResetShopDataHandle:BaseDataHandler
 				data.honour = data.honour - pResData.Value1;
 			}
 		}
+		ResourceData.UpdatePlayerResource(PlayerAttributeType.Diamond, pResetShopData.Diamond);
 
 		RaiseEvent(ShopEvent.ResetItemResponse.ToString());
 	}

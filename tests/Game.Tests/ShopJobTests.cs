@@ -51,6 +51,9 @@ public class ShopJobTests
             Assert.Equal("Refresh the goods for 20 gems?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             Answer(true);
             Assert.True(GameHost.RunUntil(() => GameHost.Text(Goods(0) + "/NameLabel") == "Knight Ring"));
+            // the server's gem total after the reset is what stays
+            Assert.Equal(280, PlayerDetailData.getCurrent().diamond);
+            Assert.Equal("280", GameHost.Text("PlayerInformation/labelGem"));
             GameHost.Find(Shop).SendMessage("OnBayAllButton");
             Assert.Equal("Buy all the goods for 3000gold+80gems?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             Answer(true);
