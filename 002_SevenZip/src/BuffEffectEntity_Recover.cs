@@ -14,11 +14,14 @@ public class BuffEffectEntity_Recover : BuffEffectEntity
     {
         base.activeLogic();
 
+        if (attackerHero == null)
+        {
+            return;
+        }
+
         float tAttackerValue = master.property.getProperty(buffEffect.relativeAttributeID);
         if (buffEffect.effectAttributeSource == BuffEffectSource.attacker)
         {
-            // Unlike the damage effects there is no null check; a missing caster throws here and
-            // again below.
             tAttackerValue = attackerHero.property.getProperty(buffEffect.relativeAttributeID);
         }
 
