@@ -30,13 +30,11 @@ public class HeroTreasureManager : MonoBehaviour {
         dropPositions = hero.getSurroundPoints(Mathf.Clamp(treasures.Count, 8, int.MaxValue), radius);
         for (int i = 0; i < treasures.Count; i++) {
             Treasure t = Singleton<TreasureManager>.Instance.createTreasure(treasures[i].type);
-            t.transform.position = hero.transform.position;
-            // The position is set above before this check, so a null treasure fails there before
-            // it is ever reached.
             if (t != null) {
+                t.transform.position = hero.transform.position;
                 iTween.MoveTo(t.gameObject, dropPositions[i], 0.5f);
+                t.initTreasureEntity(treasures[i]);
             }
-            t.initTreasureEntity(treasures[i]);
         }
     }
 }
