@@ -7,10 +7,10 @@ public class KillTipGrid : MonoBehaviour
     [SerializeField] private GameObject killTipPrefab;   
 
     /// <summary>
-    /// Names count down from 9, so later tips sort earlier by name in the grid; after nine tips the
-    /// numbers go negative.
+    /// Names count down from int.MaxValue, so later tips sort earlier by name in the grid; the
+    /// names keep ten digits for the first billion tips.
     /// </summary>
-    private int tipCount = 9;
+    private int tipCount = int.MaxValue;
 
     public void addTip(KillTipConfig pConfig)
     {
