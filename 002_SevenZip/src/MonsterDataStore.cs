@@ -55,7 +55,7 @@ public class MonsterDataStore : BaseDataStore<MonsterMetadata> {
 		data.heroBaseData.heroExp = 0;
 		data.heroBaseData.quality = pMeta.quality;
 		data.heroBaseData.star = pMeta.heroStar;
-		data.heroBaseData.avatarIndex = 0;
+		data.heroBaseData.avatarIndex = pMeta.avatarIndex;
 
 		data.skillLevelData = new SkillLevelData();
 		data.skillLevelData.skill1Level = pMeta.skill1Level;

@@ -87,6 +87,8 @@ public class GuideJobTests
             Assert.True(GameHost.RunUntil(() => Line(1) == "Scouts saw raiders on the road east."));
             // a tap on the guide while its conversation talks reaches nothing: the guide is hidden behind it
             Assert.Null(GameHost.Find(Layer));
+            // Ragnar's row in the show wears his first avatar
+            MonsterDataStore.getDataByID(3001).avatarIndex = 1;
             // the conversation is skipped: the mission step finishes the guide and the show battle starts
             GameHost.Find(Talk).SendMessage("CloseWindow");
             Assert.True(GameHost.RunUntil(() => Singleton<GameStateManager>.Instance.currentState == GameStateType.InfiniteShowBattleMapState));
@@ -95,6 +97,7 @@ public class GuideJobTests
             // Ragnar, Lyra and Torvin of the show's own side; its opening line comes as the fight starts
             Assert.True(GameHost.RunUntil(() => Line(1) == "There they are: hold the line!", 30));
             Assert.Equal(new[] { 1001, 1002, 1003 }, Singleton<HeroManager>.Instance.getFriends().ConvertAll(h => h.property.heroID).ToArray());
+            Assert.Equal(1, HeroCardData.getHeroCardUnitData(1001).heroBaseData.avatarIndex);
             GameHost.Find(Talk).SendMessage("ClickScreen");
             Assert.True(GameHost.RunUntil(() => Line(0) == "The road is clear. Back to town.", 60));
             Assert.Empty(Singleton<HeroManager>.Instance.getEnemies().FindAll(h => h.property.hp > 0));
