@@ -93,11 +93,15 @@ public class ScoreBattleMatchPart : MonoNotifier, ListViewDelegate {
 		labelJoinedGuild.text = (config.joinedGuilds == 0 ? Localization.Get("ScoreBattle_Counting") : config.joinedGuilds.ToString());
 		labelCompasationScore.text = config.compansationScore.ToString();
 
-		// The list is rebuilt only when the member count changes, so same-count refreshes keep the
-		// old cells and their data.
+		// The list is rebuilt only when the member count changes; a same-count refresh fills the
+		// old cells with the new members.
 		if(memberListView.getCells() == null || memberListView.getCells().Count != config.memberInfos.Count){
 			memberListView.setDelegate(this);
 			memberListView.reloadData();
+		}else{
+			for(int i = 0; i < config.memberInfos.Count; ++i){
+				((MemberMatchCell)memberListView.getCellByIndex(i)).initMemberMatchCell(MemberMatchConfig.configMemberMatchWithData(config.memberInfos[i]));
+			}
 		}
 
 		timerCounter.startCountSeconds(config.timeLeft, 1000, true);

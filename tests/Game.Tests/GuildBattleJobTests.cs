@@ -344,6 +344,18 @@ public class GuildBattleJobTests
             GameHost.Find(Score).SendMessage("OnClickClose");
             Assert.True(GameHost.RunUntil(() => GameHost.Find(Score) == null));
 
+            // as many members, but others: the cells show the new ones
+            DataManager.Instance.setData(ScoreBattleCheckData.parseScoreBattleCheckData(JSON.Parse(
+                "{\"state\": 1, \"time\": 300000, \"group\": 2, \"allianceCount\": 6, \"recoScore\": 40, \"memberList\": [" +
+                "{\"playerID\": 39023, \"playerName\": \"Ulf\", \"playerLevel\": 13, \"battlePoint\": 5000}, " +
+                "{\"playerID\": 39024, \"playerName\": \"Hilde\", \"playerLevel\": 12, \"battlePoint\": 4800}]}")));
+            GameHost.Find("WorldUI").SendMessage("openFunctionID", 77);
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Score) != null));
+            GameHost.Settle();
+            Assert.Equal(new[] { "Ulf", "Hilde" }, new[] { 0, 1 }.Select(i => GameHost.Text(Match + "/memberListView/scrollView/memberListCell(Clone)[" + i + "]/labelName")));
+            GameHost.Find(Score).SendMessage("OnClickClose");
+            Assert.True(GameHost.RunUntil(() => GameHost.Find(Score) == null));
+
             // the battle over: won on stars, with the score it brings and the time to the next
             DataManager.Instance.setData(ScoreBattleCheckData.parseScoreBattleCheckData(JSON.Parse(
                 "{\"state\": 3, \"time\": 3600000, \"gainStar\": 5, \"gainScore\": 30, \"battleInfo\": {\"friendCamp\": {\"guildName\": \"Iron Wolves\", \"totalStar\": 5}, \"enemyCamp\": {\"guildName\": \"Storm Riders\", \"totalStar\": 2}}}")));
