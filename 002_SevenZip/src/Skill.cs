@@ -491,9 +491,9 @@ public class Skill : Unit {
 		if ( this.moveLogic != null ) {
 			this.moveLogic.repealLogic();
 		}
-		// Persistent and moving-loop skills may have an activeOnce call queued, which would
-		// otherwise fire after the repeal.
-		if ( this.attribute.isPersistent || this.attribute.isMovingLoop ) {
+		// Persistent, moving-loop and still-looping skills may have an activeOnce call queued,
+		// which would otherwise fire after the repeal.
+		if ( this.attribute.isPersistent || this.attribute.isMovingLoop || this.loopCount > 0 ) {
 			TimedDelayCall.stopCalling( this.gameObject, this.activeOnce );
 		}
 		// 技能10秒后关闭
