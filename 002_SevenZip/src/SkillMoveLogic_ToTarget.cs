@@ -38,7 +38,7 @@ public class SkillMoveLogic_ToTarget : SkillMoveLogic
         movePosition.y = 0.0f;
         
         float pMoveTime = master.actionManager.moveWithAnimation(movePosition, skillMaster.attribute.animation_Move
-                                                               , 3f);
+                                                               , skillMaster.attribute.moveSpeed);
         TimedDelayCall.startCalling(gameObject, pMoveTime, startAct);
     }
     
