@@ -31,10 +31,9 @@ public class UIDownloadChapterPanel : UIWindow
 
     private int nDownloadChapter = 2;
     #region Mono
-    void Start()
+    void Awake()
     {
-        // Start runs after the first OnOpen, so this can clear the flag set while the window is
-        // already showing.
+        // Awake runs before the first OnOpen, so the flag OnOpen sets stays while the window shows.
         sIsShow = false;
     }
 

@@ -293,6 +293,8 @@ public class CampaignJobTests
                 Swipe(FingerGestures.SwipeDirection.Left);
                 Assert.NotNull(GameHost.Find("DownloadChapter(Clone)/mTipsRoot"));
                 Assert.Equal("8", GameHost.Text(Cell + "/GainStarLable"));
+                GameHost.Settle();
+                Assert.True(UIDownloadChapterPanel.IsShow());
             }
             finally
             {
