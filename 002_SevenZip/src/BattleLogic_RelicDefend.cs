@@ -225,13 +225,14 @@ public class BattleLogic_RelicDefend : BattleLogic
                 if (Singleton<DataManager>.Instance.mRelicDefendData.AttackPoint == RelicBuildingType.RoushanPoint)
                 {
                     RelicAttackRoushanData mData = mAttackData as RelicAttackRoushanData;
-                    // Every state is written to the same enemy, so only the last entry in
-                    // RoushanStateList takes effect, and every monster in the group gets that same
-                    // value.
+                    // Each monster takes the saved state of its own hero.
                     foreach (RelicHeroState state in mData.RoushanStateList)
                     {
-                        enemy.property.hp = state.HPRatio * enemy.property.maxHp;
-                        enemy.property.mp = state.MPRatio * enemy.property.maxMp;
+                        if (state.HeroId == dataget.heroID)
+                        {
+                            enemy.property.hp = state.HPRatio * enemy.property.maxHp;
+                            enemy.property.mp = state.MPRatio * enemy.property.maxMp;
+                        }
                     }
 
                 }
