@@ -3,8 +3,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Renaming: updates the guild name and removes the rename cost item, using the cost for the
-/// guild's current level from the table.
+/// Renaming: updates the guild name and takes the rename cost item from the guild's assets, using
+/// the cost for the guild's current level from the table.
 /// </summary>
 public class SocialityRenameHandler : BaseDataHandler
 {
@@ -20,13 +20,17 @@ public class SocialityRenameHandler : BaseDataHandler
         SocialityInfoData.getCurrent().guildName = tSocialityRenameData.mNewName;
 
         ResourceData tResourceData = ResourceData.FromString(SocialityUpgradeDataStore.getDataById(SocialityInfoData.getCurrent().level).changeNameItemCost);
-        // Only an item cost is taken from the bag; a cost of any other type is not deducted here.
+        // Only an item cost is taken from the guild's assets; a cost of any other type is not
+        // deducted here.
         if(tResourceData.Type == ResourceType.Item)
         {
-            BagItemData tItemData = new BagItemData();
-            tItemData.itemId = tResourceData.Value1;
-            tItemData.itemCount = tResourceData.Value2;
-            BagData.RemoveItem(tItemData);
+            foreach (ResourceData tGoods in SocialityAssetsData.getCurrent().goodsList)
+            {
+                if (tGoods.Type == ResourceType.Item && tGoods.Value1 == tResourceData.Value1)
+                {
+                    tGoods.Value2 -= tResourceData.Value2;
+                }
+            }
         }
     }
 }

@@ -321,7 +321,9 @@ public class GuildJobTests
             Assert.Equal("Sure Take 1 Steel Ingot Reanme Sociality Name?", GameHost.Text("DlgTipYesNo(Clone)/ContentLabel"));
             Answer(true);
             Assert.True(GameHost.RunUntil(() => SocialityInfoData.getCurrent().guildName == "Grey Wolves"));
-            Assert.Equal(1, BagData.GetItemCount(6007));
+            // the guild pays the ingot, not the player's bag
+            Assert.Equal(2, BagData.GetItemCount(6007));
+            Assert.Equal(0, SocialityAssetsData.GetAssetCount(6007));
         }
     }
 
