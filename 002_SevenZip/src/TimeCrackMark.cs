@@ -1,16 +1,16 @@
 public class TimeCrackMark
 {
     public bool BMark;
-    private static HeroInfoGainMark mInstance;
+    private static TimeCrackMark mInstance;
     public TimeCrackMark() 
     {
         
     }
-    public static HeroInfoGainMark GetInstance()
+    public static TimeCrackMark GetInstance()
     {
         if (mInstance == null)
         {
-            mInstance = new HeroInfoGainMark();
+            mInstance = new TimeCrackMark();
         }
         return mInstance;
     }
