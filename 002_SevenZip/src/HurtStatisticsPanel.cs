@@ -27,9 +27,8 @@ public class HurtStatisticsPanel : UIWindow
         mTweenScale.PlayForward();
 
         LoadData();
-        chooseTab(0);
-
         mShowKillCount = Singleton<GameStateManager>.Instance.needShowKillCount();
+        chooseTab(0);
     }
 
     protected override void OnClose()

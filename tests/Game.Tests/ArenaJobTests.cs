@@ -121,6 +121,9 @@ public class ArenaJobTests
             // Ragnar and Lyra against Edda's Torvin and Lyra
             GameObject result = Fight(0, 1);
             Assert.Equal("WinPanel(Clone)", result.name);
+            // an arena fight's damage chart counts the kills from its first tab
+            result.SendMessage("showDamage");
+            Assert.True(GameHost.RunUntil(() => GameHost.Text("HurtStatisticsPanel(Clone)/FriendCells0/KillCount") != null));
             Assert.Equal(new[] { 1002, 1003 }, Singleton<HeroManager>.Instance.getEnemies().Select(h => h.property.heroID).OrderBy(i => i));
             Assert.Equal(4, BagData.GetItemCount(20000148));
             Assert.Equal(31002L, GameCore.singleTon().targetPlayerID);
