@@ -99,8 +99,8 @@ public class ScoreBattleMatchPart : MonoNotifier, ListViewDelegate {
 			memberListView.setDelegate(this);
 			memberListView.reloadData();
 		}else{
-			for(int i = 0; i < config.memberInfos.Count; ++i){
-				((MemberMatchCell)memberListView.getCellByIndex(i)).initMemberMatchCell(MemberMatchConfig.configMemberMatchWithData(config.memberInfos[i]));
+			foreach(ListCell cell in memberListView.getCells()){
+				((MemberMatchCell)cell).initMemberMatchCell(MemberMatchConfig.configMemberMatchWithData(config.memberInfos[cell.index]));
 			}
 		}
 
