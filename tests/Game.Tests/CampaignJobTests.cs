@@ -295,6 +295,9 @@ public class CampaignJobTests
                 Assert.Equal("8", GameHost.Text(Cell + "/GainStarLable"));
                 GameHost.Settle();
                 Assert.True(UIDownloadChapterPanel.IsShow());
+                // closed as the player closes it, so the next map opens the window again
+                GameHost.Find("DownloadChapter(Clone)").SendMessage("OnClickClose");
+                Assert.True(GameHost.RunUntil(() => !UIDownloadChapterPanel.IsShow()));
             }
             finally
             {
